@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Long jump uses a fixed framing size of 0.8333 and does not change the camera zoom.
+/// </summary>
+public class LongJumpCameraTargetBehaviour : CameraTargetBehaviour {
+    private float x = 0.5f;
+    public override void LateUpdate()
+    {
+
+
+        float x1 = target1.position.x;
+        float x2 = target2.position.x;
+        if (!((PlayerControllerLongJump)player1).HasJumped && !CompetitionControllerTrack.Instance.HasFailed)
+        {
+            x1 += 0.5f;
+            x2 += 0.5f;
+        }
+        else if (!CompetitionControllerTrack.Instance.HasFailed)
+        {
+            // After the jump the 0.5 lead shrinks by elapsed time until it reaches zero, easing
+            // the camera back onto the athlete.
+            if (x > 0)
+            {
+                x1 += x;
+                x2 += x;
+            }
+            x -= Time.deltaTime;
+        }
+
+        transform.position = new Vector3((x1 + x2) / 2f + 0.8333f * HWFactor / 4.0f, 0.0f, 0.0f);
+    }
+
+
+
+}
