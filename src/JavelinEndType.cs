@@ -1,0 +1,7 @@
+public enum JavelinEndType
+{
+    Normal = 0,
+    RunFail,
+    PrepareThrowFail,
+    ThrowFail
+}

@@ -1,0 +1,7 @@
+public enum LongJumpEndType
+{
+    Normal = 0,
+    RunFail,
+    JumpFail,
+    CrossedLine
+}

@@ -1,0 +1,7 @@
+public enum PoleVaultEndType
+{
+    Normal = 0,
+    Fail,
+    JumpWim,
+    JumpLoose
+}

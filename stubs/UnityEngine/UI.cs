@@ -1,0 +1,232 @@
+// Stand-in for the Unity engine's UI packages (UnityEngine.UI, UnityEngine.EventSystems,
+// UnityEngine.Events) and TextMesh Pro (TMPro): components that keep their values, UnityEvent
+// listeners, and the pointer events that the start delivers to a named object. Nothing is drawn.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using UnityEngine;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent
+    {
+        UnityAction listeners;
+        public void AddListener(UnityAction call) => listeners += call;
+        public void RemoveListener(UnityAction call) => listeners -= call;
+        public void RemoveAllListeners() => listeners = null;
+        public void Invoke() => listeners?.Invoke();
+    }
+
+    public class UnityEvent<T0>
+    {
+        UnityAction<T0> listeners;
+        public void AddListener(UnityAction<T0> call) => listeners += call;
+        public void RemoveListener(UnityAction<T0> call) => listeners -= call;
+        public void RemoveAllListeners() => listeners = null;
+        public void Invoke(T0 arg) => listeners?.Invoke(arg);
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData { }
+
+    public class PointerEventData : BaseEventData
+    {
+        public int pointerId;
+        public Vector2 position;
+        public GameObject pointerEnter;
+        public GameObject pointerPress;
+    }
+
+    public interface IEventSystemHandler { }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+
+    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
+
+    public class EventTrigger : MonoBehaviour
+    {
+        public class TriggerEvent : Events.UnityEvent<BaseEventData> { }
+
+        public class Entry
+        {
+            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        internal void Fire(EventTriggerType type, BaseEventData data)
+        {
+            foreach (Entry e in triggers.ToList())
+                if (e.eventID == type) e.callback?.Invoke(data);
+        }
+    }
+
+    public class EventSystem : MonoBehaviour
+    {
+        public static EventSystem current => FindObjectOfType<EventSystem>();
+
+        /// <summary>
+        /// Sends a pointer event to the object, as the engine's input module does: its handlers,
+        /// its EventTrigger entries, and a click on an interactable Button.
+        /// </summary>
+        public static void Send(GameObject target, EventTriggerType type, int pointerId = 0)
+        {
+            if (target == null || !target.activeInHierarchy) return;
+            PointerEventData data = new PointerEventData { pointerId = pointerId, pointerEnter = target, pointerPress = target };
+            Selectable selectable = target.GetComponent<Selectable>();
+            if (selectable != null && !selectable.interactable && type != EventTriggerType.PointerEnter && type != EventTriggerType.PointerExit) return;
+            foreach (Component c in target.GetComponents<Component>())
+            {
+                if (c is Behaviour b && !b.isActiveAndEnabled) continue;
+                switch (type)
+                {
+                    case EventTriggerType.PointerDown: (c as IPointerDownHandler)?.OnPointerDown(data); break;
+                    case EventTriggerType.PointerUp: (c as IPointerUpHandler)?.OnPointerUp(data); break;
+                    case EventTriggerType.PointerEnter: (c as IPointerEnterHandler)?.OnPointerEnter(data); break;
+                    case EventTriggerType.PointerExit: (c as IPointerExitHandler)?.OnPointerExit(data); break;
+                    case EventTriggerType.PointerClick: (c as IPointerClickHandler)?.OnPointerClick(data); break;
+                }
+                if (c is EventTrigger trigger) trigger.Fire(type, data);
+            }
+            if (type == EventTriggerType.PointerClick)
+            {
+                Button button = target.GetComponent<Button>();
+                if (button != null && button.isActiveAndEnabled && button.interactable) button.onClick.Invoke();
+            }
+        }
+    }
+}
+
+namespace UnityEngine
+{
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha = 1f;
+        public bool interactable = true;
+        public bool blocksRaycasts = true;
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : MonoBehaviour
+    {
+        public Color color = Color.white;
+        public Material material;
+        public bool raycastTarget = true;
+        public RectTransform rectTransform => (RectTransform)transform;
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color = new Color(color.r, color.g, color.b, alpha);
+        public void SetNativeSize() { }
+    }
+
+    public class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic
+    {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+        public Sprite sprite;
+        public Sprite overrideSprite { get => sprite; set => sprite = value; }
+        float fill = 1f;
+        public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
+        public bool preserveAspect;
+        public Type type;
+    }
+
+    public class RawImage : MaskableGraphic { public Texture texture; }
+
+    public class Text : MaskableGraphic
+    {
+        public string text = "";
+        public int fontSize = 14;
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        public bool interactable = true;
+        public Graphic targetGraphic;
+        public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : Events.UnityEvent { }
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    public class Toggle : Selectable
+    {
+        public bool isOn;
+    }
+
+    public class Slider : Selectable
+    {
+        public class SliderEvent : Events.UnityEvent<float> { }
+        public float minValue = 0f;
+        public float maxValue = 1f;
+        public bool wholeNumbers;
+        float current;
+        public SliderEvent onValueChanged = new SliderEvent();
+        public float value
+        {
+            get => current;
+            set
+            {
+                float v = Mathf.Clamp(value, minValue, maxValue);
+                if (wholeNumbers) v = Mathf.Round(v);
+                if (v == current) return;
+                current = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+        public float normalizedValue => maxValue == minValue ? 0f : (current - minValue) / (maxValue - minValue);
+    }
+
+    public class LayoutGroup : MonoBehaviour { }
+    public class HorizontalLayoutGroup : LayoutGroup { }
+    public class VerticalLayoutGroup : LayoutGroup { }
+    public class ContentSizeFitter : MonoBehaviour { }
+    public class Mask : MonoBehaviour { }
+    public class ScrollRect : MonoBehaviour { }
+    public class CanvasScaler : MonoBehaviour { public Vector2 referenceResolution; public float matchWidthOrHeight; }
+}
+
+namespace TMPro
+{
+    public enum TextAlignmentOptions { Left, Center, Right }
+
+    public class TMP_Text : MaskableGraphic
+    {
+        string value = "";
+        public string text { get => value; set => this.value = value ?? ""; }
+        public float fontSize = 36f;
+        public TextAlignmentOptions alignment;
+        public Color faceColor { get => color; set => color = value; }
+        public void SetText(string text) => this.text = text;
+        public void SetText(string format, float arg0) => text = Format(format, arg0);
+        static string Format(string format, float arg)
+        {
+            // {0} or {0:2}: the number with that many decimals.
+            int open = format.IndexOf('{');
+            int close = format.IndexOf('}', Math.Max(open, 0));
+            if (open < 0 || close < 0) return format;
+            string spec = format.Substring(open + 1, close - open - 1);
+            int colon = spec.IndexOf(':');
+            string number = colon < 0 ? arg.ToString("0") : arg.ToString("F" + spec.Substring(colon + 1));
+            return format.Substring(0, open) + number + format.Substring(close + 1);
+        }
+    }
+
+    public class TextMeshProUGUI : TMP_Text { }
+    public class TextMeshPro : TMP_Text { }
+}
