@@ -1,5 +1,4 @@
-// Stand-ins for packages that the scripts only import: DOTween (DG.Tweening), Firebase and Unity
-// IAP (UnityEngine.Purchasing). No class of ours calls into them, so the namespaces hold nothing the game can see.
+// Stand-ins for packages that the scripts only import: DOTween (DG.Tweening) and Firebase. No
+// class of ours calls into them, so the namespaces hold nothing the game can see.
 namespace DG.Tweening { internal static class Namespace { } }
 namespace Firebase { internal static class Namespace { } }
-namespace UnityEngine.Purchasing { internal static class Namespace { } }

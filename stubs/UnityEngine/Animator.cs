@@ -68,7 +68,6 @@ namespace UnityEngine
             set { controller = value; Enter(controller?.defaultState); }
         }
 
-        internal static void Reset() { }
         internal void OnAwake() { if (current == null) Enter(controller?.defaultState); }
 
         public static int StringToHash(string name)

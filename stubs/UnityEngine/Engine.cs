@@ -44,6 +44,12 @@ namespace UnityEngine
         /// <summary>Forgets every object, scene, time and key: a fresh engine.</summary>
         public static void Reset()
         {
+            // Objects of the last run compare equal to null from now on, as destroyed ones do.
+            foreach (GameObject go in Objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             Objects.Clear(); Roots.Clear(); behaviours.Clear(); state.Clear(); destroyQueue.Clear();
             scenes.Clear(); pendingLoads.Clear(); routines.Clear(); invokes.Clear(); building = 0;
             ActiveScene = new SceneData { name = "", buildIndex = -1 };
@@ -51,7 +57,9 @@ namespace UnityEngine
             DontDestroyScene = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1 };
             FrameCount = 0; QuitRequested = false; EndOfFrame = null;
             Time.Reset(); Input.Reset(); MovementEffects.Timing.Reset(); PlayerPrefs.Reload();
-            Animator.Reset();
+            AudioListener.volume = 1f;
+            Purchasing.Store.Reset();
+            Social.Active = new SocialPlatforms.Local();
         }
 
         public static void RegisterScene(int buildIndex, string name, Action build) => scenes[buildIndex] = (name, build);
@@ -121,9 +129,7 @@ namespace UnityEngine
             }
         }
 
-        internal static List<Behaviour> ActiveBehavioursIn(GameObject go) => null;
-
-        internal static void ActivationChanged(GameObject go, List<Behaviour> before)
+        internal static void ActivationChanged(GameObject go)
         {
             if (building == 0) Refresh(go);
         }

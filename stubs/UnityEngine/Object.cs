@@ -111,9 +111,8 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (activeSelfValue == value) return;
-            List<Behaviour> before = Engine.ActiveBehavioursIn(this);
             activeSelfValue = value;
-            Engine.ActivationChanged(this, before);
+            Engine.ActivationChanged(this);
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));

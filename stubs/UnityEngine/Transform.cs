@@ -41,14 +41,13 @@ namespace UnityEngine
         {
             if (parentRef == newParent) return;
             Vector3 world = position;
-            List<Behaviour> before = Engine.ActiveBehavioursIn(gameObject);
             if (parentRef != null) parentRef.children.Remove(this);
             else Engine.Roots.Remove(gameObject);
             parentRef = newParent;
             if (newParent != null) newParent.children.Add(this);
             else { Engine.Roots.Add(gameObject); gameObject.scene = Engine.BuildScene; }
             if (worldPositionStays) position = world;
-            Engine.ActivationChanged(gameObject, before);
+            Engine.ActivationChanged(gameObject);
         }
 
         public int GetSiblingIndex() => parentRef == null ? Engine.Roots.IndexOf(gameObject) : parentRef.children.IndexOf(this);
