@@ -168,8 +168,8 @@ public class UIPanelSelectDiscipline : MonoBehaviour
 				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			case Discipline.Weightlifting:
-				// Only Weightlifting, Javelin and LongJump clear their competition results before
-				// loading.
+				// Only the technical events (Weightlifting, Javelin, LongJump, PoleVault) clear their
+				// competition results before loading.
 				ResultHolder.Instance.ResetTechnicalCompetition(selectedDiscipline);
 				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
 				break;
@@ -188,6 +188,10 @@ public class UIPanelSelectDiscipline : MonoBehaviour
 				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			case Discipline.Rowing:
+				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
+				break;
+			case Discipline.PoleVault:
+				ResultHolder.Instance.ResetTechnicalCompetition(selectedDiscipline);
 				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			default:

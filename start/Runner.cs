@@ -24,6 +24,7 @@ namespace Start
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             quit = false;
             Engine.Reset();
+            Assets.Load();
             UnityEngine.Random.InitState(Environment.TickCount);
             Scenes.RegisterAll();
             if (firstScene != null)
@@ -76,7 +77,13 @@ namespace Start
         static IEnumerable<GameObject> Walk(GameObject go)
         {
             if (!go.activeInHierarchy) yield break;
-            yield return go;
+            // A hidden canvas group, like the pause overlay's, hides all below it.
+            CanvasGroup group = go.GetComponent<CanvasGroup>();
+            if (group != null && group.alpha == 0f) yield break;
+            Canvas canvas = go.GetComponent<Canvas>();
+            if (canvas != null && !canvas.enabled) yield break;
+            // Past the screen's edge, as the menu panels that have slid away, nothing shows.
+            if (Mathf.Abs(go.transform.position.x) < Screen.width / 2f) yield return go;
             foreach (Transform child in go.transform)
                 foreach (GameObject g in Walk(child.gameObject)) yield return g;
         }

@@ -113,6 +113,13 @@ namespace UnityEngine
                 foreach (GameObject go in Objects.Except(before).Where(g => g.transform.parent == null).ToList()) Refresh(go);
         }
 
+        /// <summary>Makes an object an asset (a prefab): outside every scene, never awake, cloned by Instantiate.</summary>
+        public static void MakeAsset(GameObject go)
+        {
+            go.asset = true;
+            Roots.Remove(go);
+        }
+
         internal static void Register(GameObject go)
         {
             Objects.Add(go);
