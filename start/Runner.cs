@@ -88,9 +88,11 @@ namespace Start
                 foreach (GameObject g in Walk(child.gameObject)) yield return g;
         }
 
+        /// <summary>The active object of that name; of several, one that can be pressed.</summary>
         static GameObject Find(string name)
         {
-            GameObject found = name == null ? null : Active().FirstOrDefault(g => g.name == name);
+            List<GameObject> named = name == null ? new List<GameObject>() : Active().Where(g => g.name == name).ToList();
+            GameObject found = named.FirstOrDefault(g => g.GetComponent<Selectable>()?.interactable ?? true) ?? named.FirstOrDefault();
             if (found == null) Console.WriteLine("No active object named " + name);
             return found;
         }
@@ -118,7 +120,10 @@ namespace Start
             Frames(1);
         }
 
-        /// <summary>tap left|right [N]: N taps on the discipline's pad, two frames each.</summary>
+        /// <summary>
+        /// tap left|right [N]: N taps on player 1's pads, from the side named and then in turn, a
+        /// tenth of a second apart.
+        /// </summary>
         static void Tap(string[] words)
         {
             if (words.Length < 2 || (words[1] != "left" && words[1] != "right"))
@@ -127,16 +132,16 @@ namespace Start
                 return;
             }
             int count = words.Length > 2 && int.TryParse(words[2], out int n) ? n : 1;
-            string pad = words[1] == "left" ? "PadLeft" : "PadRight";
-            GameObject target = Find(pad);
-            if (target == null) return;
-            for (int i = 0; i < count && !Quit; i++)
+            bool left = words[1] == "left";
+            for (int i = 0; i < count && !Quit; i++, left = !left)
             {
-                EventSystem.Send(target, EventTriggerType.PointerDown);
+                GameObject pad = Find(left ? "PadLeft" : "PadRight");
+                if (pad == null) return;
+                EventSystem.Send(pad, EventTriggerType.PointerDown);
                 Frames(1);
-                EventSystem.Send(target, EventTriggerType.PointerUp);
-                EventSystem.Send(target, EventTriggerType.PointerClick);
-                Frames(1);
+                EventSystem.Send(pad, EventTriggerType.PointerUp);
+                EventSystem.Send(pad, EventTriggerType.PointerClick);
+                Frames(5);
             }
         }
 

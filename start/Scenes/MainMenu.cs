@@ -12,7 +12,11 @@ namespace Start
         static partial void RegisterGame()
         {
             Register(SceneIndexes.MAIN_MENU, "MainMenu", BuildMainMenu);
+            Register(SceneIndexes.UI_SCENE, "UI", BuildUiScene);
+            Register(Scene(Discipline.Sprint), "Sprint", BuildSprint);
         }
+
+        static int Scene(Discipline discipline) => Assets.DisciplineTable.First(d => d.discipline == discipline).scene;
 
         /// <summary>
         /// A button named after the method it serves, with its label, the click sound and its

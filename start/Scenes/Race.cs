@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Start
+{
+    /// <summary>Pieces every competition scene is made of, wired as the scenes wire them.</summary>
+    public static partial class Scenes
+    {
+        /// <summary>An athlete: the controller on a parent, its sprites, and the Animator child with its event script.</summary>
+        internal static T Athlete<T, TEvents>(string name, Transform parent, bool isPlayer2, Transform meta, RuntimeAnimatorController male, RuntimeAnimatorController female)
+            where T : BasePlayerController where TEvents : MonoBehaviour
+        {
+            T player = Obj(name, parent).AddComponent<T>();
+            player.isPlayer2 = isPlayer2;
+            player.meta = meta;
+            player.bodyRenderer = Add<SpriteRenderer>("Body", player.transform);
+            player.shirtRenderer = Add<SpriteRenderer>("Shirt", player.transform);
+            player.shortsRenderer = Add<SpriteRenderer>("Shorts", player.transform);
+            player.animMale = male;
+            player.animFemale = female;
+            player.animator = Animator(name + "Animator", player.transform, male);
+            if (typeof(TEvents) != typeof(MonoBehaviour))
+            {
+                TEvents events = player.animator.gameObject.AddComponent<TEvents>();
+                Set(events, "playerController", player);
+            }
+            return player;
+        }
+
+        /// <summary>A CPU athlete, made as the players are.</summary>
+        internal static T Ghost<T, TEvents>(string name, Transform parent) where T : BaseGhostController where TEvents : MonoBehaviour
+        {
+            T ghost = Obj(name, parent).AddComponent<T>();
+            ghost.bodyRenderer = Add<SpriteRenderer>("Body", ghost.transform);
+            ghost.shirtRenderer = Add<SpriteRenderer>("Shirt", ghost.transform);
+            ghost.shortsRenderer = Add<SpriteRenderer>("Shorts", ghost.transform);
+            ghost.animMale = Assets.Blank("GhostMale");
+            ghost.animFemale = Assets.Blank("GhostFemale");
+            ghost.animator = Animator(name + "Animator", ghost.transform, ghost.animMale);
+            Set(ghost.animator.gameObject.AddComponent<TEvents>(), "ghostController", ghost);
+            return ghost;
+        }
+
+        /// <summary>The judge's words and Animator, the finish (meta) and the starter's commands.</summary>
+        internal static void Judge(CompetitionControllerTrack competition, float metaX)
+        {
+            competition.JudgeAnimatorController = Animator("Judge", competition.transform);
+            competition.JudgeText = Add<TextMeshProUGUI>("JudgeText", competition.JudgeAnimatorController.transform);
+            competition.meta = Obj("Meta", competition.transform).transform;
+            competition.meta.position = new Vector3(metaX, 0, 0);
+            Set(competition, "starterCommands", new[] { "ON YOUR MARKS", "GET SET", "GO!" });
+        }
+
+        /// <summary>The competition camera following its target, with a PID on the way.</summary>
+        internal static CameraController Camera(CompetitionControllerTrack competition, Transform target)
+        {
+            CameraController cameraMan = Obj("CameraMan").AddComponent<CameraController>();
+            cameraMan.myCamera = cameraMan.gameObject.AddComponent<Camera>();
+            cameraMan.myCamera.tag = "MainCamera";
+            cameraMan.myCamera.orthographicSize = 1.2f;
+            cameraMan.pid = new PID(4f, 0f, 0.05f);
+            cameraMan.animator = cameraMan.gameObject.AddComponent<Animator>();
+            cameraMan.cameraTarget = target;
+            cameraMan.meta = competition.meta;
+            cameraMan.ThresholdY = 2f;
+            competition.cameraMan = cameraMan;
+            return cameraMan;
+        }
+
+        /// <summary>The target between the two athletes that the camera follows.</summary>
+        internal static T CameraTarget<T>(CameraController cameraMan, Transform p1, Transform p2, bool isTechnical) where T : CameraTargetBehaviour
+        {
+            T target = Obj("CameraTarget").AddComponent<T>();
+            Set(target, "target1", p1);
+            Set(target, "target2", p2);
+            Set(target, "cameraControler", cameraMan);
+            Set(target, "isTechnical", isTechnical);
+            cameraMan.cameraTarget = target.transform;
+            return target;
+        }
+
+        /// <summary>
+        /// The left and right pads of a player: each pad sits on its graphic, as the engine's pads
+        /// do. Player 1's are PadLeft and PadRight; player 2's end in P2.
+        /// </summary>
+        internal static InputDetector Pads(Transform canvas, BasePlayerController player, CompetitionControllerTrack competition, string suffix)
+        {
+            InputDetector detector = Obj("InputDetector" + suffix, canvas).AddComponent<InputDetector>();
+            foreach (bool left in new[] { true, false })
+            {
+                string side = left ? "Left" : "Right";
+                Image graphic = Image("Pad" + side + "Graphic" + suffix, detector.transform);
+                SlideGraphicController pad = Obj("Pad" + side + suffix, graphic.transform).AddComponent<SlideGraphicController>();
+                pad.competitionoController = competition;
+                Set(pad, "inputDetector", detector);
+                Set(pad, "playerController", player);
+                Set(pad, "isLeftButton", left);
+            }
+            return detector;
+        }
+
+        /// <summary>Lanes one above the other, from the given height down.</summary>
+        internal static List<Vector3> Lanes(int count, float top = 0.3f, float step = 0.25f) =>
+            Enumerable.Range(0, count).Select(i => new Vector3(0, top - i * step, 0)).ToList();
+
+        /// <summary>The parallax layers that follow the camera, the sun growing with the zoom.</summary>
+        internal static void Parallax(CameraController cameraMan)
+        {
+            Transform background = Obj("Background").transform;
+            ParalaxEffectController paralax = background.gameObject.AddComponent<ParalaxEffectController>();
+            Set(paralax, "competitionCamera", cameraMan.gameObject);
+            Set(paralax, "stage1st", Obj("Stands", background));
+            Set(paralax, "stage2nd", Obj("City", background));
+            Set(paralax, "stage3rd", Obj("Clouds", background));
+            GameObject sun = Obj("Sun", background);
+            sun.AddComponent<SunSizeByZoom>();
+            Set(paralax, "stage4th", sun);
+            Set(paralax, "stage1stFactor", 0.001f);
+            Set(paralax, "stage2ndFactor", 0.0005f);
+            Set(paralax, "stage3rdFactor", 0.01f);
+            Set(paralax, "isSun", true);
+            Add<PhotographerSound>("Photographer", background);
+        }
+    }
+}

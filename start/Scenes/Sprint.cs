@@ -1,0 +1,57 @@
+using System.Linq;
+using UnityEngine;
+
+namespace Start
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// The 100 m: the competition with its HUD, judge and finish, player 1 and 2, three CPU
+        /// runners in the lanes, the camera, the pads and the keyboard input.
+        /// </summary>
+        static void BuildSprint()
+        {
+            Transform canvas = Obj("Canvas").transform;
+            CompetitionController100Run competition = Obj("CompetitionController").AddComponent<CompetitionController100Run>();
+            Judge(competition, Assets.Races[Discipline.Sprint].metres * Assets.METER);
+            competition.StartPositions = Lanes(4);
+
+            UI100M ui = Obj("UI100M", canvas).AddComponent<UI100M>();
+            competition.ui = ui;
+            ui.panelSingle = Obj("PanelSingle", ui.transform);
+            ui.panelSingleAnim = ui.panelSingle.AddComponent<Animator>();
+            ui.timerText = Text("TimerText", ui.panelSingle.transform);
+            ui.speedometerFill = Image("SpeedometerFill", ui.panelSingle.transform);
+            ui.panelDouble = Obj("PanelDouble", ui.transform);
+            ui.panelDoubleAnim = ui.panelDouble.AddComponent<Animator>();
+            ui.timerTextP1 = Text("TimerTextP1", ui.panelDouble.transform);
+            ui.timerTextP2 = Text("TimerTextP2", ui.panelDouble.transform);
+            ui.speedometerFillP1 = Image("SpeedometerFillP1", ui.panelDouble.transform);
+            ui.speedometerFillP2 = Image("SpeedometerFillP2", ui.panelDouble.transform);
+            Button("ButtonPause", ui.transform, "II", ui.ButtonPause);
+
+            PlayerController100Run[] players = new PlayerController100Run[2];
+            for (int i = 0; i < 2; i++)
+            {
+                players[i] = Athlete<PlayerController100Run, Run100Animator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("SprinterMale"), Assets.Blank("SprinterFemale"));
+                players[i].baseSpeed = 1f;
+                players[i].minSpeed = 0.5f;
+                players[i].accelerationFactor = 0.12f;
+                players[i].dragFactor = 1f;
+                players[i].breakingtime = 2f;
+                Pads(canvas, players[i], competition, i == 0 ? "" : "P2");
+            }
+            Set(competition, "p1", players[0].animator);
+            Set(competition, "p2", players[1].animator);
+            Set(competition, "ghosts", Enumerable.Range(1, 3).Select(i => Ghost<GhostController100Run, GhostRun100Animator>("Cpu" + i, null).animator).ToArray());
+
+            InputJavelinWebgl keys = Obj("KeyboardInput").AddComponent<InputJavelinWebgl>();
+            Set(keys, "playerControllerP1", players[0]);
+            Set(keys, "playerControllerP2", players[1]);
+
+            CameraController cameraMan = Camera(competition, null);
+            CameraTarget<CameraTargetBehaviour>(cameraMan, players[0].transform, players[1].transform, false);
+            Parallax(cameraMan);
+        }
+    }
+}
