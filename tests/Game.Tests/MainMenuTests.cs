@@ -102,6 +102,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PlayLoadsTheDisciplineAndTheUiSceneOnTop()
+        {
+            using var play = new Play().Boot();
+            Prefs.SetInt("GamesPlayed_Sprint", 1);
+            play.Do(ToDiscipline + "\nclick ButtonPlay");
+            Assert.Equal("Sprint", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.True(GameOver.Instance);
+            Assert.True(UIPause.Instance);
+            Assert.False(GameObject.Find("MainMenu"));
+        }
+
+        [Fact]
         public void OptionsSoundStoreLinksAndServices()
         {
             using var play = new Play().Boot();
