@@ -39,15 +39,48 @@ public class ExperienceController : MonoBehaviour
         return 100 + (level - 1) * 50;
     }
 
+    /// <summary>
+    /// Fills the level bar; reaching the bar's end raises the level, unlocks the discipline of the
+    /// new level and shows the level-up screen, and what is left over starts the next bar.
+    /// </summary>
     public void AddExperience(int amount)
     {
         int level = Prefs.GetInt("Level");
         int exp = Prefs.GetInt("Experience") + amount;
-        Prefs.SetInt("Experience", exp);
 
+        if (exp < MaxExperience(level))
+        {
+            Prefs.SetInt("Experience", exp);
+            if (OnExpAmountChanged != null)
+            {
+                OnExpAmountChanged(level, exp, MaxExperience(level));
+            }
+            return;
+        }
+
+        // The full bar shows "MAX!" as the level goes up.
         if (OnExpAmountChanged != null)
         {
-            OnExpAmountChanged(level, Mathf.Min(exp, MaxExperience(level)), MaxExperience(level));
+            OnExpAmountChanged(level, MaxExperience(level), MaxExperience(level));
+        }
+        bool wasUnlocked = false;
+        while (exp >= MaxExperience(level))
+        {
+            exp -= MaxExperience(level);
+            level++;
+            DisciplineScriptable discipline = ResourcesHolder.Instance.GetDisciplineForLevel(level);
+            if (discipline.UnlockLevel == level && !Prefs.IsDisciplineUnlocked(discipline.Discipline))
+            {
+                Prefs.UnlockDiscipline(discipline.Discipline);
+                wasUnlocked = true;
+            }
+        }
+        Prefs.SetInt("Level", level);
+        Prefs.SetInt("Experience", exp);
+
+        if (GameOver.Instance != null)
+        {
+            GameOver.Instance.uiGameOver.ShowLevelUp(wasUnlocked);
         }
     }
 }

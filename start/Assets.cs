@@ -48,6 +48,19 @@ namespace Start
         public static Material Material(string name) => new Material { name = name };
         public static RuntimeAnimatorController Blank(string name) => new RuntimeAnimatorController { name = name };
 
+        /// <summary>A controller whose triggers each lead, from any state, to a state of that name.</summary>
+        public static RuntimeAnimatorController Triggers(string name, string defaultState, params string[] triggers)
+        {
+            RuntimeAnimatorController c = new RuntimeAnimatorController { name = name, defaultState = defaultState };
+            c.states.Add(new AnimatorState { name = defaultState });
+            foreach (string trigger in triggers)
+            {
+                c.states.Add(new AnimatorState { name = trigger });
+                c.transitions.Add(new AnimatorTransition { to = trigger, trigger = trigger });
+            }
+            return c;
+        }
+
         /// <summary>Makes every asset anew, for a fresh engine.</summary>
         public static void Load()
         {

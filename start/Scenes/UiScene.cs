@@ -30,6 +30,7 @@ namespace Start
 
             GameObject panel = Obj("PanelGameOver", ui.transform, false);
             ui.panelGameOverAnim = panel.AddComponent<Animator>();
+            ui.panelGameOverAnim.runtimeAnimatorController = Assets.Triggers("GameOverPanel", "Results", "ShowButtons", "HideButtons");
             Transform p = panel.transform;
 
             ui.discNameText = Text("DisciplineName", p);
