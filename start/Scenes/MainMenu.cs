@@ -14,6 +14,7 @@ namespace Start
             Register(SceneIndexes.MAIN_MENU, "MainMenu", BuildMainMenu);
             Register(SceneIndexes.UI_SCENE, "UI", BuildUiScene);
             Register(Scene(Discipline.Sprint), "Sprint", BuildSprint);
+            Register(Scene(Discipline.Hurdles), "Hurdles", BuildHurdles);
         }
 
         static int Scene(Discipline discipline) => Assets.DisciplineTable.First(d => d.discipline == discipline).scene;

@@ -6,6 +6,29 @@ namespace Start
     public static partial class Scenes
     {
         /// <summary>
+        /// A race's HUD: the one-player and two-player panels with their timers and speedometers,
+        /// and the pause button.
+        /// </summary>
+        internal static T RaceHud<T>(Transform canvas) where T : UICompetition
+        {
+            T ui = Obj(typeof(T).Name, canvas).AddComponent<T>();
+            GameObject single = Obj("PanelSingle", ui.transform);
+            Set(ui, "panelSingle", single);
+            Set(ui, "panelSingleAnim", single.AddComponent<Animator>());
+            Set(ui, "timerText", Text("TimerText", single.transform));
+            Set(ui, "speedometerFill", Image("SpeedometerFill", single.transform));
+            GameObject two = Obj("PanelDouble", ui.transform);
+            Set(ui, "panelDouble", two);
+            Set(ui, "panelDoubleAnim", two.AddComponent<Animator>());
+            Set(ui, "timerTextP1", Text("TimerTextP1", two.transform));
+            Set(ui, "timerTextP2", Text("TimerTextP2", two.transform));
+            Set(ui, "speedometerFillP1", Image("SpeedometerFillP1", two.transform));
+            Set(ui, "speedometerFillP2", Image("SpeedometerFillP2", two.transform));
+            Button("ButtonPause", ui.transform, "II", ui.ButtonPause);
+            return ui;
+        }
+
+        /// <summary>
         /// The 100 m: the competition with its HUD, judge and finish, player 1 and 2, three CPU
         /// runners in the lanes, the camera, the pads and the keyboard input.
         /// </summary>
@@ -16,19 +39,7 @@ namespace Start
             Judge(competition, Assets.Races[Discipline.Sprint].metres * Assets.METER);
             competition.StartPositions = Lanes(4);
 
-            UI100M ui = Obj("UI100M", canvas).AddComponent<UI100M>();
-            competition.ui = ui;
-            ui.panelSingle = Obj("PanelSingle", ui.transform);
-            ui.panelSingleAnim = ui.panelSingle.AddComponent<Animator>();
-            ui.timerText = Text("TimerText", ui.panelSingle.transform);
-            ui.speedometerFill = Image("SpeedometerFill", ui.panelSingle.transform);
-            ui.panelDouble = Obj("PanelDouble", ui.transform);
-            ui.panelDoubleAnim = ui.panelDouble.AddComponent<Animator>();
-            ui.timerTextP1 = Text("TimerTextP1", ui.panelDouble.transform);
-            ui.timerTextP2 = Text("TimerTextP2", ui.panelDouble.transform);
-            ui.speedometerFillP1 = Image("SpeedometerFillP1", ui.panelDouble.transform);
-            ui.speedometerFillP2 = Image("SpeedometerFillP2", ui.panelDouble.transform);
-            Button("ButtonPause", ui.transform, "II", ui.ButtonPause);
+            competition.ui = RaceHud<UI100M>(canvas);
 
             PlayerController100Run[] players = new PlayerController100Run[2];
             for (int i = 0; i < 2; i++)

@@ -40,6 +40,25 @@ namespace Game.Tests
             return output.ToString().Substring(start);
         }
 
+        /// <summary>
+        /// From the menu into a discipline already unlocked and played once (so no tutorial
+        /// first), for one or two players.
+        /// </summary>
+        public Play Enter(Discipline discipline, bool twoPlayers = false)
+        {
+            Prefs.UnlockDiscipline(discipline);
+            Prefs.SetInt("GamesPlayed_" + discipline, 1);
+            Prefs.SetInt("LastDiscipline", (int)discipline);
+            Do($"click TapToStart\nclick {(twoPlayers ? "Button2Player" : "Button1Player")}\nwait 1\nclick ButtonConfirm\nwait 1\nclick ButtonPlay");
+            return this;
+        }
+
+        /// <summary>Runs commands until the condition holds, at most the given number of times.</summary>
+        public void Until(string commands, System.Func<bool> done, int most = 400)
+        {
+            for (int i = 0; i < most && !done(); i++) Do(commands);
+        }
+
         public static T Find<T>(string name) where T : Component => GameObject.Find(name)?.GetComponent<T>();
 
         public void Dispose()
