@@ -105,18 +105,17 @@ namespace Start
             Frames(1);
         }
 
-        /// <summary>The pointer goes down on the first child of NAME and passes over each in order.</summary>
+        /// <summary>The pointer passes over each child of NAME in order, a frame each, then leaves NAME.</summary>
         static void Swipe(string name)
         {
             GameObject panel = Find(name);
             if (panel == null) return;
-            List<GameObject> children = panel.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy).ToList();
-            foreach (GameObject child in children)
+            foreach (GameObject child in panel.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeInHierarchy).ToList())
             {
                 EventSystem.Send(child, EventTriggerType.PointerEnter);
                 Frames(1);
             }
-            if (children.Count > 0) EventSystem.Send(children[children.Count - 1], EventTriggerType.PointerExit);
+            EventSystem.Send(panel, EventTriggerType.PointerExit);
             Frames(1);
         }
 

@@ -15,6 +15,7 @@ namespace Start
             Register(SceneIndexes.UI_SCENE, "UI", BuildUiScene);
             Register(Scene(Discipline.Sprint), "Sprint", BuildSprint);
             Register(Scene(Discipline.Hurdles), "Hurdles", BuildHurdles);
+            Register(Scene(Discipline.Swimming), "Swimming", BuildSwimming);
         }
 
         static int Scene(Discipline discipline) => Assets.DisciplineTable.First(d => d.discipline == discipline).scene;
