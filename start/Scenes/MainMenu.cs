@@ -16,6 +16,7 @@ namespace Start
             Register(Scene(Discipline.Sprint), "Sprint", BuildSprint);
             Register(Scene(Discipline.Hurdles), "Hurdles", BuildHurdles);
             Register(Scene(Discipline.Swimming), "Swimming", BuildSwimming);
+            Register(Scene(Discipline.Rowing), "Rowing", BuildRowing);
         }
 
         static int Scene(Discipline discipline) => Assets.DisciplineTable.First(d => d.discipline == discipline).scene;

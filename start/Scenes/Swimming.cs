@@ -13,7 +13,7 @@ namespace Start
         internal static void SwipePanel<TSupervisor, TStrip, TElement>(Transform canvas, BasePlayerController player, string suffix)
             where TSupervisor : MonoBehaviour where TStrip : MonoBehaviour where TElement : MonoBehaviour
         {
-            TSupervisor supervisor = Obj("SwimPanel" + suffix, canvas).AddComponent<TSupervisor>();
+            TSupervisor supervisor = Obj("PanelSupervisor" + suffix, canvas).AddComponent<TSupervisor>();
             Set(supervisor, "playerController", player);
             Image graphic = Image("SwipePanelGraphic" + suffix, supervisor.transform);
             TStrip strip = Obj("SwipePanel" + suffix, graphic.transform).AddComponent<TStrip>();
