@@ -17,6 +17,7 @@ namespace Start
             Register(Scene(Discipline.Hurdles), "Hurdles", BuildHurdles);
             Register(Scene(Discipline.Swimming), "Swimming", BuildSwimming);
             Register(Scene(Discipline.Rowing), "Rowing", BuildRowing);
+            Register(Scene(Discipline.MiddleDistanceRunning), "MiddleDistanceRunning", BuildMiddleDistance);
         }
 
         static int Scene(Discipline discipline) => Assets.DisciplineTable.First(d => d.discipline == discipline).scene;
