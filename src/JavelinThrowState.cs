@@ -38,6 +38,11 @@ public class JavelinThrowState : IJavelinState
         xSpeed += competition.windForce.x * elapsedTime;
         javelin.JavelinSpeedX = xSpeed;
 
+        if (!competition.HasFailed)
+        {
+            ((UIJavelinThrow)competition.ui).SetDistance(javelin.transform.position.x - javelin.player.meta.position.x);
+        }
+
         // The tip follows the flight path.
         javelin.transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(ySpeed, xSpeed) * Mathf.Rad2Deg);
 

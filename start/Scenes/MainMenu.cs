@@ -17,6 +17,7 @@ namespace Start
             Register(Scene(Discipline.Hurdles), "Hurdles", BuildHurdles);
             Register(Scene(Discipline.Swimming), "Swimming", BuildSwimming);
             Register(Scene(Discipline.Rowing), "Rowing", BuildRowing);
+            Register(Scene(Discipline.Javelin), "Javelin", BuildJavelin);
             Register(Scene(Discipline.MiddleDistanceRunning), "MiddleDistanceRunning", BuildMiddleDistance);
         }
 

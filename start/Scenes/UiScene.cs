@@ -43,18 +43,7 @@ namespace Start
             ui.resultsTech = Obj("ResultsTech", p);
             UIResultsController results = ui.resultsTech.AddComponent<UIResultsController>();
             ui.uiResults = results;
-            Set(results, "resultsPrefabsData", Enumerable.Range(1, 4).Select(i =>
-            {
-                UIResultData row = Obj("ResultRow" + i, ui.resultsTech.transform, false).AddComponent<UIResultData>();
-                row.Title = Text("ResultRow" + i + "Title", row.transform);
-                row.Results = Enumerable.Range(1, ResultHolder.ATTEMPTS).Select(a => Text("ResultRow" + i + "Attempt" + a, row.transform)).ToList();
-                row.Background = Image("ResultRow" + i + "Background", row.transform);
-                row.Flag = Image("ResultRow" + i + "Flag", row.transform);
-                return row;
-            }).ToList());
-            Set(results, "p1Background", Assets.Sprite("RowP1"));
-            Set(results, "p2Background", Assets.Sprite("RowP2"));
-            Set(results, "normalBackground", Assets.Sprite("Row"));
+            ResultsTable(results, "ResultRow");
 
             ui.resultsNoTech = Obj("ResultsNoTech", p);
             ui.resultsP1Panel = Obj("ResultsP1", ui.resultsNoTech.transform);
@@ -142,6 +131,23 @@ namespace Start
             adsGuy.requestStrings = new[] { "WATCH A VIDEO FOR 75 EXP?", "HEY! 75 EXP FOR ONE VIDEO?" };
             Button("ButtonWatchAd", adsGuy.requestPopUp.transform, "WATCH", adsGuy.ButtonWatchAdFromPopUp);
             Button("ButtonCloseRequest", adsGuy.requestPopUp.transform, "X", adsGuy.ButtonCloseRequestPopUp);
+        }
+
+        /// <summary>A technical event's results table: four rows, each a title, an attempt each, background and flag.</summary>
+        internal static void ResultsTable(UIResultsController results, string rowName)
+        {
+            Set(results, "resultsPrefabsData", Enumerable.Range(1, 4).Select(i =>
+            {
+                UIResultData row = Obj(rowName + i, results.transform, false).AddComponent<UIResultData>();
+                row.Title = Text(rowName + i + "Title", row.transform);
+                row.Results = Enumerable.Range(1, ResultHolder.ATTEMPTS).Select(a => Text(rowName + i + "Attempt" + a, row.transform)).ToList();
+                row.Background = Image(rowName + i + "Background", row.transform);
+                row.Flag = Image(rowName + i + "Flag", row.transform);
+                return row;
+            }).ToList());
+            Set(results, "p1Background", Assets.Sprite("RowP1"));
+            Set(results, "p2Background", Assets.Sprite("RowP2"));
+            Set(results, "normalBackground", Assets.Sprite("Row"));
         }
 
         static GameObject FlyingItem(string name)

@@ -1,0 +1,170 @@
+using System.Linq;
+using TMPro;
+using UnityEngine;
+
+namespace Start
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// A technical event's attempt card: the discipline, the attempt number, the mastery
+        /// medals and the colours of the player whose turn it is.
+        /// </summary>
+        internal static void AttemptInfo(Transform canvas)
+        {
+            AttemptInfoController info = Obj("AttemptInfo", canvas).AddComponent<AttemptInfoController>();
+            Set(info, "disciplineNameText", Text("AttemptDiscipline", info.transform));
+            Set(info, "disciplineIcon", Image("AttemptDisciplineIcon", info.transform));
+            GameObject group = Obj("AttemptGroup", info.transform);
+            Set(info, "attemptGroup", group);
+            Set(info, "attemptText", Text("AttemptText", group.transform));
+            Set(info, "Medals", Enumerable.Range(1, 6).Select(i => Image("AttemptMedal" + i, info.transform)).ToList());
+            Set(info, "GrayScaleMaterial", Assets.Material("GrayScale"));
+            Set(info, "backgroundTop", Image("AttemptBackgroundTop", info.transform));
+            Set(info, "backgroundMid", Image("AttemptBackgroundMid", info.transform));
+            Set(info, "backgroundBottom", Image("AttemptBackgroundBottom", info.transform));
+        }
+
+        /// <summary>The running track and its stands that scroll with the athlete, with distance marks.</summary>
+        internal static T Background<T, TElement>(Transform player1, Transform player2) where T : BackgroundController where TElement : BackgroundElementData
+        {
+            T background = Obj("TrackBackground").AddComponent<T>();
+            background.BackgroundElements = Enumerable.Range(0, 3).Select(i =>
+            {
+                TElement element = Obj("TrackElement" + (i + 1), background.transform).AddComponent<TElement>();
+                element.transform.position = new Vector3(i * 6f, 0, 0);
+                element.ElementWidth = 6f;
+                element.BannerHolders = Obj("Banners", element.transform);
+                Add<SpriteRenderer>("Banner", element.BannerHolders.transform);
+                if (element is JavelinBackgroundElementData marks)
+                    marks.DistanceTexts = Enumerable.Range(1, 3).Select(m => Add<TextMeshPro>("DistanceMark", element.transform)).ToArray();
+                return element.gameObject;
+            }).ToList();
+            background.BackgroundElement = background.BackgroundElements[0];
+            background.Banners = Enumerable.Range(1, 4).Select(i => Assets.Sprite("Banner" + i)).ToList();
+            background.Player1 = player1;
+            background.Player2 = player2;
+            background.bestMarkP1 = Obj("BestMarkP1", background.transform).transform;
+            background.bestMarkP2 = Obj("BestMarkP2", background.transform).transform;
+            background.pointsPerMeter = 1.70664f / 10f;
+            background.meter1posX = 0f;
+            return background;
+        }
+
+        /// <summary>
+        /// The thrower: "Prepare" plays the wind-up, whose event readies the javelin; "Throw"
+        /// plays the throw, whose event lets it go.
+        /// </summary>
+        static RuntimeAnimatorController Thrower(string name)
+        {
+            RuntimeAnimatorController c = new RuntimeAnimatorController { name = name, defaultState = "Idle" };
+            c.states.Add(new AnimatorState { name = "Idle", loop = true });
+            foreach ((string state, string call) in new[] { ("Prepare", "PrepareJavelin"), ("Throw", "ThrowJavelin") })
+            {
+                AnimatorState s = new AnimatorState { name = state, length = 0.4f };
+                s.events.Add(new AnimationEvent { time = 0.05f, functionName = call });
+                c.states.Add(s);
+                c.transitions.Add(new AnimatorTransition { to = state, trigger = state });
+            }
+            return c;
+        }
+
+        /// <summary>
+        /// The javelin: the foul line, player 1 and 2 with the javelin in hand, the throw button,
+        /// the pads, the angle gauge, the stadium and the attempt card.
+        /// </summary>
+        static void BuildJavelin()
+        {
+            Transform canvas = Obj("Canvas").transform;
+            CompetitionControllerJavelinThrow competition = Obj("CompetitionController").AddComponent<CompetitionControllerJavelinThrow>();
+            competition.isTechnical = true;
+            Judge(competition, 8f);
+            competition.groundLevel = Obj("GroundLevel").transform;
+            competition.groundLevel.position = new Vector3(0, -0.3f, 0);
+
+            UIJavelinThrow ui = Obj("UIJavelinThrow", canvas).AddComponent<UIJavelinThrow>();
+            competition.ui = ui;
+            ui.PanelPlayer1 = Obj("PanelPlayer1", ui.transform);
+            ui.PanelPlayer1Anim = ui.PanelPlayer1.AddComponent<Animator>();
+            ui.speedometerFillP1 = Image("SpeedometerFillP1", ui.PanelPlayer1.transform);
+            ui.distanceP1 = Text("DistanceP1", ui.PanelPlayer1.transform);
+            ui.PanelPlayer2 = Obj("PanelPlayer2", ui.transform);
+            ui.PanelPlayer2Anim = ui.PanelPlayer2.AddComponent<Animator>();
+            ui.speedometerFillP2 = Image("SpeedometerFillP2", ui.PanelPlayer2.transform);
+            ui.distanceP2 = Text("DistanceP2", ui.PanelPlayer2.transform);
+            UIResultsController results = Obj("AttemptResults", ui.transform).AddComponent<UIResultsController>();
+            ResultsTable(results, "AttemptRow");
+            Set(ui, "results", results);
+            GradientDegreesController gauge = Obj("AngleGauge", ui.transform).AddComponent<GradientDegreesController>();
+            Set(gauge, "arrowTransform", Obj("AngleArrow", gauge.transform).transform);
+            Set(gauge, "degreesText", Text("AngleDegrees", gauge.transform));
+            Set(gauge, "degreeSign", Image("AngleDegreeSign", gauge.transform));
+            Set(gauge, "backgroundImage", Image("AngleBackground", gauge.transform));
+            Set(gauge, "baseImage", Image("AngleBase", gauge.transform));
+            Set(gauge, "arrowImage", Image("AngleArrowImage", gauge.transform));
+            Set(gauge, "arrowSprites", Enumerable.Range(0, 7).Select(i => Assets.Sprite("Arrow" + i * 15)).ToList());
+            Set(ui, "graphController", gauge);
+            ui.TapToContinue = Button("ButtonTapForNextAttempt", ui.transform, "TAP TO CONTINUE", ui.ButtonTapForNextAttempt).gameObject;
+            Button("ButtonPause", ui.transform, "II", ui.ButtonPause);
+            AttemptInfo(canvas);
+
+            JavelinController javelin = Add<SpriteRenderer>("Javelin").gameObject.AddComponent<JavelinController>();
+            javelin.angleSpeed = 40f;
+            PlayerControllerJavelinThrow[] players = new PlayerControllerJavelinThrow[2];
+            for (int i = 0; i < 2; i++)
+            {
+                players[i] = Athlete<PlayerControllerJavelinThrow, JavelinThrowAnimator>("Player" + (i + 1), null, i == 1, competition.meta, Thrower("ThrowerMale"), Thrower("ThrowerFemale"));
+                Set(players[i].animator.GetComponent<JavelinThrowAnimator>(), "javelinController", javelin);
+                players[i].javelinController = javelin;
+                players[i].throwMultiplier = 4f;
+                players[i].baseSpeed = 1f;
+                players[i].minSpeed = 0.5f;
+                players[i].accelerationFactor = 0.12f;
+                players[i].dragFactor = 1f;
+                players[i].breakingtime = 2f;
+                Transform hand = Obj("Hand", players[i].transform).transform;
+                hand.localPosition = new Vector3(0.1f, 0.3f, 0);
+                if (i == 0) { javelin.playerP1 = players[i]; javelin.handP1 = hand; }
+                else { javelin.playerP2 = players[i]; javelin.handP2 = hand; }
+                Pads(canvas, players[i], competition, i == 0 ? "" : "P2");
+                Button(i == 0 ? "ButtonThrow" : "ButtonThrowP2", canvas, "THROW", null);
+                AddHold(i == 0 ? "ButtonThrow" : "ButtonThrowP2", canvas, players[i].ThrowButtonPressed, players[i].ThrowButtonReleased);
+            }
+            Set(competition, "p1", players[0].animator);
+            Set(competition, "p2", players[1].animator);
+            Set(competition, "ghosts", new Animator[0]);
+
+            CameraController cameraMan = Camera(competition, null);
+            javelin.cameraMan = cameraMan;
+            JavelinCameraTargetBehaviour target = CameraTarget<JavelinCameraTargetBehaviour>(cameraMan, players[0].transform, players[1].transform, true);
+            Set(target, "javelin", javelin.transform);
+
+            Background<JavelinThrowBackgroundController, JavelinBackgroundElementData>(players[0].transform, players[1].transform);
+            Transform stadium = Obj("Stadium").transform;
+            JavelinParalaxEffectController paralax = stadium.gameObject.AddComponent<JavelinParalaxEffectController>();
+            Set(paralax, "competitionCamera", cameraMan.gameObject);
+            GameObject stands = Obj("Stands", stadium);
+            for (int i = 0; i < 4; i++) Obj("StandsPiece" + (i + 1), stands.transform).transform.localPosition = new Vector3(i * 1.846f, 0, 0);
+            Set(paralax, "stage1st", stands);
+            Set(paralax, "stage2nd", Obj("City", stadium));
+            Set(paralax, "stage3rd", Obj("Clouds", stadium));
+            Set(paralax, "stage4th", Obj("Sun", stadium));
+            Set(paralax, "stage1stFactor", 0.001f);
+            Set(paralax, "stage2ndFactor", 0.0005f);
+            Set(paralax, "stage3rdFactor", 0.01f);
+            Set(paralax, "javelinController", javelin);
+        }
+
+        /// <summary>A button held down and let go: the scene's EventTrigger entries for pointer down and up.</summary>
+        internal static void AddHold(string name, Transform parent, System.Action down, System.Action up)
+        {
+            UnityEngine.EventSystems.EventTrigger trigger = parent.Find(name).gameObject.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+            foreach ((UnityEngine.EventSystems.EventTriggerType type, System.Action action) in new[] { (UnityEngine.EventSystems.EventTriggerType.PointerDown, down), (UnityEngine.EventSystems.EventTriggerType.PointerUp, up) })
+            {
+                var entry = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = type };
+                entry.callback.AddListener(_ => action());
+                trigger.triggers.Add(entry);
+            }
+        }
+    }
+}
