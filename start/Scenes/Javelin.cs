@@ -25,6 +25,37 @@ namespace Start
             Set(info, "backgroundBottom", Image("AttemptBackgroundBottom", info.transform));
         }
 
+        /// <summary>
+        /// A technical event's HUD: a panel for each player with the speedometer and the result,
+        /// the results table after each attempt, the angle gauge and the pause button.
+        /// </summary>
+        internal static T TechnicalHud<T>(Transform canvas, string resultField) where T : UICompetition
+        {
+            T ui = Obj(typeof(T).Name, canvas).AddComponent<T>();
+            for (int i = 1; i <= 2; i++)
+            {
+                GameObject panel = Obj("PanelPlayer" + i, ui.transform);
+                Set(ui, "PanelPlayer" + i, panel);
+                Set(ui, "PanelPlayer" + i + "Anim", panel.AddComponent<Animator>());
+                Set(ui, "speedometerFillP" + i, Image("SpeedometerFillP" + i, panel.transform));
+                Set(ui, resultField + "P" + i, Text(char.ToUpper(resultField[0]) + resultField.Substring(1) + "P" + i, panel.transform));
+            }
+            UIResultsController results = Obj("AttemptResults", ui.transform).AddComponent<UIResultsController>();
+            ResultsTable(results, "AttemptRow");
+            Set(ui, "results", results);
+            GradientDegreesController gauge = Obj("AngleGauge", ui.transform).AddComponent<GradientDegreesController>();
+            Set(gauge, "arrowTransform", Obj("AngleArrow", gauge.transform).transform);
+            Set(gauge, "degreesText", Text("AngleDegrees", gauge.transform));
+            Set(gauge, "degreeSign", Image("AngleDegreeSign", gauge.transform));
+            Set(gauge, "backgroundImage", Image("AngleBackground", gauge.transform));
+            Set(gauge, "baseImage", Image("AngleBase", gauge.transform));
+            Set(gauge, "arrowImage", Image("AngleArrowImage", gauge.transform));
+            Set(gauge, "arrowSprites", Enumerable.Range(0, 7).Select(i => Assets.Sprite("Arrow" + i * 15)).ToList());
+            Set(ui, "graphController", gauge);
+            Button("ButtonPause", ui.transform, "II", ui.ButtonPause);
+            return ui;
+        }
+
         /// <summary>The running track and its stands that scroll with the athlete, with distance marks.</summary>
         internal static T Background<T, TElement>(Transform player1, Transform player2) where T : BackgroundController where TElement : BackgroundElementData
         {
@@ -82,30 +113,9 @@ namespace Start
             competition.groundLevel = Obj("GroundLevel").transform;
             competition.groundLevel.position = new Vector3(0, -0.3f, 0);
 
-            UIJavelinThrow ui = Obj("UIJavelinThrow", canvas).AddComponent<UIJavelinThrow>();
+            UIJavelinThrow ui = TechnicalHud<UIJavelinThrow>(canvas, "distance");
             competition.ui = ui;
-            ui.PanelPlayer1 = Obj("PanelPlayer1", ui.transform);
-            ui.PanelPlayer1Anim = ui.PanelPlayer1.AddComponent<Animator>();
-            ui.speedometerFillP1 = Image("SpeedometerFillP1", ui.PanelPlayer1.transform);
-            ui.distanceP1 = Text("DistanceP1", ui.PanelPlayer1.transform);
-            ui.PanelPlayer2 = Obj("PanelPlayer2", ui.transform);
-            ui.PanelPlayer2Anim = ui.PanelPlayer2.AddComponent<Animator>();
-            ui.speedometerFillP2 = Image("SpeedometerFillP2", ui.PanelPlayer2.transform);
-            ui.distanceP2 = Text("DistanceP2", ui.PanelPlayer2.transform);
-            UIResultsController results = Obj("AttemptResults", ui.transform).AddComponent<UIResultsController>();
-            ResultsTable(results, "AttemptRow");
-            Set(ui, "results", results);
-            GradientDegreesController gauge = Obj("AngleGauge", ui.transform).AddComponent<GradientDegreesController>();
-            Set(gauge, "arrowTransform", Obj("AngleArrow", gauge.transform).transform);
-            Set(gauge, "degreesText", Text("AngleDegrees", gauge.transform));
-            Set(gauge, "degreeSign", Image("AngleDegreeSign", gauge.transform));
-            Set(gauge, "backgroundImage", Image("AngleBackground", gauge.transform));
-            Set(gauge, "baseImage", Image("AngleBase", gauge.transform));
-            Set(gauge, "arrowImage", Image("AngleArrowImage", gauge.transform));
-            Set(gauge, "arrowSprites", Enumerable.Range(0, 7).Select(i => Assets.Sprite("Arrow" + i * 15)).ToList());
-            Set(ui, "graphController", gauge);
             ui.TapToContinue = Button("ButtonTapForNextAttempt", ui.transform, "TAP TO CONTINUE", ui.ButtonTapForNextAttempt).gameObject;
-            Button("ButtonPause", ui.transform, "II", ui.ButtonPause);
             AttemptInfo(canvas);
 
             JavelinController javelin = Add<SpriteRenderer>("Javelin").gameObject.AddComponent<JavelinController>();

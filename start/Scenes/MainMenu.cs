@@ -18,6 +18,7 @@ namespace Start
             Register(Scene(Discipline.Swimming), "Swimming", BuildSwimming);
             Register(Scene(Discipline.Rowing), "Rowing", BuildRowing);
             Register(Scene(Discipline.Javelin), "Javelin", BuildJavelin);
+            Register(Scene(Discipline.LongJump), "LongJump", BuildLongJump);
             Register(Scene(Discipline.MiddleDistanceRunning), "MiddleDistanceRunning", BuildMiddleDistance);
         }
 

@@ -58,7 +58,8 @@ namespace Start
         internal static CameraController Camera(CompetitionControllerTrack competition, Transform target)
         {
             CameraController cameraMan = Obj("CameraMan").AddComponent<CameraController>();
-            cameraMan.myCamera = cameraMan.gameObject.AddComponent<Camera>();
+            cameraMan.myCamera = Add<Camera>("MainCamera", cameraMan.transform);
+            cameraMan.myCamera.gameObject.AddComponent<Animator>().runtimeAnimatorController = Assets.Triggers("CameraZoom", "Idle", "ZoomIn", "ZoomOut");
             cameraMan.myCamera.tag = "MainCamera";
             cameraMan.myCamera.orthographicSize = 1.2f;
             cameraMan.pid = new PID(4f, 0f, 0.05f);
