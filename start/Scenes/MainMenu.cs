@@ -19,6 +19,7 @@ namespace Start
             Register(Scene(Discipline.Rowing), "Rowing", BuildRowing);
             Register(Scene(Discipline.Javelin), "Javelin", BuildJavelin);
             Register(Scene(Discipline.LongJump), "LongJump", BuildLongJump);
+            Register(Scene(Discipline.PoleVault), "PoleVault", BuildPoleVault);
             Register(Scene(Discipline.MiddleDistanceRunning), "MiddleDistanceRunning", BuildMiddleDistance);
         }
 
