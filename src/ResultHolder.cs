@@ -69,13 +69,13 @@ public class ResultHolder : MonoBehaviour
     }
 
     /// <summary>
-    /// A CPU athlete reaches 55% of the world record at mastery 0 and up to 95% at mastery 6; one
-    /// attempt in six is a foul.
+    /// A CPU athlete reaches 45% to 55% of the world record at mastery 0, and 7% more at each
+    /// mastery level; one attempt in six is a foul.
     /// </summary>
     private List<float> CpuAttempts(DisciplineScriptable discData, int mastery)
     {
         List<float> attempts = new List<float>();
-        float low = 0.55f + mastery * 0.05f;
+        float low = 0.45f + mastery * 0.07f;
         for (int i = 0; i < ATTEMPTS; i++)
         {
             if (Random.Range(0, 6) == 0)

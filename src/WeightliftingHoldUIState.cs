@@ -121,6 +121,7 @@ public class WeightliftingHoldUIState : MonoBehaviour, IState
                 else //Time is up, win
                 {
                     CompetitionControllerWeightlifting.Instance.ChangeToState(CompetitionControllerWeightlifting.Phase.Win);
+                    return;
                 }
             }
             else //Player 2 lose, player 1 maybe
@@ -136,7 +137,8 @@ public class WeightliftingHoldUIState : MonoBehaviour, IState
                 {
                     uiController.SetLeftFailAnimation(true);
                 }
-               
+                // One ending a frame: the left check below must not record a second one.
+                return;
             }
 
             if (uiController.LeftPowerSliderController.value > 0f) //Player 1 not lose yet

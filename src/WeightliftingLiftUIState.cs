@@ -26,7 +26,7 @@ public class WeightliftingLiftUIState : MonoBehaviour, IState
         competitionController = CompetitionControllerWeightlifting.Instance;
         phaseTimer = competitionController.LiftPhaseDuration;
 
-        // A new pointer-down listener is added on every entry into this state.
+        // A pointer-down listener is added on every entry into this state and cleared on exit.
         uiController.CreateEventOnPointerDownForElement(uiController.LiftButton.gameObject, Lift);
 
         uiController.VerticalLiftSliderController.transform.parent.gameObject.SetActive(true);
@@ -55,6 +55,7 @@ public class WeightliftingLiftUIState : MonoBehaviour, IState
 
     public void OnExit()
     {
+        uiController.LiftButton.GetComponent<EventTrigger>().triggers.Clear();
         uiController.LiftButton.gameObject.SetActive(false);
         uiController.VerticalLiftSliderController.transform.parent.gameObject.SetActive(false);
     }

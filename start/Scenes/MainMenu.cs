@@ -20,6 +20,7 @@ namespace Start
             Register(Scene(Discipline.Javelin), "Javelin", BuildJavelin);
             Register(Scene(Discipline.LongJump), "LongJump", BuildLongJump);
             Register(Scene(Discipline.PoleVault), "PoleVault", BuildPoleVault);
+            Register(Scene(Discipline.Weightlifting), "Weightlifting", BuildWeightlifting);
             Register(Scene(Discipline.MiddleDistanceRunning), "MiddleDistanceRunning", BuildMiddleDistance);
         }
 

@@ -53,7 +53,12 @@ namespace UnityEngine
         public int GetSiblingIndex() => parentRef == null ? Engine.Roots.IndexOf(gameObject) : parentRef.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
-            if (parentRef == null) return;
+            if (parentRef == null)
+            {
+                if (!Engine.Roots.Remove(gameObject)) return;
+                Engine.Roots.Insert(Mathf.Clamp(index, 0, Engine.Roots.Count), gameObject);
+                return;
+            }
             parentRef.children.Remove(this);
             parentRef.children.Insert(Mathf.Clamp(index, 0, parentRef.children.Count), this);
         }

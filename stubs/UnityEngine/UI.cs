@@ -78,14 +78,13 @@ namespace UnityEngine.EventSystems
 
         /// <summary>
         /// Sends a pointer event to the object, as the engine's input module does: its handlers,
-        /// its EventTrigger entries, and a click on an interactable Button.
+        /// its EventTrigger entries, and a click on an interactable Button (only the click heeds
+        /// interactable).
         /// </summary>
         public static void Send(GameObject target, EventTriggerType type, int pointerId = 0)
         {
             if (target == null || !target.activeInHierarchy) return;
             PointerEventData data = new PointerEventData { pointerId = pointerId, pointerEnter = target, pointerPress = target };
-            Selectable selectable = target.GetComponent<Selectable>();
-            if (selectable != null && !selectable.interactable && type != EventTriggerType.PointerEnter && type != EventTriggerType.PointerExit) return;
             foreach (Component c in target.GetComponents<Component>())
             {
                 if (c is Behaviour b && !b.isActiveAndEnabled) continue;
