@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// After the sprint finish line the opponent runs on quickly, then slowly, then plays the end
+/// After the finish line the opponent runs on quickly, then slowly, then plays the end
 /// animation.
 /// </summary>
 public class GhostRun100FinishState : BaseGhostFinishState
@@ -9,7 +9,7 @@ public class GhostRun100FinishState : BaseGhostFinishState
     private float slowRunTime = 1f;
     private float fastRunTime = 0.5f;
 
-    public GhostRun100FinishState(GhostController100Run ghostController) : base(ghostController) { }
+    public GhostRun100FinishState(BaseGhostController ghostController) : base(ghostController) { }
 
     public override void EnterState()
     {

@@ -49,11 +49,6 @@ namespace Start
             for (int i = 0; i < 2; i++)
             {
                 players[i] = Athlete<PlayerController110Hurdles, Hurdles110Animator>("Player" + (i + 1), null, i == 1, competition.meta, Hurdler("HurdlerMale"), Hurdler("HurdlerFemale"));
-                players[i].baseSpeed = 1f;
-                players[i].minSpeed = 0.5f;
-                players[i].accelerationFactor = 0.12f;
-                players[i].dragFactor = 1f;
-                players[i].breakingtime = 2f;
                 Pads(canvas, players[i], competition, i == 0 ? "" : "P2");
                 Button(i == 0 ? "ButtonJump" : "ButtonJumpP2", canvas, "JUMP", players[i].JumpButton);
             }

@@ -127,11 +127,6 @@ namespace Start
                 Set(players[i].animator.GetComponent<JavelinThrowAnimator>(), "javelinController", javelin);
                 players[i].javelinController = javelin;
                 players[i].throwMultiplier = 4f;
-                players[i].baseSpeed = 1f;
-                players[i].minSpeed = 0.5f;
-                players[i].accelerationFactor = 0.12f;
-                players[i].dragFactor = 1f;
-                players[i].breakingtime = 2f;
                 Transform hand = Obj("Hand", players[i].transform).transform;
                 hand.localPosition = new Vector3(0.1f, 0.3f, 0);
                 if (i == 0) { javelin.playerP1 = players[i]; javelin.handP1 = hand; }

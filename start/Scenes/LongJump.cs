@@ -28,11 +28,6 @@ namespace Start
                 RuntimeAnimatorController jumper = Assets.Triggers("Jumper", "Run", "Jump", "Fail", "FailEasterEgg");
                 players[i] = Athlete<PlayerControllerLongJump, LongJumpAnimator>("Player" + (i + 1), null, i == 1, competition.meta, jumper, jumper);
                 PlayerControllerLongJump p = players[i];
-                p.baseSpeed = 1f;
-                p.minSpeed = 0.5f;
-                p.accelerationFactor = 0.12f;
-                p.dragFactor = 1f;
-                p.breakingtime = 2f;
                 p.jumpMultiplier = 2f;
                 p.angleSpeed = 30f;
                 p.ShadowTransform = Add<SpriteRenderer>("Shadow", p.transform).transform;

@@ -22,12 +22,7 @@ namespace Start
             PlayerControllerMiddleDistanceRunning[] players = new PlayerControllerMiddleDistanceRunning[2];
             for (int i = 0; i < 2; i++)
             {
-                players[i] = Athlete<PlayerControllerMiddleDistanceRunning, Run100Animator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("RunnerMale"), Assets.Blank("RunnerFemale"));
-                players[i].baseSpeed = 1f;
-                players[i].minSpeed = 0.5f;
-                players[i].accelerationFactor = 0.1f;
-                players[i].dragFactor = 1f;
-                players[i].breakingtime = 2f;
+                players[i] = Athlete<PlayerControllerMiddleDistanceRunning, Run100Animator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("RunnerMale"), Assets.Blank("RunnerFemale"), acceleration: 0.1f);
                 Pads(canvas, players[i], competition, i == 0 ? "" : "P2");
             }
             Set(competition, "p1", players[0].animator);

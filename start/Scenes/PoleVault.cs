@@ -88,11 +88,6 @@ namespace Start
                 players[i] = p;
                 // The pole carried in the run-up, second among the athlete's parts: the plant hides it.
                 Add<SpriteRenderer>("RunPole", p.transform).transform.SetSiblingIndex(1);
-                p.baseSpeed = 1f;
-                p.minSpeed = 0.5f;
-                p.accelerationFactor = 0.12f;
-                p.dragFactor = 1f;
-                p.breakingtime = 2f;
                 p.PoleJumpAnimationPosition = Obj("PoleJumpPosition" + (i + 1)).transform;
                 p.PoleJumpAnimationPosition.position = new Vector3(6.6f, 0, 0);
                 p.ShadowTransform = Add<SpriteRenderer>("Shadow", p.transform).transform;

@@ -9,13 +9,22 @@ namespace Start
     /// <summary>Pieces every competition scene is made of, wired as the scenes wire them.</summary>
     public static partial class Scenes
     {
-        /// <summary>An athlete: the controller on a parent, its sprites, and the Animator child with its event script.</summary>
-        internal static T Athlete<T, TEvents>(string name, Transform parent, bool isPlayer2, Transform meta, RuntimeAnimatorController male, RuntimeAnimatorController female)
+        /// <summary>
+        /// An athlete: the controller on a parent, its sprites, the Animator child with its event
+        /// script, and the pace of its taps: the speed they give and the drag that takes it away.
+        /// </summary>
+        internal static T Athlete<T, TEvents>(string name, Transform parent, bool isPlayer2, Transform meta, RuntimeAnimatorController male, RuntimeAnimatorController female,
+            float baseSpeed = 1f, float minSpeed = 0.5f, float acceleration = 0.12f, float drag = 1f)
             where T : BasePlayerController where TEvents : MonoBehaviour
         {
             T player = Obj(name, parent).AddComponent<T>();
             player.isPlayer2 = isPlayer2;
             player.meta = meta;
+            player.baseSpeed = baseSpeed;
+            player.minSpeed = minSpeed;
+            player.accelerationFactor = acceleration;
+            player.dragFactor = drag;
+            player.breakingtime = 2f;
             player.bodyRenderer = Add<SpriteRenderer>("Body", player.transform);
             player.shirtRenderer = Add<SpriteRenderer>("Shirt", player.transform);
             player.shortsRenderer = Add<SpriteRenderer>("Shorts", player.transform);

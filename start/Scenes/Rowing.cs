@@ -43,12 +43,7 @@ namespace Start
             PlayerControllerRowing[] players = new PlayerControllerRowing[2];
             for (int i = 0; i < 2; i++)
             {
-                players[i] = Athlete<PlayerControllerRowing, RowingAnimator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("RowerMale"), Assets.Blank("RowerFemale"));
-                players[i].baseSpeed = 0.5f;
-                players[i].minSpeed = 0.2f;
-                players[i].accelerationFactor = 0.1f;
-                players[i].dragFactor = 0.5f;
-                players[i].breakingtime = 2f;
+                players[i] = Athlete<PlayerControllerRowing, RowingAnimator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("RowerMale"), Assets.Blank("RowerFemale"), 0.5f, 0.2f, 0.1f, 0.5f);
                 SwipePanel<RowingPanelSupervisor, RowingSwipingPanelController, RowingSwipingPanelElementController>(canvas, players[i], i == 0 ? "" : "P2");
             }
             Set(competition, "p1", players[0].animator);

@@ -45,11 +45,6 @@ namespace Start
             for (int i = 0; i < 2; i++)
             {
                 players[i] = Athlete<PlayerController100Run, Run100Animator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("SprinterMale"), Assets.Blank("SprinterFemale"));
-                players[i].baseSpeed = 1f;
-                players[i].minSpeed = 0.5f;
-                players[i].accelerationFactor = 0.12f;
-                players[i].dragFactor = 1f;
-                players[i].breakingtime = 2f;
                 Pads(canvas, players[i], competition, i == 0 ? "" : "P2");
             }
             Set(competition, "p1", players[0].animator);

@@ -35,12 +35,7 @@ namespace Start
             PlayerControllerSwimming50[] players = new PlayerControllerSwimming50[2];
             for (int i = 0; i < 2; i++)
             {
-                players[i] = Athlete<PlayerControllerSwimming50, SwimmingAnimator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("SwimmerMale"), Assets.Blank("SwimmerFemale"));
-                players[i].baseSpeed = 0.2f;
-                players[i].minSpeed = 0.3f;
-                players[i].accelerationFactor = 0.1f;
-                players[i].dragFactor = 0.8f;
-                players[i].breakingtime = 2f;
+                players[i] = Athlete<PlayerControllerSwimming50, SwimmingAnimator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("SwimmerMale"), Assets.Blank("SwimmerFemale"), 0.2f, 0.3f, 0.1f, 0.8f);
                 SwipePanel<SwimmingPanelSupervisor, SwimmingSwipingPanelController, SwimmingSwipingPanelElementController>(canvas, players[i], i == 0 ? "" : "P2");
             }
             Set(competition, "p1", players[0].animator);
