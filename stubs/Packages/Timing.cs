@@ -20,9 +20,6 @@ namespace MovementEffects
         static readonly List<Routine> routines = new List<Routine>();
         static float localTime;
 
-        /// <summary>The package's own clock: scaled time since the engine started.</summary>
-        public static float LocalTime => localTime;
-
         internal static void Reset() { routines.Clear(); localTime = 0f; }
         internal static void KillAll() { foreach (Routine r in routines) r.done = true; routines.Clear(); }
 

@@ -60,7 +60,6 @@ namespace UnityEngine
         static readonly Dictionary<int, string> hashes = new Dictionary<int, string>();
 
         public float speed = 1f;
-        public bool applyRootMotion;
 
         public RuntimeAnimatorController runtimeAnimatorController
         {
@@ -99,8 +98,6 @@ namespace UnityEngine
         public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
         public void SetInteger(string name, int value) => parameters[name] = value;
         public void SetInteger(int id, int value) => SetInteger(Name(id), value);
-        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
-        public void Rebind() => Enter(controller?.defaultState);
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo
         {

@@ -36,8 +36,6 @@ namespace UnityEngine
 
         public const float FrameTime = 1f / 60f;
         public static int FrameCount { get; private set; }
-        /// <summary>Called at the end of every frame, after destruction and scene loads.</summary>
-        public static event Action EndOfFrame;
         /// <summary>Application.Quit was called.</summary>
         public static bool QuitRequested { get; internal set; }
 
@@ -55,7 +53,7 @@ namespace UnityEngine
             ActiveScene = new SceneData { name = "", buildIndex = -1 };
             BuildScene = ActiveScene;
             DontDestroyScene = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1 };
-            FrameCount = 0; QuitRequested = false; EndOfFrame = null;
+            FrameCount = 0; QuitRequested = false;
             Time.Reset(); Input.Reset(); MovementEffects.Timing.Reset(); PlayerPrefs.Reload();
             AudioListener.volume = 1f;
             Purchasing.Store.Reset();
@@ -83,7 +81,6 @@ namespace UnityEngine
                 MovementEffects.Timing.KillAll();
                 ActiveScene = data;
             }
-            SceneData previous = BuildScene;
             BuildScene = data;
             building++;
             try { scene.build(); }
@@ -100,17 +97,6 @@ namespace UnityEngine
             AsyncOperation op = new AsyncOperation();
             pendingLoads.Add((index, additive, op));
             return op;
-        }
-
-        /// <summary>Objects made inside Build wake (Awake, OnEnable) together when it ends, as a scene's do.</summary>
-        public static void Build(Action build)
-        {
-            building++;
-            List<GameObject> before = Objects.ToList();
-            try { build(); }
-            finally { building--; }
-            if (building == 0)
-                foreach (GameObject go in Objects.Except(before).Where(g => g.transform.parent == null).ToList()) Refresh(go);
         }
 
         /// <summary>Makes an object an asset (a prefab): outside every scene, never awake, cloned by Instantiate.</summary>
@@ -141,7 +127,7 @@ namespace UnityEngine
             if (building == 0) Refresh(go);
         }
 
-        internal static void EnabledChanged(Behaviour b, bool was)
+        internal static void EnabledChanged(Behaviour b)
         {
             if (building == 0) RefreshBehaviour(b);
         }
@@ -230,12 +216,11 @@ namespace UnityEngine
             }
             ForStarted("Update");
             RunInvokes();
-            RunRoutines(false);
+            RunRoutines();
             MovementEffects.Timing.Tick();
             foreach (Animator a in behaviours.OfType<Animator>().ToList())
                 if (a.isActiveAndEnabled) a.Tick(Time.deltaTime);
             ForStarted("LateUpdate");
-            RunRoutines(true);
             EndFrame();
             Input.EndFrame();
         }
@@ -261,7 +246,6 @@ namespace UnityEngine
                 LoadSceneNow(load.index, load.additive);
                 load.op.isDone = true;
             }
-            EndOfFrame?.Invoke();
         }
 
         internal static void QueueDestroy(Object obj, float delay) => destroyQueue.Add((obj, Time.time + delay));
@@ -310,9 +294,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public Stack<IEnumerator> stack = new Stack<IEnumerator>();
-            public object waitingOn;
             public float resumeAt;
-            public bool atEndOfFrame;
             public bool done;
             public Coroutine handle;
         }
@@ -321,7 +303,6 @@ namespace UnityEngine
         {
             if (routine == null) return null;
             RoutineState r = new RoutineState { owner = owner, handle = new Coroutine() };
-            r.handle.routine = routine;
             r.stack.Push(routine);
             if (!owner.gameObject.activeInHierarchy)
             {
@@ -344,32 +325,26 @@ namespace UnityEngine
                 if (!more)
                 {
                     if (r.stack.Count > 0) r.stack.Pop();
-                    if (r.stack.Count == 0) { r.done = true; r.handle.done = true; routines.Remove(r); return; }
+                    if (r.stack.Count == 0) { r.done = true; routines.Remove(r); return; }
                     continue;
                 }
                 object y = top.Current;
-                r.waitingOn = null; r.resumeAt = 0; r.atEndOfFrame = false;
+                r.resumeAt = 0;
                 switch (y)
                 {
                     case WaitForSeconds w: r.resumeAt = Time.time + w.seconds; return;
-                    case WaitForSecondsRealtime w: r.resumeAt = -(Time.unscaledTime + w.seconds); return;
-                    case WaitForEndOfFrame _: r.atEndOfFrame = true; return;
-                    case Coroutine c: r.waitingOn = c; return;
                     case IEnumerator nested: r.stack.Push(nested); continue;
                     default: return;
                 }
             }
         }
 
-        static void RunRoutines(bool endOfFrame)
+        static void RunRoutines()
         {
             foreach (RoutineState r in routines.ToList())
             {
-                if (r.done || r.atEndOfFrame != endOfFrame) continue;
-                if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) continue;
-                if (r.waitingOn is Coroutine c && !c.done) continue;
+                if (r.done || r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) continue;
                 if (r.resumeAt > 0 && Time.time < r.resumeAt) continue;
-                if (r.resumeAt < 0 && Time.unscaledTime < -r.resumeAt) continue;
                 Advance(r);
             }
         }
@@ -377,11 +352,6 @@ namespace UnityEngine
         internal static void StopCoroutine(MonoBehaviour owner, Coroutine c)
         {
             foreach (RoutineState r in routines.Where(r => r.owner == owner && r.handle == c).ToList()) { r.done = true; routines.Remove(r); }
-        }
-
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator e)
-        {
-            foreach (RoutineState r in routines.Where(r => r.owner == owner && r.handle.routine == e).ToList()) { r.done = true; routines.Remove(r); }
         }
 
         internal static void StopAllCoroutines(MonoBehaviour owner)
@@ -402,8 +372,6 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string method) =>
             invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(i => i.owner == owner && i.method == method);
 
         static void RunInvokes()
         {
@@ -515,11 +483,7 @@ namespace UnityEngine
         #endregion
     }
 
-    public class Coroutine
-    {
-        internal IEnumerator routine;
-        internal bool done;
-    }
+    public class Coroutine { }
 
     public class YieldInstruction { }
     public class WaitForSeconds : YieldInstruction
@@ -527,17 +491,10 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
-    }
-    public class WaitForEndOfFrame : YieldInstruction { }
 
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
         public float progress => isDone ? 1f : 0f;
     }
 
@@ -548,9 +505,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeSinceLevelLoad => time;
-        public static int frameCount => Engine.FrameCount;
 
         internal static void Reset() { time = unscaledTime = 0; deltaTime = unscaledDeltaTime = 0; timeScale = 1f; }
         internal static void Advance(float frame)

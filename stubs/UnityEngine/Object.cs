@@ -29,7 +29,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { if (!(obj is null)) Engine.QueueDestroy(obj, 0f); }
         public static void Destroy(Object obj, float delay) { if (!(obj is null)) Engine.QueueDestroy(obj, delay); }
-        public static void DestroyImmediate(Object obj) { if (!(obj is null)) Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object obj)
         {
@@ -71,14 +70,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int a, int b) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
     [AttributeUsage(AttributeTargets.Class)] public class CreateAssetMenuAttribute : Attribute { public string fileName; public string menuName; public int order; }
-    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 
     public class GameObject : Object
     {
@@ -106,7 +99,6 @@ namespace UnityEngine
         public bool activeInHierarchy => !destroyed && !asset && activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -175,7 +167,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObjectRef.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObjectRef.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObjectRef.GetComponentInParent<T>();
-        public bool CompareTag(string t) => gameObjectRef.tag == t;
         public void SendMessage(string method) => gameObjectRef.SendMessage(method);
     }
 
@@ -188,9 +179,8 @@ namespace UnityEngine
             set
             {
                 if (enabledValue == value) return;
-                bool was = isActiveAndEnabled;
                 enabledValue = value;
-                Engine.EnabledChanged(this, was);
+                Engine.EnabledChanged(this);
             }
         }
         public bool isActiveAndEnabled => enabledValue && !destroyed && gameObjectRef.activeInHierarchy;
@@ -198,17 +188,12 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout;
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string method) => Engine.StartCoroutine(this, (IEnumerator)Engine.CallMethod(this, method, null));
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(this, routine);
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutine(this, routine);
-        public void StopAllCoroutines() => Engine.StopAllCoroutines(this);
         public void Invoke(string method, float time) => Engine.Invoke(this, method, time, -1f);
         public void InvokeRepeating(string method, float time, float repeatRate) => Engine.Invoke(this, method, time, repeatRate);
         public void CancelInvoke() => Engine.CancelInvoke(this, null);
         public void CancelInvoke(string method) => Engine.CancelInvoke(this, method);
-        public bool IsInvoking(string method) => Engine.IsInvoking(this, method);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -218,8 +203,6 @@ namespace UnityEngine
     }
 
     public class Sprite : Object { }
-    public class Texture : Object { }
-    public class Texture2D : Texture { }
     public class Material : Object
     {
         public Color color = Color.white;
@@ -227,6 +210,4 @@ namespace UnityEngine
         public Material(Material source) { color = source.color; name = source.name; }
     }
     public class AudioClip : Object { public float length; }
-    public class Font : Object { }
-    public class Mesh : Object { }
 }

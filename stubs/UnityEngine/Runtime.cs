@@ -44,9 +44,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode k) => held.Contains(k);
         public static bool GetKeyDown(KeyCode k) => down.Contains(k);
         public static bool GetKeyUp(KeyCode k) => up.Contains(k);
-        public static bool GetMouseButton(int b) => false;
-        public static bool GetMouseButtonDown(int b) => false;
-        public static int touchCount => 0;
 
         /// <summary>The start presses or releases a key before the frame in which it is read.</summary>
         public static void SetKey(KeyCode k, bool pressed)
@@ -66,8 +63,6 @@ namespace UnityEngine
         public static void LogException(Exception e) => Console.Error.WriteLine("Exception: " + e);
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, WebGLPlayer, LinuxPlayer }
-
     public static class Application
     {
         public static string persistentDataPath
@@ -80,10 +75,6 @@ namespace UnityEngine
                 return path;
             }
         }
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
-        public static bool isMobilePlatform => false;
-        public static int targetFrameRate { get; set; }
         public static void OpenURL(string url) => Console.WriteLine("Opening " + url);
         public static void Quit() { Console.WriteLine("Quit"); Engine.QuitRequested = true; }
     }
@@ -92,10 +83,7 @@ namespace UnityEngine
     {
         public static int width => 1920;
         public static int height => 1080;
-        public static int sleepTimeout { get; set; }
     }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class PlayerPrefs
     {
@@ -115,16 +103,11 @@ namespace UnityEngine
         static void Set(string key, JsonNode value) { Values[key] = value; Save(); }
         public static void SetInt(string key, int value) => Set(key, JsonValue.Create(value));
         public static void SetFloat(string key, float value) => Set(key, JsonValue.Create(value));
-        public static void SetString(string key, string value) => Set(key, JsonValue.Create(value));
         public static int GetInt(string key, int defaultValue = 0) =>
             Values.TryGetValue(key, out JsonNode n) && n is JsonValue v && v.TryGetValue(out int i) ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) =>
             Values.TryGetValue(key, out JsonNode n) && n is JsonValue v && v.TryGetValue(out float f) ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") =>
-            Values.TryGetValue(key, out JsonNode n) && n is JsonValue v && v.TryGetValue(out string s) ? s : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {
             JsonObject o = new JsonObject();
@@ -207,37 +190,25 @@ namespace UnityEngine
     {
         public float orthographicSize = 5f;
         public bool orthographic = true;
-        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")) ?? Object.FindObjectOfType<Camera>();
-        public Vector3 WorldToScreenPoint(Vector3 p) => p;
-        public Vector3 ScreenToWorldPoint(Vector3 p) => p;
+        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera") ?? Object.FindObjectOfType<Camera>();
     }
 
     public struct Bounds
     {
         public Vector3 center, size;
-        public Vector3 extents => size / 2f;
-        public Vector3 min => center - extents;
-        public Vector3 max => center + extents;
     }
 
     public class Renderer : Component
     {
         public Material material;
-        public Material sharedMaterial { get => material; set => material = value; }
-        public Material[] materials = new Material[0];
         public bool enabled = true;
-        public int sortingOrder;
         public Bounds bounds => new Bounds { center = transform.position, size = Vector3.one };
-        public bool isVisible => true;
     }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
-    public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
 
     public class AudioSource : Behaviour
     {
@@ -246,7 +217,6 @@ namespace UnityEngine
         public float pitch = 1f;
         public bool loop;
         public bool mute;
-        public bool playOnAwake;
         public float time;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
@@ -254,7 +224,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip c, float volumeScale) { }
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
-        public void UnPause() => isPlaying = true;
     }
 
     public class AudioListener : Behaviour
@@ -263,9 +232,5 @@ namespace UnityEngine
         public static bool pause { get; set; }
     }
 
-    public class Canvas : Behaviour
-    {
-        public int sortingOrder;
-        public Camera worldCamera;
-    }
+    public class Canvas : Behaviour { }
 }

@@ -17,8 +17,6 @@ namespace UnityEngine.Events
     {
         UnityAction listeners;
         public void AddListener(UnityAction call) => listeners += call;
-        public void RemoveListener(UnityAction call) => listeners -= call;
-        public void RemoveAllListeners() => listeners = null;
         public void Invoke() => listeners?.Invoke();
     }
 
@@ -26,8 +24,6 @@ namespace UnityEngine.Events
     {
         UnityAction<T0> listeners;
         public void AddListener(UnityAction<T0> call) => listeners += call;
-        public void RemoveListener(UnityAction<T0> call) => listeners -= call;
-        public void RemoveAllListeners() => listeners = null;
         public void Invoke(T0 arg) => listeners?.Invoke(arg);
     }
 }
@@ -49,7 +45,6 @@ namespace UnityEngine.EventSystems
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
     public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
 
@@ -74,8 +69,6 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : MonoBehaviour
     {
-        public static EventSystem current => FindObjectOfType<EventSystem>();
-
         /// <summary>
         /// Sends a pointer event to the object, as the engine's input module does: its handlers,
         /// its EventTrigger entries, and a click on an interactable Button (only the click heeds
@@ -94,7 +87,6 @@ namespace UnityEngine.EventSystems
                     case EventTriggerType.PointerUp: (c as IPointerUpHandler)?.OnPointerUp(data); break;
                     case EventTriggerType.PointerEnter: (c as IPointerEnterHandler)?.OnPointerEnter(data); break;
                     case EventTriggerType.PointerExit: (c as IPointerExitHandler)?.OnPointerExit(data); break;
-                    case EventTriggerType.PointerClick: (c as IPointerClickHandler)?.OnPointerClick(data); break;
                 }
                 if (c is EventTrigger trigger) trigger.Fire(type, data);
             }
@@ -123,9 +115,6 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public Material material;
-        public bool raycastTarget = true;
-        public RectTransform rectTransform => (RectTransform)transform;
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color = new Color(color.r, color.g, color.b, alpha);
         public void SetNativeSize() { }
     }
 
@@ -135,19 +124,14 @@ namespace UnityEngine.UI
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
-        public Sprite overrideSprite { get => sprite; set => sprite = value; }
         float fill = 1f;
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
-        public bool preserveAspect;
         public Type type;
     }
-
-    public class RawImage : MaskableGraphic { public Texture texture; }
 
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Selectable : MonoBehaviour
@@ -163,17 +147,11 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class Toggle : Selectable
-    {
-        public bool isOn;
-    }
-
     public class Slider : Selectable
     {
         public class SliderEvent : Events.UnityEvent<float> { }
         public float minValue = 0f;
         public float maxValue = 1f;
-        public bool wholeNumbers;
         float current;
         public SliderEvent onValueChanged = new SliderEvent();
         public float value
@@ -182,35 +160,21 @@ namespace UnityEngine.UI
             set
             {
                 float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers) v = Mathf.Round(v);
                 if (v == current) return;
                 current = v;
                 onValueChanged.Invoke(v);
             }
         }
-        public float normalizedValue => maxValue == minValue ? 0f : (current - minValue) / (maxValue - minValue);
     }
 
-    public class LayoutGroup : MonoBehaviour { }
-    public class HorizontalLayoutGroup : LayoutGroup { }
-    public class VerticalLayoutGroup : LayoutGroup { }
-    public class ContentSizeFitter : MonoBehaviour { }
-    public class Mask : MonoBehaviour { }
-    public class ScrollRect : MonoBehaviour { }
-    public class CanvasScaler : MonoBehaviour { public Vector2 referenceResolution; public float matchWidthOrHeight; }
 }
 
 namespace TMPro
 {
-    public enum TextAlignmentOptions { Left, Center, Right }
-
     public class TMP_Text : MaskableGraphic
     {
         string value = "";
         public string text { get => value; set => this.value = value ?? ""; }
-        public float fontSize = 36f;
-        public TextAlignmentOptions alignment;
-        public Color faceColor { get => color; set => color = value; }
         public void SetText(string text) => this.text = text;
         public void SetText(string format, float arg0) => text = Format(format, arg0);
         static string Format(string format, float arg)
