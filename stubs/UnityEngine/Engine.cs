@@ -42,12 +42,8 @@ namespace UnityEngine
         /// <summary>Forgets every object, scene, time and key: a fresh engine.</summary>
         public static void Reset()
         {
-            // Objects of the last run compare equal to null from now on, as destroyed ones do.
-            foreach (GameObject go in Objects)
-            {
-                go.destroyed = true;
-                foreach (Component c in go.components) c.destroyed = true;
-            }
+            // The last run's objects are destroyed (OnDisable, OnDestroy) and compare equal to null.
+            foreach (GameObject go in Objects.ToList()) DestroyNow(go);
             Objects.Clear(); Roots.Clear(); behaviours.Clear(); state.Clear(); destroyQueue.Clear();
             scenes.Clear(); pendingLoads.Clear(); routines.Clear(); invokes.Clear(); building = 0;
             ActiveScene = new SceneData { name = "", buildIndex = -1 };
