@@ -122,7 +122,14 @@ namespace Start
             Transform background = Obj("Background").transform;
             ParalaxEffectController paralax = background.gameObject.AddComponent<ParalaxEffectController>();
             Set(paralax, "competitionCamera", cameraMan.gameObject);
-            Set(paralax, "stage1st", Obj("Stands", background));
+            GameObject stands = Obj("Stands", background);
+            for (int i = 0; i < 3; i++)
+            {
+                BGElementController element = Add<SpriteRenderer>("StandsElement" + (i + 1), stands.transform).gameObject.AddComponent<BGElementController>();
+                element.transform.localPosition = new Vector3(i * 6f, 0, 0);
+                Set(element, "baseSprite", Assets.Sprite("Stands"));
+            }
+            Set(paralax, "stage1st", stands);
             Set(paralax, "stage2nd", Obj("City", background));
             Set(paralax, "stage3rd", Obj("Clouds", background));
             GameObject sun = Obj("Sun", background);

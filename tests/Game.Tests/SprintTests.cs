@@ -38,11 +38,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnIdleRunnerComesLastOfFour()
+        public void TheArrowKeysRunToo()
         {
             using var play = ToSprint(new Play().Boot());
-            string results = play.Do(ToGo + "\ntap left 1\nwait 40\nshow");
-            Assert.Contains("ResultsP1Position: 4th", results);
+            var runner = Play.Find<PlayerController100Run>("Player1");
+            play.Do(ToGo + "\nkey Left");
+            Assert.Same(runner.runState, runner.CurrentState);
+            float before = runner.speedFactor;
+            play.Do("key Right");
+            Assert.True(runner.speedFactor > before);
         }
 
         [Fact]
