@@ -33,8 +33,7 @@ namespace Start
                 if (index < 0) { Console.WriteLine("Unknown scene: " + firstScene); quit = true; return; }
                 Engine.LoadSceneNow(index);
             }
-            else if (Engine.HasScene(SceneIndexes.MAIN_MENU)) Engine.LoadSceneNow(SceneIndexes.MAIN_MENU);
-            else Console.WriteLine("No main menu yet: its classes are not in the build. Try: dotnet run --project start -- RecordedRun");
+            else Engine.LoadSceneNow(SceneIndexes.MAIN_MENU);
             Frames(1);
         }
 

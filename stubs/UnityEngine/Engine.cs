@@ -35,7 +35,6 @@ namespace UnityEngine
         internal static SceneData BuildScene = ActiveScene;
 
         public const float FrameTime = 1f / 60f;
-        public static int FrameCount { get; private set; }
         /// <summary>Application.Quit was called.</summary>
         public static bool QuitRequested { get; internal set; }
 
@@ -49,7 +48,7 @@ namespace UnityEngine
             ActiveScene = new SceneData { name = "", buildIndex = -1 };
             BuildScene = ActiveScene;
             DontDestroyScene = new SceneData { name = "DontDestroyOnLoad", buildIndex = -1 };
-            FrameCount = 0; QuitRequested = false;
+            QuitRequested = false;
             Time.Reset(); Input.Reset(); MovementEffects.Timing.Reset(); PlayerPrefs.Reload();
             AudioListener.volume = 1f;
             Purchasing.Store.Reset();
@@ -57,9 +56,7 @@ namespace UnityEngine
         }
 
         public static void RegisterScene(int buildIndex, string name, Action build) => scenes[buildIndex] = (name, build);
-        public static bool HasScene(int buildIndex) => scenes.ContainsKey(buildIndex);
         internal static int SceneIndex(string name) => scenes.FirstOrDefault(s => s.Value.name == name).Key;
-        internal static string SceneName(int index) => scenes.TryGetValue(index, out var s) ? s.name : "";
 
         /// <summary>Builds a scene at once, as the first scene of the program is loaded.</summary>
         public static void LoadSceneNow(int buildIndex, bool additive = false)
@@ -202,7 +199,6 @@ namespace UnityEngine
         /// <summary>Runs one frame: Start, Update, coroutines, Timing, animators, LateUpdate, end of frame.</summary>
         public static void Step()
         {
-            FrameCount++;
             Time.Advance(FrameTime);
             foreach (Behaviour b in behaviours.ToList())
             {
