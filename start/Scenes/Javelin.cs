@@ -1,6 +1,7 @@
 using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace Start
 {
@@ -27,9 +28,10 @@ namespace Start
 
         /// <summary>
         /// A technical event's HUD: a panel for each player with the speedometer and the result,
-        /// the results table after each attempt, the angle gauge and the pause button.
+        /// the results table after each attempt, the angle gauge, the pause and tap-to-continue
+        /// buttons, and the attempt card.
         /// </summary>
-        internal static T TechnicalHud<T>(Transform canvas, string resultField) where T : UICompetition
+        internal static T TechnicalHud<T>(Transform canvas) where T : UICompetition
         {
             T ui = Obj(typeof(T).Name, canvas).AddComponent<T>();
             for (int i = 1; i <= 2; i++)
@@ -38,7 +40,7 @@ namespace Start
                 Set(ui, "PanelPlayer" + i, panel);
                 Set(ui, "PanelPlayer" + i + "Anim", panel.AddComponent<Animator>());
                 Set(ui, "speedometerFillP" + i, Image("SpeedometerFillP" + i, panel.transform));
-                Set(ui, resultField + "P" + i, Text(char.ToUpper(resultField[0]) + resultField.Substring(1) + "P" + i, panel.transform));
+                Set(ui, "distanceP" + i, Text("DistanceP" + i, panel.transform));
             }
             UIResultsController results = Obj("AttemptResults", ui.transform).AddComponent<UIResultsController>();
             ResultsTable(results, "AttemptRow");
@@ -53,6 +55,9 @@ namespace Start
             Set(gauge, "arrowSprites", Enumerable.Range(0, 7).Select(i => Assets.Sprite("Arrow" + i * 15)).ToList());
             Set(ui, "graphController", gauge);
             Button("ButtonPause", ui.transform, "II", ui.ButtonPause);
+            UnityAction next = (UnityAction)System.Delegate.CreateDelegate(typeof(UnityAction), ui, "ButtonTapForNextAttempt");
+            Set(ui, "TapToContinue", Button("ButtonTapForNextAttempt", ui.transform, "TAP TO CONTINUE", next).gameObject);
+            AttemptInfo(canvas);
             return ui;
         }
 
@@ -113,10 +118,8 @@ namespace Start
             competition.groundLevel = Obj("GroundLevel").transform;
             competition.groundLevel.position = new Vector3(0, -0.3f, 0);
 
-            UIJavelinThrow ui = TechnicalHud<UIJavelinThrow>(canvas, "distance");
+            UIJavelinThrow ui = TechnicalHud<UIJavelinThrow>(canvas);
             competition.ui = ui;
-            ui.TapToContinue = Button("ButtonTapForNextAttempt", ui.transform, "TAP TO CONTINUE", ui.ButtonTapForNextAttempt).gameObject;
-            AttemptInfo(canvas);
 
             JavelinController javelin = Add<SpriteRenderer>("Javelin").gameObject.AddComponent<JavelinController>();
             javelin.angleSpeed = 40f;

@@ -17,10 +17,8 @@ namespace Start
             competition.groundLevel = Obj("GroundLevel").transform;
             competition.groundLevel.position = new Vector3(0, -0.01f, 0);
 
-            UILongJump ui = TechnicalHud<UILongJump>(canvas, "distance");
+            UILongJump ui = TechnicalHud<UILongJump>(canvas);
             competition.ui = ui;
-            ui.TapToContinue = Button("ButtonTapForNextAttempt", ui.transform, "TAP TO CONTINUE", ui.ButtonTapForNextAttempt).gameObject;
-            AttemptInfo(canvas);
 
             PlayerControllerLongJump[] players = new PlayerControllerLongJump[2];
             for (int i = 0; i < 2; i++)

@@ -57,9 +57,8 @@ namespace Start
             competition.groundLevel = Obj("GroundLevel").transform;
             competition.jumpHeightMarker = Obj("JumpHeightMarker");
 
-            UIPoleVault ui = TechnicalHud<UIPoleVault>(canvas, "distance");
+            UIPoleVault ui = TechnicalHud<UIPoleVault>(canvas);
             competition.ui = ui;
-            ui.TapToContinue = Button("ButtonTapForNextAttempt", ui.transform, "TAP TO CONTINUE", ui.ButtonTapForNextAttempt).gameObject;
             ui.PanelSetHeight = Obj("PanelSetHeight", ui.transform);
             Text("SetHeightText", ui.PanelSetHeight.transform, "SET THE BAR");
             ui.heightTextMesh = Text("HeightText", ui.PanelSetHeight.transform);
@@ -79,7 +78,6 @@ namespace Start
             ui.JumpSliderFillGreenP1 = Image("JumpSliderFillGreen", ui.JumpSliderP1.transform);
             ui.speedJumpP1 = Image("JumpPower", ui.JumpSliderP1.transform);
             ui.JumpSliderP2 = Add<Slider>("JumpSliderP2", ui.transform);
-            AttemptInfo(canvas);
 
             PlayerControllerPoleVault[] players = new PlayerControllerPoleVault[2];
             for (int i = 0; i < 2; i++)
