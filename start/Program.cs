@@ -3,7 +3,7 @@ using System;
 namespace Start
 {
     /// <summary>
-    /// dotnet run --project start [-- SCENE]: opens scene 0 (or the scene named), then reads one
+    /// dotnet run --project start [-- RecordedRun]: opens scene 0 (or the recorded run), then reads one
     /// command a line from standard input.
     /// </summary>
     public static class Program

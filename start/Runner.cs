@@ -18,7 +18,7 @@ namespace Start
         public static bool Quit => Engine.QuitRequested || quit;
         static bool quit;
 
-        /// <summary>A fresh engine with every scene registered; opens scene 0 or the scene named.</summary>
+        /// <summary>A fresh engine with every scene registered; opens scene 0 or the recorded run.</summary>
         public static void Boot(string firstScene = null)
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -29,9 +29,9 @@ namespace Start
             Scenes.RegisterAll();
             if (firstScene != null)
             {
-                int index = Scenes.IndexOf(firstScene);
-                if (index < 0) { Console.WriteLine("Unknown scene: " + firstScene); quit = true; return; }
-                Engine.LoadSceneNow(index);
+                // Only the recorded run, which no menu reaches, opens by name: a discipline opens from the menu.
+                if (firstScene != "RecordedRun") { Console.WriteLine("Unknown scene: " + firstScene); quit = true; return; }
+                Engine.LoadSceneNow(Scenes.RECORDED_RUN);
             }
             else Engine.LoadSceneNow(SceneIndexes.MAIN_MENU);
             Frames(1);

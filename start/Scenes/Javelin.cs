@@ -134,9 +134,9 @@ namespace Start
                 hand.localPosition = new Vector3(0.1f, 0.3f, 0);
                 if (i == 0) { javelin.playerP1 = players[i]; javelin.handP1 = hand; }
                 else { javelin.playerP2 = players[i]; javelin.handP2 = hand; }
-                Pads(canvas, players[i], competition, i == 0 ? "" : "P2");
-                Button(i == 0 ? "ButtonThrow" : "ButtonThrowP2", canvas, "THROW", null);
-                AddHold(i == 0 ? "ButtonThrow" : "ButtonThrowP2", canvas, players[i].ThrowButtonPressed, players[i].ThrowButtonReleased);
+                Pads(Controls(ui, i), players[i], competition, i == 0 ? "" : "P2");
+                Button(i == 0 ? "ButtonThrow" : "ButtonThrowP2", Controls(ui, i), "THROW", null);
+                AddHold(i == 0 ? "ButtonThrow" : "ButtonThrowP2", Controls(ui, i), players[i].ThrowButtonPressed, players[i].ThrowButtonReleased);
             }
             Set(competition, "p1", players[0].animator);
             Set(competition, "p2", players[1].animator);

@@ -39,10 +39,10 @@ namespace Start
                 p.slowDownSpeed = 0.15f;
                 p.speedUpDuration = 0.6f;
                 p.speedUpSpeed = 0.5f;
-                Pads(canvas, p, competition, i == 0 ? "" : "P2");
+                Pads(Controls(ui, i), p, competition, i == 0 ? "" : "P2");
                 string jump = i == 0 ? "ButtonJump" : "ButtonJumpP2";
-                Button(jump, canvas, "JUMP", null);
-                AddHold(jump, canvas, p.JumpButtonPressed, p.JumpButtonReleased);
+                Button(jump, Controls(ui, i), "JUMP", null);
+                AddHold(jump, Controls(ui, i), p.JumpButtonPressed, p.JumpButtonReleased);
             }
             Set(competition, "p1", players[0].animator);
             Set(competition, "p2", players[1].animator);

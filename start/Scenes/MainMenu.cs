@@ -113,6 +113,14 @@ namespace Start
             Button("Button1Player", mode.transform, "1 PLAYER", mode.Button1Player);
             Button("Button2Player", mode.transform, "2 PLAYERS", mode.Button2Player);
             Button("ButtonShowOptions", mode.transform, "OPTIONS", menu.ButtonShowOptions);
+            // Before Show only TAP TO START is on screen; Show puts the mode buttons in its place.
+            RuntimeAnimatorController modes = Assets.Triggers("PanelSelectMode", "WaitForTap", "Show");
+            foreach (string button in new[] { "TapToStart", "Button1Player", "Button2Player", "ButtonShowOptions" })
+            {
+                modes.State("WaitForTap").active[button] = button == "TapToStart";
+                modes.State("Show").active[button] = button != "TapToStart";
+            }
+            mode.anim.runtimeAnimatorController = modes;
 
             BuildSelectPlayer(menu);
             BuildSelectDiscipline(menu, canvas);

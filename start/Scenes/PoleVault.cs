@@ -89,7 +89,7 @@ namespace Start
                 p.PoleJumpAnimationPosition = Obj("PoleJumpPosition" + (i + 1)).transform;
                 p.PoleJumpAnimationPosition.position = new Vector3(6.6f, 0, 0);
                 p.ShadowTransform = Add<SpriteRenderer>("Shadow", p.transform).transform;
-                Pads(canvas, p, competition, i == 0 ? "" : "P2");
+                Pads(Controls(ui, i), p, competition, i == 0 ? "" : "P2");
                 string jump = i == 0 ? "ButtonJump" : "ButtonJumpP2";
                 Transform panel = i == 0 ? ui.PanelPlayer1.transform : ui.PanelPlayer2.transform;
                 GameObject button = Button(jump, panel, "JUMP", null).gameObject;

@@ -112,6 +112,14 @@ namespace Start
             return detector;
         }
 
+        /// <summary>
+        /// Where a player's controls go: under the panel the discipline's UI shows for that player,
+        /// PanelPlayer1 or 2 in a technical event; in a race player 2's under the two-player panel
+        /// and player 1's on the canvas, shown in either game.
+        /// </summary>
+        internal static Transform Controls(UICompetition ui, int player) =>
+            ui.transform.Find("PanelPlayer" + (player + 1)) ?? (player == 0 ? ui.transform.parent : ui.transform.Find("PanelDouble"));
+
         /// <summary>Lanes one above the other, from the given height down.</summary>
         internal static List<Vector3> Lanes(int count, float top = 0.3f, float step = 0.25f) =>
             Enumerable.Range(0, count).Select(i => new Vector3(0, top - i * step, 0)).ToList();

@@ -44,7 +44,7 @@ namespace Start
             for (int i = 0; i < 2; i++)
             {
                 players[i] = Athlete<PlayerControllerRowing, RowingAnimator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("RowerMale"), Assets.Blank("RowerFemale"), 0.5f, 0.2f, 0.1f, 0.5f);
-                SwipePanel<RowingPanelSupervisor, RowingSwipingPanelController, RowingSwipingPanelElementController>(canvas, players[i], i == 0 ? "" : "P2");
+                SwipePanel<RowingPanelSupervisor, RowingSwipingPanelController, RowingSwipingPanelElementController>(Controls(competition.ui, i), players[i], i == 0 ? "" : "P2");
             }
             Set(competition, "p1", players[0].animator);
             Set(competition, "p2", players[1].animator);

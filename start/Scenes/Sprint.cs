@@ -45,7 +45,7 @@ namespace Start
             for (int i = 0; i < 2; i++)
             {
                 players[i] = Athlete<PlayerController100Run, Run100Animator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("SprinterMale"), Assets.Blank("SprinterFemale"));
-                Pads(canvas, players[i], competition, i == 0 ? "" : "P2");
+                Pads(Controls(competition.ui, i), players[i], competition, i == 0 ? "" : "P2");
             }
             Set(competition, "p1", players[0].animator);
             Set(competition, "p2", players[1].animator);

@@ -36,7 +36,7 @@ namespace Start
             for (int i = 0; i < 2; i++)
             {
                 players[i] = Athlete<PlayerControllerSwimming50, SwimmingAnimator>("Player" + (i + 1), null, i == 1, competition.meta, Assets.Blank("SwimmerMale"), Assets.Blank("SwimmerFemale"), 0.2f, 0.3f, 0.1f, 0.8f);
-                SwipePanel<SwimmingPanelSupervisor, SwimmingSwipingPanelController, SwimmingSwipingPanelElementController>(canvas, players[i], i == 0 ? "" : "P2");
+                SwipePanel<SwimmingPanelSupervisor, SwimmingSwipingPanelController, SwimmingSwipingPanelElementController>(Controls(competition.ui, i), players[i], i == 0 ? "" : "P2");
             }
             Set(competition, "p1", players[0].animator);
             Set(competition, "p2", players[1].animator);

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's Animator: a plain state machine over a controller description
 // (states with a length, events at times that call a public method on the animator's GameObject,
-// the state that follows, transitions on triggers and bools). A blank controller has no states: a
-// played state ends at once and triggers are kept.
+// children set active on entry, the state that follows, transitions on triggers and bools). A
+// blank controller has no states: a played state ends at once and triggers are kept.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +22,8 @@ namespace UnityEngine
         /// <summary>The state entered when this one ends (none: it holds its last frame).</summary>
         public string next;
         public List<AnimationEvent> events = new List<AnimationEvent>();
+        /// <summary>Children of the animator's object set active or inactive on entry, as a clip's curves do.</summary>
+        public Dictionary<string, bool> active = new Dictionary<string, bool>();
     }
 
     public class AnimatorTransition
@@ -111,7 +113,9 @@ namespace UnityEngine
             AnimatorState s = controller?.State(stateName);
             current = s;
             stateTime = 0f;
-            if (s != null) FireEvents(-1f, 0f);
+            if (s == null) return;
+            foreach (KeyValuePair<string, bool> a in s.active) transform.Find(a.Key)?.gameObject.SetActive(a.Value);
+            FireEvents(-1f, 0f);
         }
 
         void Evaluate()

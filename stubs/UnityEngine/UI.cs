@@ -81,20 +81,30 @@ namespace UnityEngine.EventSystems
             foreach (Component c in target.GetComponents<Component>())
             {
                 if (c is Behaviour b && !b.isActiveAndEnabled) continue;
-                switch (type)
+                Handle(() =>
                 {
-                    case EventTriggerType.PointerDown: (c as IPointerDownHandler)?.OnPointerDown(data); break;
-                    case EventTriggerType.PointerUp: (c as IPointerUpHandler)?.OnPointerUp(data); break;
-                    case EventTriggerType.PointerEnter: (c as IPointerEnterHandler)?.OnPointerEnter(data); break;
-                    case EventTriggerType.PointerExit: (c as IPointerExitHandler)?.OnPointerExit(data); break;
-                }
-                if (c is EventTrigger trigger) trigger.Fire(type, data);
+                    switch (type)
+                    {
+                        case EventTriggerType.PointerDown: (c as IPointerDownHandler)?.OnPointerDown(data); break;
+                        case EventTriggerType.PointerUp: (c as IPointerUpHandler)?.OnPointerUp(data); break;
+                        case EventTriggerType.PointerEnter: (c as IPointerEnterHandler)?.OnPointerEnter(data); break;
+                        case EventTriggerType.PointerExit: (c as IPointerExitHandler)?.OnPointerExit(data); break;
+                    }
+                    if (c is EventTrigger trigger) trigger.Fire(type, data);
+                });
             }
             if (type == EventTriggerType.PointerClick)
             {
                 Button button = target.GetComponent<Button>();
-                if (button != null && button.isActiveAndEnabled && button.interactable) button.onClick.Invoke();
+                if (button != null && button.isActiveAndEnabled && button.interactable) Handle(button.onClick.Invoke);
             }
+        }
+
+        /// <summary>A handler that throws is logged, as the engine does, and the others still run.</summary>
+        static void Handle(Action handler)
+        {
+            try { handler(); }
+            catch (Exception e) { Debug.LogException(e); }
         }
     }
 }

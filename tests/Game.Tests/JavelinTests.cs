@@ -19,6 +19,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AOnePlayerGameHasNoPlayerTwoControls()
+        {
+            using var play = new Play().Boot().Enter(Discipline.Javelin);
+            Assert.Contains("No active object named ButtonThrowP2", play.Do("wait 1.2\nclick ButtonThrowP2\nclick PadLeftP2"));
+            play.Boot().Enter(Discipline.Sprint);
+            Assert.Contains("No active object named PadLeftP2", play.Do("wait 6.2\nclick PadLeftP2"));
+        }
+
+        [Fact]
         public void ThreeThrowsThenTheResultsTableWithTheCpuRows()
         {
             using var play = new Play().Boot().Enter(Discipline.Javelin);

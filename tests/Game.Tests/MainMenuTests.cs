@@ -15,13 +15,27 @@ namespace Game.Tests
         public void TapToStartThenOneOrTwoPlayers()
         {
             using var play = new Play().Boot();
-            string twoPlayers = play.Do("click TapToStart\nclick Button2Player\nwait 1\nshow");
+            string before = play.Do("show");
+            Assert.Contains("TapToStart: TAP TO START", before);
+            Assert.DoesNotContain("Button1Player", before);
+            string after = play.Do("click TapToStart\nshow");
+            Assert.DoesNotContain("TapToStart", after);
+            Assert.Contains("Button2Player: 2 PLAYERS", after);
+            string twoPlayers = play.Do("click Button2Player\nwait 1\nshow");
             Assert.True(GameState.Is2PlayerGame);
             Assert.Contains("MaleFemaleP2: Male", twoPlayers);
             string onePlayer = play.Do("click ButtonBackPlayer\nwait 1\nclick Button1Player\nwait 1\nshow");
             Assert.False(GameState.Is2PlayerGame);
             Assert.Contains("MaleFemale: Male", onePlayer);
             Assert.DoesNotContain("MaleFemaleP2", onePlayer);
+        }
+
+        [Fact]
+        public void TheStartOpensNoDisciplineByName()
+        {
+            using var play = new Play().Boot("Rowing");
+            Assert.True(Runner.Quit);
+            Assert.Null(GameObject.Find("CompetitionController"));
         }
 
         [Fact]
@@ -117,7 +131,7 @@ namespace Game.Tests
         public void OptionsSoundStoreLinksAndServices()
         {
             using var play = new Play().Boot();
-            play.Do("click ButtonShowOptions");
+            play.Do("click TapToStart\nclick ButtonShowOptions");
             var sound = Play.Find<Image>("ButtonSoundToggle");
             Assert.Equal("SoundOn", sound.sprite.name);
             play.Do("click ButtonSoundToggle");

@@ -27,6 +27,8 @@ namespace Game.Tests
 
         public Play Boot(string scene = null, int seed = 1)
         {
+            // As a restart: the session's choices are kept in memory only.
+            GameState.SkipTapToStart = GameState.GoToDiscipline = false;
             Runner.Boot(scene);
             UnityEngine.Random.InitState(seed);
             return this;
