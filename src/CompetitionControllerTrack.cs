@@ -488,7 +488,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
         AudioController.Instance.PlayApplauseStart();
         ui.SlideOut();
         yield return new WaitForSeconds(delay);
-        // Exactly 3 combined false starts disqualifies: times become 999 and the player with more
+        // Exactly 3 combined false starts disqualifies: times become 999 and the player with fewer
         // fails is ranked first.
         if (ExperienceController.Instance.NumberOfPlayer1Fails + ExperienceController.Instance.NumberOfPlayer2Fails == 3)
         {
@@ -527,7 +527,8 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds the player's single time and records their rank; with one entry the rank is 0.
+    /// Adds the player's single time and records their rank; with one entry the rank is 0. The
+    /// other player's rank follows when this one sorts ahead of it.
     /// </summary>
     public virtual void AddPlayerResult(bool isPlayer2)
     {
@@ -541,6 +542,8 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
             else
             {
                 GameOverDataStorage.Player1Position = SortResults();
+                // Player 2, added before, moves down when player 1 sorts ahead of it.
+                if (GameState.Is2PlayerGame && GameOverDataStorage.Player1Position <= GameOverDataStorage.Player2Position) GameOverDataStorage.Player2Position++;
             }
         }
         else 
@@ -553,6 +556,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
             else
             {
                 GameOverDataStorage.Player2Position = SortResults();
+                if (GameState.Is2PlayerGame && GameOverDataStorage.Player2Position <= GameOverDataStorage.Player1Position) GameOverDataStorage.Player1Position++;
             }
         }
     }

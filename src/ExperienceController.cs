@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -81,6 +82,19 @@ public class ExperienceController : MonoBehaviour
         if (GameOver.Instance != null)
         {
             GameOver.Instance.uiGameOver.ShowLevelUp(wasUnlocked);
+            StartCoroutine(ShowNewLevel(GameOver.Instance.uiGameOver.uiLevelUp.gameObject));
         }
+    }
+
+    /// <summary>
+    /// Once the level-up screen closes, the bar shows the new level and the experience left over.
+    /// </summary>
+    private IEnumerator ShowNewLevel(GameObject levelUpScreen)
+    {
+        while (levelUpScreen != null && levelUpScreen.activeSelf)
+        {
+            yield return null;
+        }
+        AddExperience(0);
     }
 }

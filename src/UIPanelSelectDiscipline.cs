@@ -133,11 +133,9 @@ public class UIPanelSelectDiscipline : MonoBehaviour
 		Debug.Log("ButtonPrevDiscipline");
 
 		selectedDiscipline = (Discipline)(((int)selectedDiscipline) - 1);
-		// Stepping back from Sprint wraps to MiddleDistanceRunning, not Rowing, so the two
-		// directions use different ends.
 		if ((int)selectedDiscipline < (int)Discipline.Sprint)
 		{
-			selectedDiscipline = Discipline.MiddleDistanceRunning;
+			selectedDiscipline = Discipline.Rowing;
 		}
 		ShowSelectedDiscipline();
 	}

@@ -110,6 +110,8 @@ public class UIPause : MonoBehaviour
 	public void ButtonRetry()
 	{
 		Time.timeScale = 1;
+		// A race left from the pause takes its false starts with it.
+		ExperienceController.Instance.NumberOfPlayer1Fails = ExperienceController.Instance.NumberOfPlayer2Fails = 0;
 
 		// Restart Game
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
@@ -128,6 +130,7 @@ public class UIPause : MonoBehaviour
 	public void ButtonHome()
 	{
 		Time.timeScale = 1;
+		ExperienceController.Instance.NumberOfPlayer1Fails = ExperienceController.Instance.NumberOfPlayer2Fails = 0;
 		// Main menu opens without its tap-to-start screen.
 		GameState.SkipTapToStart = true;
 		SceneManager.LoadScene(0);

@@ -66,6 +66,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClosingTheLevelUpShowsTheNewLevelOnTheBar()
+        {
+            using var play = Player(1, 90);
+            play.Do(ToSprint + "\n" + Win + "\nclick ButtonCollectMastery\nwait 2\nclick ButtonCollectBonus\nwait 3");
+            string bar = play.Do("click ButtonLevelUpClose\nwait 0.1\nshow");
+            Assert.Contains("LevelText: 2", bar);
+            Assert.Contains("ExperienceText: 0/150", bar);
+        }
+
+        [Fact]
         public void WinningRaisesMasteryHardensTheCpuAndReportsAchievements()
         {
             using var play = Player(1);

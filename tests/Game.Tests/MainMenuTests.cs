@@ -89,16 +89,15 @@ namespace Game.Tests
             Assert.Contains("REACH LEVEL 2 TO UNLOCK", hurdles);
             Assert.DoesNotContain("ButtonPlay", hurdles);
 
-            // Back from the sprint wraps to the 800 m; forward from rowing to the sprint; pole
-            // vault lies on the way.
-            Assert.Contains("DisciplineName: 800M RUN", play.Do("click ButtonPrevDiscipline\nclick ButtonPrevDiscipline\nshow"));
-            Assert.Contains("DisciplineName: POLE VAULT", play.Do("click ButtonPrevDiscipline\nshow"));
-            Assert.Contains("DisciplineName: ROWING", play.Do("click ButtonNextDiscipline\nclick ButtonNextDiscipline\nshow"));
-            Assert.Contains("DisciplineName: 100M SPRINT", play.Do("click ButtonNextDiscipline\nshow"));
+            // Back from the sprint wraps to rowing; forward from rowing to the sprint; pole vault
+            // lies on the way.
+            Assert.Contains("DisciplineName: ROWING", play.Do("click ButtonPrevDiscipline\nclick ButtonPrevDiscipline\nshow"));
+            Assert.Contains("DisciplineName: POLE VAULT", play.Do("click ButtonPrevDiscipline\nclick ButtonPrevDiscipline\nshow"));
+            Assert.Contains("DisciplineName: 100M SPRINT", play.Do("click ButtonNextDiscipline\nclick ButtonNextDiscipline\nclick ButtonNextDiscipline\nshow"));
             play.Do("click ButtonPrevDiscipline");
 
             play.Boot();
-            Assert.Contains("DisciplineName: 800M RUN", play.Do(ToDiscipline + "\nshow"));
+            Assert.Contains("DisciplineName: ROWING", play.Do(ToDiscipline + "\nshow"));
         }
 
         [Fact]

@@ -78,6 +78,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARaceLeftFromThePauseTakesItsFalseStartsWithIt()
+        {
+            using var play = ToSprint(new Play().Boot());
+            play.Do("wait 4.7\ntap left 1\nclick ButtonPause\nclick ButtonPauseRetry\nwait 4.7\ntap left 1");
+            Assert.Equal(1, ExperienceController.Instance.NumberOfPlayer1Fails);
+            play.Do("click ButtonPause\nclick ButtonPauseHome\nwait 1\nclick Button1Player\nwait 1\nclick ButtonConfirm\nwait 1\nclick ButtonPlay\nclick ButtonTutorialPlay\nwait 4.7\ntap left 1");
+            Assert.Equal(1, ExperienceController.Instance.NumberOfPlayer1Fails);
+        }
+
+        [Fact]
+        public void TwoDisqualifiedPlayersAreRankedAsShown()
+        {
+            using var play = ToSprint(new Play().Boot(), twoPlayers: true);
+            play.Do("wait 4.7\nclick PadLeftP2\nwait 3.1\nwait 4.7\nclick PadLeftP2\nwait 3.1\nwait 4.7\ntap left 1");
+            Assert.Contains("ResultsP1Position: 1st", play.Do("wait 6\nshow"));
+            Assert.Equal(1, CompetitionControllerTrack.Instance.GameOverDataStorage.Player2Position);
+        }
+
+        [Fact]
         public void PauseStopsTimeAndOffersResumeTutorialSoundRetryAndHome()
         {
             using var play = ToSprint(new Play().Boot());
