@@ -56,7 +56,7 @@ namespace Start
             Set(competition, "p2", players[1].animator);
             Set(competition, "ghosts", Enumerable.Range(1, 3).Select(i => Ghost<GhostControllerHurdles110, GhostHurdles110Animator>("Cpu" + i, null).animator).ToArray());
 
-            CameraController cameraMan = Camera(competition, null);
+            CameraController cameraMan = Camera(competition);
             CameraTarget<CameraTargetBehaviour>(cameraMan, players[0].transform, players[1].transform, false);
             Parallax(cameraMan);
         }

@@ -142,7 +142,7 @@ namespace Start
             Set(competition, "p2", players[1].animator);
             Set(competition, "ghosts", new Animator[0]);
 
-            CameraController cameraMan = Camera(competition, null);
+            CameraController cameraMan = Camera(competition);
             javelin.cameraMan = cameraMan;
             JavelinCameraTargetBehaviour target = CameraTarget<JavelinCameraTargetBehaviour>(cameraMan, players[0].transform, players[1].transform, true);
             Set(target, "javelin", javelin.transform);

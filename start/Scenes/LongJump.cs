@@ -48,7 +48,7 @@ namespace Start
             Set(competition, "p2", players[1].animator);
             Set(competition, "ghosts", new Animator[0]);
 
-            CameraController cameraMan = Camera(competition, null);
+            CameraController cameraMan = Camera(competition);
             CameraTarget<LongJumpCameraTargetBehaviour>(cameraMan, players[0].transform, players[1].transform, true);
             competition.bgController = Background<BackgroundController, BackgroundElementData>(players[0].transform, players[1].transform);
         }

@@ -30,7 +30,7 @@ namespace Start
             GhostControllerMiddleDistanceRunning[] ghosts = Enumerable.Range(1, 3).Select(i => Ghost<GhostControllerMiddleDistanceRunning, GhostMiddleDistanceRunningAnimator>("Cpu" + i, null)).ToArray();
             Set(competition, "ghosts", ghosts.Select(g => g.animator).ToArray());
 
-            CameraController cameraMan = Camera(competition, null);
+            CameraController cameraMan = Camera(competition);
             MiddleDistanceRunningCameraTargetBehaviour target = Obj("CameraTarget").AddComponent<MiddleDistanceRunningCameraTargetBehaviour>();
             Set(target, "target1", players[0].transform);
             Set(target, "target2", players[1].transform);

@@ -104,7 +104,7 @@ namespace Start
             Set(keys, "playerControllerP1", players[0]);
             Set(keys, "playerControllerP2", players[1]);
 
-            CameraController cameraMan = Camera(competition, null);
+            CameraController cameraMan = Camera(competition);
             PoleVaultCameraTargetBehaviour target = Obj("CameraTarget").AddComponent<PoleVaultCameraTargetBehaviour>();
             target.setHeightTransform = ui.BarHolder.transform;
             Set(target, "target1", players[0].transform);

@@ -64,7 +64,7 @@ namespace Start
         }
 
         /// <summary>The competition camera following its target, with a PID on the way.</summary>
-        internal static CameraController Camera(CompetitionControllerTrack competition, Transform target)
+        internal static CameraController Camera(CompetitionControllerTrack competition)
         {
             CameraController cameraMan = Obj("CameraMan").AddComponent<CameraController>();
             cameraMan.myCamera = Add<Camera>("MainCamera", cameraMan.transform);
@@ -73,7 +73,6 @@ namespace Start
             cameraMan.myCamera.orthographicSize = 1.2f;
             cameraMan.pid = new PID(4f, 0f, 0.05f);
             cameraMan.animator = cameraMan.gameObject.AddComponent<Animator>();
-            cameraMan.cameraTarget = target;
             cameraMan.meta = competition.meta;
             cameraMan.ThresholdY = 2f;
             competition.cameraMan = cameraMan;
@@ -96,9 +95,9 @@ namespace Start
         /// The left and right pads of a player: each pad sits on its graphic, as the engine's pads
         /// do. Player 1's are PadLeft and PadRight; player 2's end in P2.
         /// </summary>
-        internal static InputDetector Pads(Transform canvas, BasePlayerController player, CompetitionControllerTrack competition, string suffix)
+        internal static void Pads(Transform parent, BasePlayerController player, CompetitionControllerTrack competition, string suffix)
         {
-            InputDetector detector = Obj("InputDetector" + suffix, canvas).AddComponent<InputDetector>();
+            InputDetector detector = Obj("InputDetector" + suffix, parent).AddComponent<InputDetector>();
             foreach (bool left in new[] { true, false })
             {
                 string side = left ? "Left" : "Right";
@@ -109,7 +108,6 @@ namespace Start
                 Set(pad, "playerController", player);
                 Set(pad, "isLeftButton", left);
             }
-            return detector;
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace Start
             bikers.bikersPositionY = new[] { 1.0f, 1.1f, 1.2f };
             bikers.playerP1 = players[0];
 
-            CameraController cameraMan = Camera(competition, null);
+            CameraController cameraMan = Camera(competition);
             CameraTarget<CameraTargetBehaviour>(cameraMan, players[0].transform, players[1].transform, false);
         }
     }

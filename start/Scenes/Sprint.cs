@@ -55,7 +55,7 @@ namespace Start
             Set(keys, "playerControllerP1", players[0]);
             Set(keys, "playerControllerP2", players[1]);
 
-            CameraController cameraMan = Camera(competition, null);
+            CameraController cameraMan = Camera(competition);
             CameraTarget<CameraTargetBehaviour>(cameraMan, players[0].transform, players[1].transform, false);
             Parallax(cameraMan);
         }

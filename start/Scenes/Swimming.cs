@@ -42,7 +42,7 @@ namespace Start
             Set(competition, "p2", players[1].animator);
             Set(competition, "ghosts", Enumerable.Range(1, 3).Select(i => Ghost<GhostControllerSwimming50, GhostSwimmingAnimator>("Cpu" + i, null).animator).ToArray());
 
-            CameraController cameraMan = Camera(competition, null);
+            CameraController cameraMan = Camera(competition);
             CameraTarget<CameraTargetBehaviour>(cameraMan, players[0].transform, players[1].transform, false);
         }
     }

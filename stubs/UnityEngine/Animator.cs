@@ -47,8 +47,6 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string name;
-        public float normalizedTime { get; internal set; }
-        public float length { get; internal set; }
         public bool IsName(string stateName) => name == stateName;
     }
 
@@ -80,33 +78,21 @@ namespace UnityEngine
         static string Name(int id) => hashes.TryGetValue(id, out string n) ? n : id.ToString();
 
         public void Play(string stateName) => Play(stateName, 0, 0f);
-        public void Play(string stateName, int layer) => Play(stateName, layer, 0f);
         public void Play(string stateName, int layer, float normalizedTime)
         {
             Enter(stateName);
             if (current != null) stateTime = normalizedTime * current.length;
         }
-        public void Play(int stateHash) => Play(Name(stateHash));
 
         public void SetTrigger(string name) { triggers.Add(name); Evaluate(); }
-        public void SetTrigger(int id) => SetTrigger(Name(id));
         public void ResetTrigger(string name) => triggers.Remove(name);
-        public void ResetTrigger(int id) => ResetTrigger(Name(id));
         public void SetBool(string name, bool value) { parameters[name] = value; Evaluate(); }
-        public void SetBool(int id, bool value) => SetBool(Name(id), value);
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetFloat(int id, float value) => SetFloat(Name(id), value);
-        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
         public void SetInteger(string name, int value) => parameters[name] = value;
-        public void SetInteger(int id, int value) => SetInteger(Name(id), value);
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo
-        {
-            name = current?.name,
-            length = current?.length ?? 0f,
-            normalizedTime = current == null || current.length <= 0 ? 1f : stateTime / current.length
-        };
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { name = current?.name };
 
         void Enter(string stateName)
         {

@@ -25,7 +25,7 @@ namespace UnityEngine
         static readonly Dictionary<Behaviour, (bool awoken, bool started, bool live)> state = new Dictionary<Behaviour, (bool, bool, bool)>();
         static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
         static readonly Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string, Action)>();
-        static readonly List<(int index, bool additive, AsyncOperation op)> pendingLoads = new List<(int, bool, AsyncOperation)>();
+        static readonly List<(int index, bool additive)> pendingLoads = new List<(int, bool)>();
         static readonly List<RoutineState> routines = new List<RoutineState>();
         static readonly List<InvokeState> invokes = new List<InvokeState>();
         static int building;
@@ -87,9 +87,8 @@ namespace UnityEngine
 
         internal static AsyncOperation QueueLoad(int index, bool additive)
         {
-            AsyncOperation op = new AsyncOperation();
-            pendingLoads.Add((index, additive, op));
-            return op;
+            pendingLoads.Add((index, additive));
+            return new AsyncOperation();
         }
 
         /// <summary>Makes an object an asset (a prefab): outside every scene, never awake, cloned by Instantiate.</summary>
@@ -236,7 +235,6 @@ namespace UnityEngine
                 var load = pendingLoads[0];
                 pendingLoads.RemoveAt(0);
                 LoadSceneNow(load.index, load.additive);
-                load.op.isDone = true;
             }
         }
 
@@ -484,11 +482,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     public static class Time
     {

@@ -28,7 +28,6 @@ namespace UnityEngine
         public override string ToString() => name;
 
         public static void Destroy(Object obj) { if (!(obj is null)) Engine.QueueDestroy(obj, 0f); }
-        public static void Destroy(Object obj, float delay) { if (!(obj is null)) Engine.QueueDestroy(obj, delay); }
 
         public static void DontDestroyOnLoad(Object obj)
         {
@@ -119,7 +118,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type t) => components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c));
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -162,7 +160,6 @@ namespace UnityEngine
         public new string name { get => gameObjectRef.name; set => gameObjectRef.name = value; }
         public string tag { get => gameObjectRef.tag; set => gameObjectRef.tag = value; }
         public T GetComponent<T>() => gameObjectRef.GetComponent<T>();
-        public Component GetComponent(Type t) => gameObjectRef.GetComponent(t);
         public T[] GetComponents<T>() => gameObjectRef.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObjectRef.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObjectRef.GetComponentsInChildren<T>(includeInactive);
@@ -192,7 +189,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(this, routine);
         public void Invoke(string method, float time) => Engine.Invoke(this, method, time, -1f);
         public void InvokeRepeating(string method, float time, float repeatRate) => Engine.Invoke(this, method, time, repeatRate);
-        public void CancelInvoke() => Engine.CancelInvoke(this, null);
         public void CancelInvoke(string method) => Engine.CancelInvoke(this, method);
         public static void print(object message) => Debug.Log(message);
     }
@@ -206,8 +202,6 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public Material() { }
-        public Material(Material source) { color = source.color; name = source.name; }
     }
-    public class AudioClip : Object { public float length; }
+    public class AudioClip : Object { }
 }

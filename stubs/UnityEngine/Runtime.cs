@@ -24,18 +24,14 @@ namespace UnityEngine.SceneManagement
     {
         public static Scene GetActiveScene() => new Scene { name = Engine.ActiveScene.name, buildIndex = Engine.ActiveScene.buildIndex };
         public static void LoadScene(int index) => Engine.QueueLoad(index, false);
-        public static void LoadScene(int index, LoadSceneMode mode) => Engine.QueueLoad(index, mode == LoadSceneMode.Additive);
         public static void LoadScene(string name) => Engine.QueueLoad(Engine.SceneIndex(name), false);
-        public static void LoadScene(string name, LoadSceneMode mode) => Engine.QueueLoad(Engine.SceneIndex(name), mode == LoadSceneMode.Additive);
-        public static AsyncOperation LoadSceneAsync(int index) => Engine.QueueLoad(index, false);
         public static AsyncOperation LoadSceneAsync(int index, LoadSceneMode mode) => Engine.QueueLoad(index, mode == LoadSceneMode.Additive);
-        public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode) => Engine.QueueLoad(Engine.SceneIndex(name), mode == LoadSceneMode.Additive);
     }
 }
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Space, Escape, LeftArrow, RightArrow, UpArrow, DownArrow, Pause, Return }
+    public enum KeyCode { None, Space, Escape, LeftArrow, RightArrow, Pause }
 
     public static class Input
     {
@@ -126,13 +122,7 @@ namespace UnityEngine
         {
             switch (value)
             {
-                case null: return null;
-                case string s: return JsonValue.Create(s);
-                case bool b: return JsonValue.Create(b);
-                case Enum e: return JsonValue.Create(Convert.ToInt32(e));
-                case int i: return JsonValue.Create(i);
                 case float f: return JsonValue.Create(f);
-                case double d: return JsonValue.Create(d);
                 case System.Collections.IEnumerable list:
                     JsonArray a = new JsonArray();
                     foreach (object item in list) a.Add(ToNode(item));
@@ -157,21 +147,9 @@ namespace UnityEngine
             if (node == null) return t.IsValueType ? Activator.CreateInstance(t) : null;
             try
             {
-                if (t == typeof(string)) return node.GetValue<string>();
-                if (t == typeof(bool)) return node.GetValue<bool>();
-                if (t.IsEnum) return Enum.ToObject(t, node.GetValue<int>());
-                if (t == typeof(int)) return node.GetValue<int>();
                 if (t == typeof(float)) return node.GetValue<float>();
-                if (t == typeof(double)) return node.GetValue<double>();
             }
             catch (Exception e) when (e is InvalidOperationException || e is FormatException) { throw new ArgumentException("JSON value of the wrong type for " + t.Name); }
-            if (t.IsArray)
-            {
-                JsonArray a = node.AsArray();
-                Array arr = Array.CreateInstance(t.GetElementType(), a.Count);
-                for (int i = 0; i < a.Count; i++) arr.SetValue(FromNode(a[i], t.GetElementType()), i);
-                return arr;
-            }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(t);
@@ -189,7 +167,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera") ?? Object.FindObjectOfType<Camera>();
     }
 
@@ -216,20 +193,14 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
-        public float time;
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
         public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
-        public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
+        public void Stop() { }
     }
 
     public class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public class Canvas : Behaviour { }

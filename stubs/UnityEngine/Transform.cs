@@ -6,8 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform parentRef;
@@ -23,10 +21,6 @@ namespace UnityEngine
             set => localPosition = parentRef == null ? value : value - parentRef.position;
         }
         public Quaternion rotation { get => localRotation; set => localRotation = value; }
-        public Vector3 eulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public Vector3 right => Vector3.right;
-        public Vector3 up => Vector3.up;
-        public Vector3 forward => Vector3.forward;
 
         public Transform parent { get => parentRef; set => SetParent(value, true); }
         public Transform root => parentRef == null ? this : parentRef.root;
@@ -74,8 +68,6 @@ namespace UnityEngine
             return current;
         }
 
-        public void Translate(Vector3 translation) => localPosition += translation;
-        public void Translate(Vector3 translation, Space relativeTo) => localPosition += translation;
         public void Translate(float x, float y, float z) => localPosition += new Vector3(x, y, z);
     }
 

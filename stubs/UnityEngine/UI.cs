@@ -35,9 +35,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public int pointerId;
-        public Vector2 position;
-        public GameObject pointerEnter;
-        public GameObject pointerPress;
     }
 
     public interface IEventSystemHandler { }
@@ -77,7 +74,7 @@ namespace UnityEngine.EventSystems
         public static void Send(GameObject target, EventTriggerType type, int pointerId = 0)
         {
             if (target == null || !target.activeInHierarchy) return;
-            PointerEventData data = new PointerEventData { pointerId = pointerId, pointerEnter = target, pointerPress = target };
+            PointerEventData data = new PointerEventData { pointerId = pointerId };
             foreach (Component c in target.GetComponents<Component>())
             {
                 if (c is Behaviour b && !b.isActiveAndEnabled) continue;
@@ -132,11 +129,9 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
         float fill = 1f;
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
-        public Type type;
     }
 
     public class Text : MaskableGraphic
@@ -148,7 +143,6 @@ namespace UnityEngine.UI
     {
         public bool interactable = true;
         public Graphic targetGraphic;
-        public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
     }
 
     public class Button : Selectable
@@ -159,22 +153,10 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : Events.UnityEvent<float> { }
         public float minValue = 0f;
         public float maxValue = 1f;
         float current;
-        public SliderEvent onValueChanged = new SliderEvent();
-        public float value
-        {
-            get => current;
-            set
-            {
-                float v = Mathf.Clamp(value, minValue, maxValue);
-                if (v == current) return;
-                current = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public float value { get => current; set => current = Mathf.Clamp(value, minValue, maxValue); }
     }
 
 }
@@ -186,18 +168,6 @@ namespace TMPro
         string value = "";
         public string text { get => value; set => this.value = value ?? ""; }
         public void SetText(string text) => this.text = text;
-        public void SetText(string format, float arg0) => text = Format(format, arg0);
-        static string Format(string format, float arg)
-        {
-            // {0} or {0:2}: the number with that many decimals.
-            int open = format.IndexOf('{');
-            int close = format.IndexOf('}', Math.Max(open, 0));
-            if (open < 0 || close < 0) return format;
-            string spec = format.Substring(open + 1, close - open - 1);
-            int colon = spec.IndexOf(':');
-            string number = colon < 0 ? arg.ToString("0") : arg.ToString("F" + spec.Substring(colon + 1));
-            return format.Substring(0, open) + number + format.Substring(close + 1);
-        }
     }
 
     public class TextMeshProUGUI : TMP_Text { }
