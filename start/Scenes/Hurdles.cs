@@ -49,8 +49,9 @@ namespace Start
             for (int i = 0; i < 2; i++)
             {
                 players[i] = Athlete<PlayerController110Hurdles, Hurdles110Animator>("Player" + (i + 1), null, i == 1, competition.meta, Hurdler("HurdlerMale"), Hurdler("HurdlerFemale"));
-                Pads(Controls(competition.ui, i), players[i], competition, i == 0 ? "" : "P2");
-                Button(i == 0 ? "ButtonJump" : "ButtonJumpP2", Controls(competition.ui, i), "JUMP", players[i].JumpButton);
+                Transform controls = Controls(competition.ui, i);
+                Pads(controls, players[i], competition, i == 0 ? "" : "P2");
+                Button(i == 0 ? "ButtonJump" : "ButtonJumpP2", controls, "JUMP", players[i].JumpButton);
             }
             Set(competition, "p1", players[0].animator);
             Set(competition, "p2", players[1].animator);

@@ -134,9 +134,10 @@ namespace Start
                 hand.localPosition = new Vector3(0.1f, 0.3f, 0);
                 if (i == 0) { javelin.playerP1 = players[i]; javelin.handP1 = hand; }
                 else { javelin.playerP2 = players[i]; javelin.handP2 = hand; }
-                Pads(Controls(ui, i), players[i], competition, i == 0 ? "" : "P2");
-                Button(i == 0 ? "ButtonThrow" : "ButtonThrowP2", Controls(ui, i), "THROW", null);
-                AddHold(i == 0 ? "ButtonThrow" : "ButtonThrowP2", Controls(ui, i), players[i].ThrowButtonPressed, players[i].ThrowButtonReleased);
+                Transform panel = Controls(ui, i);
+                Pads(panel, players[i], competition, i == 0 ? "" : "P2");
+                Button(i == 0 ? "ButtonThrow" : "ButtonThrowP2", panel, "THROW", null);
+                AddHold(i == 0 ? "ButtonThrow" : "ButtonThrowP2", panel, players[i].ThrowButtonPressed, players[i].ThrowButtonReleased);
             }
             Set(competition, "p1", players[0].animator);
             Set(competition, "p2", players[1].animator);

@@ -39,10 +39,11 @@ namespace Start
                 p.slowDownSpeed = 0.15f;
                 p.speedUpDuration = 0.6f;
                 p.speedUpSpeed = 0.5f;
-                Pads(Controls(ui, i), p, competition, i == 0 ? "" : "P2");
+                Transform panel = Controls(ui, i);
+                Pads(panel, p, competition, i == 0 ? "" : "P2");
                 string jump = i == 0 ? "ButtonJump" : "ButtonJumpP2";
-                Button(jump, Controls(ui, i), "JUMP", null);
-                AddHold(jump, Controls(ui, i), p.JumpButtonPressed, p.JumpButtonReleased);
+                Button(jump, panel, "JUMP", null);
+                AddHold(jump, panel, p.JumpButtonPressed, p.JumpButtonReleased);
             }
             Set(competition, "p1", players[0].animator);
             Set(competition, "p2", players[1].animator);

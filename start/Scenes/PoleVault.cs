@@ -89,9 +89,9 @@ namespace Start
                 p.PoleJumpAnimationPosition = Obj("PoleJumpPosition" + (i + 1)).transform;
                 p.PoleJumpAnimationPosition.position = new Vector3(6.6f, 0, 0);
                 p.ShadowTransform = Add<SpriteRenderer>("Shadow", p.transform).transform;
-                Pads(Controls(ui, i), p, competition, i == 0 ? "" : "P2");
+                Transform panel = Controls(ui, i);
+                Pads(panel, p, competition, i == 0 ? "" : "P2");
                 string jump = i == 0 ? "ButtonJump" : "ButtonJumpP2";
-                Transform panel = i == 0 ? ui.PanelPlayer1.transform : ui.PanelPlayer2.transform;
                 GameObject button = Button(jump, panel, "JUMP", null).gameObject;
                 AddHold(jump, panel, p.JumpButtonPressed, p.JumpButtonReleased);
                 if (i == 0) ui.JumpButtonP1 = button; else ui.JumpButtonP2 = button;
