@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Plain state object holding its owner; the default transitions just assign the owner's states.
 /// </summary>
-public abstract class BaseGhostState : MonoBehaviour, IGhostState
+public abstract class BaseGhostState : IGhostState
 {
     protected readonly BaseGhostController ghost;
 

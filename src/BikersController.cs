@@ -51,8 +51,7 @@ public class BikersController : MonoBehaviour
             bikers.transform.parent = bikersGroup[numberOfBikersGroup].transform;
             bikers.transform.localPosition = new Vector3(bikersPositionX / 2, bikersPositionY[Random.Range(0, bikersPositionY.Length)], 0);
 
-            // Range(0, 2) yields only 0 or 1, so the default branch is never taken.
-            switch (Random.Range(0, 2))
+            switch (Random.Range(0, 3))
             {
                 case 0:
                     bikers.GetComponent<Animator>().Play("Biker01");

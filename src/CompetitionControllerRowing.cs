@@ -150,7 +150,7 @@ public class CompetitionControllerRowing : CompetitionControllerTrack
     /// </summary>
     public override void StartCounting()
     {
-        Timing.RunCoroutine(WaitForRun());
+        countdown = Timing.RunCoroutine(WaitForRun());
     }
     public void UnhideFlag(int flagNumber)
     {

@@ -32,6 +32,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
     public Vector2 windForce = new Vector2(0f, 0f);
 
     private bool isInLastCountdownStage;
+    protected IEnumerator<float> countdown;
     public TextMeshProUGUI JudgeText;
     public Animator JudgeAnimatorController;
     public bool isTechnical;
@@ -284,7 +285,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
     #region Commands
     public virtual void StartCounting()
     {
-        Timing.RunCoroutine(WaitForRun());
+        countdown = Timing.RunCoroutine(WaitForRun());
     }
 
     /// <summary>
@@ -305,8 +306,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
         JudgeAnimatorController.SetTrigger("FalseStart");
         AudioController.Instance.PlayFalseStartSound();
 
-        // The argument is a fresh iterator, not the one started in StartCounting.
-        Timing.KillCoroutine(WaitForRun());
+        Timing.KillCoroutine(countdown);
 
         ui.SlideOut();
         // At 3 combined false starts no reload is scheduled; GoToGameOver then assigns 999 to the

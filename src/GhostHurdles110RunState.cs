@@ -68,8 +68,8 @@ public class GhostHurdles110RunState : BaseGhostRunState
             // Per-frame step is distance times frame time over stage time; 1 unit in 2 s at 0.02 s
             // frames moves 0.01 a frame.
             currentSpeed = distances[index] / (desiredTimes[index] / Time.deltaTime);
-            // Animation speed follows step size; a 0.01 step plays at speed 0.5.
-            ghost.animator.speed = currentSpeed * 50;
+            // Animation speed follows the stage's speed; 1 unit in 2 s plays at speed 0.5.
+            ghost.animator.speed = distances[index] / desiredTimes[index];
             distancePerSec = currentSpeed;
             ghost.transform.position += Vector3.right * currentSpeed;
         }

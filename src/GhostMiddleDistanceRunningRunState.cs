@@ -72,7 +72,7 @@ public class GhostMiddleDistanceRunningRunState : BaseGhostRunState
             // Example: 0.5 units over 5 s at 0.02 s frames moves 0.002 per frame.
             currentSpeed = distances[index] / (desiredTimes[index] / Time.deltaTime);
 
-            ghost.animator.speed = currentSpeed * 50f;
+            ghost.animator.speed = distances[index] / desiredTimes[index];
 
             distancePerSec = currentSpeed;
 

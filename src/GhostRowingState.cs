@@ -54,14 +54,14 @@ public class GhostRowingState : BaseGhostRunState
             currentSpeed = distances[index] / (desiredTimes[index] / Time.deltaTime);
 
             // The first two stages keep normal animation speed; later stages tie it to the
-            // per-frame step.
+            // stage's speed per second.
             if (index < 2)
             {
                 ghost.animator.speed = 1;
             }
             else
             {
-                ghost.animator.speed = currentSpeed * 50f;
+                ghost.animator.speed = distances[index] / desiredTimes[index];
             }
 
             distancePerSec = currentSpeed;

@@ -53,7 +53,7 @@ public class GhostRun100RunState : BaseGhostRunState
             // Same frame-rate-independent split as the other ghosts: distance * deltaTime / time.
             currentSpeed = distances[index] / (desiredTimes[index] / Time.deltaTime);
 
-            ghost.animator.speed = currentSpeed * 50f;
+            ghost.animator.speed = distances[index] / desiredTimes[index];
 
             distancePerSec = currentSpeed;
 

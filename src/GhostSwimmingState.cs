@@ -43,7 +43,7 @@ public class GhostSwimmingState : BaseGhostRunState
             // The leg's distance split evenly over its frames.
             currentSpeed = distances[index] / (desiredTimes[index] / Time.deltaTime);
             // The dive and the glide keep normal animation speed; strokes follow the speed.
-            ghost.animator.speed = index < 2 ? 1f : currentSpeed * 50f;
+            ghost.animator.speed = index < 2 ? 1f : distances[index] / desiredTimes[index];
         }
         ghost.transform.position += Vector3.right * currentSpeed;
 

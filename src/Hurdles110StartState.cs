@@ -62,7 +62,7 @@ public class Hurdles110StartState : BaseStartState
         {
             // Once max is reached, the second phase slows from max toward -0.01 over 1.32 s;
             // hasStopped keeps it here.
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * (0.66f));
+            percentageProgress = (timeSinceStartedAniamtion - animationDuration * (0.33f)) / (animationDuration * (0.66f));
             currentSpeed = Mathf.Lerp(maxSpeedValue, -0.01f, percentageProgress);
             hasStopped = true;
         }

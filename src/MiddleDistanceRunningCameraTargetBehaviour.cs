@@ -37,7 +37,7 @@ public class MiddleDistanceRunningCameraTargetBehaviour : MonoBehaviour
     public virtual void Awake()
     {
         player1 = target1.GetComponent<BasePlayerController>();
-        player2 = target2.GetComponent<BasePlayerController>();
+        player2 = (target2 != null ? target2 : target1).GetComponent<BasePlayerController>();
 
         minSpeed = player1.minSpeed;
 

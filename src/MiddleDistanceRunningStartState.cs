@@ -68,7 +68,7 @@ public class MiddleDistanceRunningStartState : BaseStartState {
 
             currentSpeed = Mathf.Lerp(0f, maxSpeedValue, percentageProgress);
         } else {
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * .66f);
+            percentageProgress = (timeSinceStartedAniamtion - animationDuration * .33f) / (animationDuration * .66f);
 
             // The target is -0.01 rather than 0 so the speed drops below zero and the branch below
             // sets FalseStart.

@@ -22,7 +22,8 @@ public class MiniMapController : MonoBehaviour
         sliderMiniMap = GetComponent<Slider>();
 
         // Slider range is the track length, for example start at 10 and finish at 110 gives 100.
-        maxSliderValue = Mathf.Abs(finishLinePosition.position.x - startLinePosition.position.x);
+        startLinePositionX = startLinePosition.position.x;
+        maxSliderValue = Mathf.Abs(finishLinePosition.position.x - startLinePositionX);
 
         sliderMiniMap.maxValue = maxSliderValue;
 
@@ -56,20 +57,19 @@ public class MiniMapController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Raw world X is written into a 0..length range, so this only lines up when the start line
-        // sits at X 0; other values are clamped by the slider.
-        sliderMiniMap.value = player1Transform.position.x;
+        // Distance from the start line, in the 0..length range.
+        sliderMiniMap.value = player1Transform.position.x - startLinePositionX;
 
         // Shows the second player in two-player games and the three ghost runners otherwise.
         if (is2Player)
         {
-            sliderP2.value = player2Transform.position.x;
+            sliderP2.value = player2Transform.position.x - startLinePositionX;
         }
         else
         {
-            sliderB1.value = ghost1Transform.position.x;
-            sliderB2.value = ghost2Transform.position.x;
-            sliderB3.value = ghost3Transform.position.x;
+            sliderB1.value = ghost1Transform.position.x - startLinePositionX;
+            sliderB2.value = ghost2Transform.position.x - startLinePositionX;
+            sliderB3.value = ghost3Transform.position.x - startLinePositionX;
         }
 
     }

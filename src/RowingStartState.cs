@@ -40,8 +40,7 @@ public class RowingStartState : BaseStartState
     {
         timeSinceStartedAniamtion = Time.time - failTime;
 
-        // Speed ramps up to 1 over 0.66 s, then falls toward -0.01 over 1.32 s, with both phases
-        // timed from failTime.
+        // Speed ramps up to 1 over 0.66 s, then falls toward -0.01 over the next 1.32 s.
         if (currentSpeed < maxSpeedValue && !hasStopped)
         {
             percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.33f);
@@ -49,7 +48,7 @@ public class RowingStartState : BaseStartState
         }
         else
         {
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.66f);
+            percentageProgress = (timeSinceStartedAniamtion - animationDuration * 0.33f) / (animationDuration * 0.66f);
             currentSpeed = Mathf.Lerp(maxSpeedValue, -0.01f, percentageProgress);
             // Latched so the ramp up never restarts.
             hasStopped = true;

@@ -77,6 +77,8 @@ public class RowingSwipingPanelController : MonoBehaviour, IPointerExitHandler, 
     {
         image.color = normalColor;
         StopScalingObject();
+        startTime = Time.time;
+        baseScale = slidingTransform.localScale;
         // Repeats every frame-length interval; the repeating call keeps running until it is
         // cancelled.
         InvokeRepeating("UnscaleObject", 0f, Time.deltaTime);
@@ -87,6 +89,8 @@ public class RowingSwipingPanelController : MonoBehaviour, IPointerExitHandler, 
     {
         image.color = highlightedColor;
         StopUnscalingObject();
+        startTime = Time.time;
+        baseScale = slidingTransform.localScale;
         InvokeRepeating("ScaleObject", 0f, Time.deltaTime);
     }
 
@@ -105,8 +109,6 @@ public class RowingSwipingPanelController : MonoBehaviour, IPointerExitHandler, 
 
     private void ScaleObject()
     {
-        // startTime is never set in this class, so progress is measured from scene start and the
-        // lerp is usually already complete.
         LerpScale(baseScale, maxScale, durationTime);
     }
 
@@ -145,7 +147,9 @@ public class RowingSwipingPanelController : MonoBehaviour, IPointerExitHandler, 
 
         for (int i = slidingPanelElements.Count - 1; i >= 0; i--)
         {
-            slidingPanelElements[i].SetNormal();
+            // An element a new swipe has already hidden keeps its hidden colour.
+            if (!slidingPanelElements[i].IsHidden)
+                slidingPanelElements[i].SetNormal();
             yield return new WaitForSeconds(0.025f);
         }
     }

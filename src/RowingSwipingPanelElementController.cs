@@ -35,7 +35,7 @@ public class RowingSwipingPanelElementController : MonoBehaviour, IPointerEnterH
     /// </summary>
     public void OnPointerEnter(PointerEventData eventData)
     {
-        if (swimmingSlidingPanelController.CheckHidingPossibility(myIndex))
+        if (!isHidden && swimmingSlidingPanelController.CheckHidingPossibility(myIndex))
         {
             image.color = hiddenColor;
             isHidden = true;

@@ -66,8 +66,7 @@ public class Run100StartState : BaseStartState
     {
         timeSinceStartedAniamtion = Time.time - failTime;
 
-        // Ramps up over 0.66 s and down over 1.32 s, both timed from failTime, and latched once
-        // the slowdown starts.
+        // Ramps up over 0.66 s and down over the next 1.32 s, latched once the slowdown starts.
         if (currentSpeed < maxSpeedValue && !hasStopped)
         {
             percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.33f);
@@ -75,7 +74,7 @@ public class Run100StartState : BaseStartState
         }
         else
         {
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.66f);
+            percentageProgress = (timeSinceStartedAniamtion - animationDuration * 0.33f) / (animationDuration * 0.66f);
             currentSpeed = Mathf.Lerp(maxSpeedValue, -0.01f, percentageProgress);
             hasStopped = true;
         }

@@ -44,7 +44,7 @@ public class SwimmingStartState : BaseStartState
         timeSinceStartedAniamtion = Time.time - failTime;
 
         // Speed rises from 0 to 1 over 0.66 s (33% of 2 s). After that it falls from 1 toward
-        // -0.01 over 1.32 s, with time still counted from failTime.
+        // -0.01 over the next 1.32 s.
         if (currentSpeed < maxSpeedValue && !hasStopped)
         {
             percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.33f);
@@ -52,7 +52,7 @@ public class SwimmingStartState : BaseStartState
         }
         else
         {
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.66f);
+            percentageProgress = (timeSinceStartedAniamtion - animationDuration * 0.33f) / (animationDuration * 0.66f);
             currentSpeed = Mathf.Lerp(maxSpeedValue, -0.01f, percentageProgress);
             // Latched so the ramp never restarts once the slowdown begins, even though
             // currentSpeed drops back below max.

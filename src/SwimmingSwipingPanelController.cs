@@ -107,6 +107,8 @@ public class SwimmingSwipingPanelController : MonoBehaviour, IPointerExitHandler
         image.color = normalColor;
 
         StopScalingObject();
+        startTime = Time.time;
+        baseScale = slidingTransform.localScale;
         // Repeats every frame with no end; it runs until StopUnscalingObject cancels it.
         InvokeRepeating("UnscaleObject", 0, Time.deltaTime);
     }
@@ -116,6 +118,8 @@ public class SwimmingSwipingPanelController : MonoBehaviour, IPointerExitHandler
         image.color = highlightedColor;
 
         StopUnscalingObject();
+        startTime = Time.time;
+        baseScale = slidingTransform.localScale;
         // Repeats every frame until SetOnSwiping cancels it, so calls to SetOnSwiping and
         // SetHighlighted should alternate.
         InvokeRepeating("ScaleObject", 0, Time.deltaTime);
@@ -136,7 +140,9 @@ public class SwimmingSwipingPanelController : MonoBehaviour, IPointerExitHandler
 
         for (int i = slidingPanelElements.Count - 1; i >= 0; i--)
         {
-            slidingPanelElements[i].SetNormal();
+            // An element a new swipe has already hidden keeps its hidden colour.
+            if (!slidingPanelElements[i].IsHidden)
+                slidingPanelElements[i].SetNormal();
             // With 0.025 s per element, a strip of ten elements takes about a quarter of a second
             // to restore.
             yield return new WaitForSeconds(0.025f);

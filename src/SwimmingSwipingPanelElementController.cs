@@ -38,9 +38,8 @@ public class SwimmingSwipingPanelElementController : MonoBehaviour, IPointerEnte
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        // Hides at most once per pass, because an element that is already hidden still passes the
-        // check but its predecessors must all be hidden too.
-        if (swimmingSlidingPanelController.CheckHidingPossibility(myIndex))
+        // Hides at most once per pass: an element that is already hidden counts no more swipes.
+        if (!isHidden && swimmingSlidingPanelController.CheckHidingPossibility(myIndex))
         {
             image.color = hiddenColor;
             isHidden = true;

@@ -53,14 +53,13 @@ public class UI100M : UICompetition
     {
         if (is2PlayerGame)
         {
-            // Player 2 writes to the P1 gauge and player 1 to the P2 gauge.
             if (isPlayer2)
             {
-                FillImage(normalizedSpeed, speedometerFillP1);
+                FillImage(normalizedSpeed, speedometerFillP2);
             }
             else
             {
-                FillImage(normalizedSpeed, speedometerFillP2);
+                FillImage(normalizedSpeed, speedometerFillP1);
             }
         }
         else

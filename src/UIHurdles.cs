@@ -51,15 +51,16 @@ public class UIHurdles : UICompetition
     }
 
     /// <summary>
-    /// Ignores both player arguments and always fills the single-player gauge, using the same
+    /// Fills the single-player gauge, or in two-player games that player's gauge, using the same
     /// 0.04..0.36 mapping and 1/40 steps as the 100 m HUD.
     /// </summary>
     public override void SetSpeedometer(float normalizedSpeed, bool is2PlayerGame, bool isPlayer2)
     {
+        Image fill = !is2PlayerGame ? speedometerFill : isPlayer2 ? speedometerFillP2 : speedometerFillP1;
         var target = (0.32f * normalizedSpeed) + 0.04f;
-        var value = Mathf.RoundToInt(Mathf.Lerp(speedometerFill.fillAmount, target, 0.1f) * 40f) / 40f;
+        var value = Mathf.RoundToInt(Mathf.Lerp(fill.fillAmount, target, 0.1f) * 40f) / 40f;
 
-        speedometerFill.fillAmount = value;
+        fill.fillAmount = value;
     }
 
     public override void SlideIn()

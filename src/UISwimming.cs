@@ -58,10 +58,10 @@ public class UISwimming : UICompetition {
     public override void SetSpeedometer(float normalizedSpeed, bool is2PlayerGame, bool isPlayer2) {
         if (is2PlayerGame) {
             if (isPlayer2) {
-                FillImage(normalizedSpeed, speedometerFillP1);
+                FillImage(normalizedSpeed, speedometerFillP2);
             }
             else {
-                FillImage(normalizedSpeed, speedometerFillP2);
+                FillImage(normalizedSpeed, speedometerFillP1);
             }
         }
         else {

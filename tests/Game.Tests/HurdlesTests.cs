@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -39,7 +40,12 @@ namespace Game.Tests
             var p1 = Play.Find<PlayerController110Hurdles>("Player1");
             var p2 = Play.Find<PlayerController110Hurdles>("Player2");
             Assert.NotSame(p1.HurdlesLine, p2.HurdlesLine);
-            string commands = "wait 6.2";
+            string commands = "wait 6.2\ntap left 1";
+            for (int i = 0; i < 10; i++) commands += "\nclick PadLeftP2\nclick PadRightP2";
+            play.Do(commands + "\nwait 0.5");
+            // Each player's speed fills that player's own gauge.
+            Assert.True(Play.Find<Image>("SpeedometerFillP2").fillAmount > Play.Find<Image>("SpeedometerFillP1").fillAmount);
+            commands = "";
             for (int i = 0; i < 60; i++) commands += "\nclick PadLeftP2\nclick PadRightP2\ntap left 2";
             string results = play.Do(commands + "\nwait 30\nshow");
             Assert.True(results.IndexOf("ResultsP2Position: 1st") >= 0, results);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -54,7 +55,12 @@ namespace Game.Tests
         {
             using var play = ToSprint(new Play().Boot(), twoPlayers: true);
             Assert.False(GameObject.Find("Cpu1"));
-            string commands = ToGo;
+            string commands = ToGo + "\ntap left 1";
+            for (int i = 0; i < 10; i++) commands += "\nclick PadLeftP2\nclick PadRightP2";
+            play.Do(commands + "\nwait 0.5");
+            // Each player's speed fills that player's own gauge.
+            Assert.True(Play.Find<Image>("SpeedometerFillP2").fillAmount > Play.Find<Image>("SpeedometerFillP1").fillAmount);
+            commands = "";
             for (int i = 0; i < 40; i++) commands += "\nclick PadLeftP2\nclick PadRightP2\ntap left 2";
             string results = play.Do(commands + "\nwait 20\nshow");
             int first = results.IndexOf("ResultsP2Position: 1st");
