@@ -50,7 +50,7 @@ public class WeightController : MonoBehaviour
 
         // The loop body computes values that are not used, so weights of 55 and above leave the
         // plates as they are.
-        for (int i = 0; i < weightRange.Length; i++)
+        for (int i = 0; i < weightRange.Length - 1; i++)
         {
             if (currentWeight > weightRange[i])
             {
@@ -382,12 +382,12 @@ public class WeightController : MonoBehaviour
     public void checkWeightNew(float currentWeight)
     {
         
-        // For 95 kg: checkPlate = 2, plateIndex = 3, check = 95 - 40 = 55.
+        // For 95 kg: checkPlate = 2, plateIndex = 3, check = 95 - 50 - 40 = 5.
         int plateIndex = (((int)(currentWeight - 50) / 20))+1;
 
         int checkPlate = ((int)(currentWeight - 50) / 20);
 
-        float check = currentWeight - checkPlate * 20;
+        float check = currentWeight - 50 - checkPlate * 20;
 
         // A remainder below 5 keeps whatever sprite was set by the previous call.
         if (check < 5)
@@ -403,8 +403,8 @@ public class WeightController : MonoBehaviour
         }
 
         // changing sprite of plate
-        weightLeft.transform.GetChild(plateIndex).GetComponent<SpriteRenderer>().sprite = _plateSprite;
-        weightRight.transform.GetChild(plateIndex).GetComponent<SpriteRenderer>().sprite = _plateSprite;
+        weightLeft.transform.GetChild(plateIndex - 1).GetComponent<SpriteRenderer>().sprite = _plateSprite;
+        weightRight.transform.GetChild(plateIndex - 1).GetComponent<SpriteRenderer>().sprite = _plateSprite;
 
         // The loops assume each side has at least 12 plate children; fewer throws an index
         // exception.
@@ -420,11 +420,11 @@ public class WeightController : MonoBehaviour
             weightRight.transform.GetChild(i).GetComponent<SpriteRenderer>().enabled = true;
         }
 
-        // Every pass writes the same child, plateIndex, so the loop only recolours that one plate.
+        // The plates below the top one turn red.
         for (int i = 0; i < plateIndex-1; i++)
         {
-            weightLeft.transform.GetChild(plateIndex).GetComponent<SpriteRenderer>().sprite = weightSpriteRed;
-            weightRight.transform.GetChild(plateIndex).GetComponent<SpriteRenderer>().sprite = weightSpriteRed;
+            weightLeft.transform.GetChild(i).GetComponent<SpriteRenderer>().sprite = weightSpriteRed;
+            weightRight.transform.GetChild(i).GetComponent<SpriteRenderer>().sprite = weightSpriteRed;
         }
     }
 
@@ -441,9 +441,8 @@ public class WeightController : MonoBehaviour
             weightRight2.transform.GetChild(visibleWeight - 1).GetComponent<SpriteRenderer>().sprite = weightSprite;
             if (visibleWeight >= 2 && (visibleWeight-1) % 2 != 0)
             {
-                // This grey tint goes on player 1's bar even in player 2's branch.
-                weightLeft.transform.GetChild(visibleWeight - 1).GetComponent<SpriteRenderer>().color = new Color32(195, 195, 195, 255);
-                weightRight.transform.GetChild(visibleWeight - 1).GetComponent<SpriteRenderer>().color = new Color32(195, 195, 195, 255);              
+                weightLeft2.transform.GetChild(visibleWeight - 1).GetComponent<SpriteRenderer>().color = new Color32(195, 195, 195, 255);
+                weightRight2.transform.GetChild(visibleWeight - 1).GetComponent<SpriteRenderer>().color = new Color32(195, 195, 195, 255);              
             }
             for (int i = visibleWeight; i < 12; i++)
             {

@@ -128,8 +128,7 @@ public class WeightliftingHoldUIState : MonoBehaviour, IState
             {
                 // The fail animation goes to the side whose slider is lower. When the sliders are
                 // equal, the left side is used.
-                CompetitionControllerWeightlifting.Instance.ChangeToState(CompetitionControllerWeightlifting.Phase.Lose03);
-                if (uiController.LeftPowerSliderController.value < uiController.RightPowerSliderController.value)
+                if (uiController.LeftPowerSliderController.value > uiController.RightPowerSliderController.value)
                 {
                     uiController.SetLeftFailAnimation(false);
                 }
@@ -137,6 +136,7 @@ public class WeightliftingHoldUIState : MonoBehaviour, IState
                 {
                     uiController.SetLeftFailAnimation(true);
                 }
+                CompetitionControllerWeightlifting.Instance.ChangeToState(CompetitionControllerWeightlifting.Phase.Lose03);
                 // One ending a frame: the left check below must not record a second one.
                 return;
             }
@@ -151,8 +151,7 @@ public class WeightliftingHoldUIState : MonoBehaviour, IState
             }
             else //Player 1 lose
             {
-                CompetitionControllerWeightlifting.Instance.ChangeToState(CompetitionControllerWeightlifting.Phase.Lose03);
-                if (uiController.LeftPowerSliderController.value < uiController.RightPowerSliderController.value)
+                if (uiController.LeftPowerSliderController.value > uiController.RightPowerSliderController.value)
                 {
                     uiController.SetLeftFailAnimation(false);
                 }
@@ -160,7 +159,7 @@ public class WeightliftingHoldUIState : MonoBehaviour, IState
                 {
                     uiController.SetLeftFailAnimation(true);
                 }
-                
+                CompetitionControllerWeightlifting.Instance.ChangeToState(CompetitionControllerWeightlifting.Phase.Lose03);
             }
 
             return;

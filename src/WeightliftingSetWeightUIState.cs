@@ -90,9 +90,9 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
             Debug.Log("Player 2 Attempt 3 Score: " + uiController.GetAttemptScore2Player(2) + "|  Score: " + uiController.GetScore2Player(2));
         }
 
-        // Overwrites the minWeight that Handle1/2PlayerAttemptAndScore just set, so the starting
-        // weight and the lower bound for decreasing are always 50 here.
-        minWeight = 50;
+        // Keeps the minWeight that Handle1/2PlayerAttemptAndScore just set, never under 50; it is
+        // both the starting weight and the lower bound for decreasing.
+        minWeight = Mathf.Max(minWeight, 50);
         maxWeight = 999;
         currentWeight = minWeight;
         uiController.ScoreBoardWeight.text = currentWeight + ".00";
@@ -232,15 +232,12 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
         }
     }
 
-    /// <summary>
-    /// The LastAttemptButton triggers are not cleared here, so each time this state is entered
-    /// another LastAttempt handler is added to it.
-    /// </summary>
     public void OnExit()
     {
         uiController.IncreaseWeightButton.GetComponent<EventTrigger>().triggers.Clear();
         uiController.DecreaseWeightButton.GetComponent<EventTrigger>().triggers.Clear();
         uiController.StartWeightliftingButton.GetComponent<EventTrigger>().triggers.Clear();
+        uiController.LastAttemptButton.GetComponent<EventTrigger>().triggers.Clear();
 
         uiController.ResetResults();
     }

@@ -63,18 +63,23 @@ namespace Game.Tests
             play.Do("wait 3.5");
             Attempt(play, "click ButtonIncreaseWeight\nclick ButtonIncreaseWeight");
             play.Do("wait 1.5\nclick ButtonTapForNextAttempt\nwait 1.5");
-            Assert.Contains("PLAYER 1   ATTEMPT 2", play.Do("show"));
+            string second = play.Do("show");
+            Assert.Contains("PLAYER 1   ATTEMPT 2", second);
+            // After a lift the weight starts, and stays, above the best.
+            Assert.Contains("ScoreBoardWeight: 53.00", second);
+            Assert.Contains("ScoreBoardWeight: 53.00", play.Do("click ButtonDecreaseWeight\nshow"));
             Attempt(play);
             play.Do("wait 1.5\nclick ButtonTapForNextAttempt\nwait 1.5");
             Attempt(play, "click ButtonIncreaseWeight\nclick ButtonIncreaseWeight\nclick ButtonIncreaseWeight\nclick ButtonIncreaseWeight");
+            Assert.Empty(Ui.LastAttemptButton.GetComponent<UnityEngine.EventSystems.EventTrigger>().triggers);
             string results = play.Do("wait 3\nshow");
             Assert.Contains("Title: PLAYER 1", results);
-            Assert.Contains("Attempt3: 54", results);
-            Assert.Equal(54f, Prefs.GetBest(Discipline.Weightlifting));
+            Assert.Contains("Attempt3: 58", results);
+            Assert.Equal(58f, Prefs.GetBest(Discipline.Weightlifting));
 
             // The next game offers the last weight lifted on its last-attempt button.
             play.Do("click ButtonRetry\nwait 4");
-            Assert.Equal("54.00", Ui.LastAttemptButton.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
+            Assert.Equal("58.00", Ui.LastAttemptButton.GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
         }
 
         [Fact]
@@ -89,12 +94,18 @@ namespace Game.Tests
                 play.Do("wait 1.5\nclick ButtonTapForNextAttempt\nwait 1.5");
                 Assert.Contains("PLAYER 2   ATTEMPT " + round, play.Do("show"));
                 Assert.True(GameObject.Find("Player2"));
-                Attempt(play, "click ButtonIncreaseWeight\nclick ButtonIncreaseWeight");
+                Attempt(play, "click ButtonIncreaseWeight\npress ButtonIncreaseWeight\nwait 0.1\nrelease ButtonIncreaseWeight");
+                if (round == 2)
+                {
+                    // Player 2's 55 shows a second plate, tinted on player 2's bar alone.
+                    Assert.NotEqual(Color.white, GameObject.Find("WeightLeft2").transform.GetChild(1).GetComponent<SpriteRenderer>().color);
+                    Assert.Equal(Color.white, GameObject.Find("WeightLeft").transform.GetChild(1).GetComponent<SpriteRenderer>().color);
+                }
                 if (round < 3) play.Do("wait 1.5\nclick ButtonTapForNextAttempt\nwait 1.5");
             }
-            Assert.Equal(51f, PlayerPrefs.GetFloat("1PlayerLastAttempt"));
-            Assert.Equal(52f, PlayerPrefs.GetFloat("2PlayerLastAttempt"));
-            Assert.Equal(new float[] { 52, 52, 52 }, ResultHolder.Instance.CompetitionProcessData[ResultHolder.Instance.Player2Position].Results);
+            Assert.Equal(55f, PlayerPrefs.GetFloat("1PlayerLastAttempt"));
+            Assert.Equal(58f, PlayerPrefs.GetFloat("2PlayerLastAttempt"));
+            Assert.Equal(new float[] { 52, 55, 58 }, ResultHolder.Instance.CompetitionProcessData[ResultHolder.Instance.Player2Position].Results);
             string results = play.Do("wait 3\nshow");
             Assert.Contains("Title: PLAYER 2", results);
         }
@@ -123,6 +134,24 @@ namespace Game.Tests
             play.Do("wait 0.1");
             Assert.Equal(2, ResultHolder.Instance.CurrentAttempt);
             Assert.Equal(2, Ui.attemptNumber1Player);
+        }
+
+        [Fact]
+        public void TheLifterFallsToTheSideThatGaveWay()
+        {
+            using var play = new Play().Boot().Enter(Discipline.Weightlifting);
+            play.Do("wait 3.5");
+            foreach (bool left in new[] { true, false })
+            {
+                play.Do("click ButtonStart\nwait 3.6");
+                play.Until("tap left 2", () => Ui.CurrentUIState is WeightliftingLiftUIState, 200);
+                play.Do("wait 0.6\nclick ButtonLift\nwait 0.6");
+                (left ? Ui.LeftPowerSliderController : Ui.RightPowerSliderController).value = 0.0001f;
+                play.Do("wait 0.1");
+                Assert.IsType<WeightliftingLoseUIState>(Ui.CurrentUIState);
+                Assert.Equal(left ? 4f : -4f, CompetitionControllerWeightlifting.Instance.weightliftingPlayerController.transform.localScale.x);
+                play.Do("wait 1.5\nclick ButtonTapForNextAttempt\nwait 1.5");
+            }
         }
     }
 }
