@@ -96,7 +96,9 @@ public class LongJumpJumpState : BasePlayerState {
         Timing.CallPeriodically(playerController.speedUpDuration, Time.deltaTime, () => {
             LerpTimescale(playerController.targetTimescale, 1f, playerController.speedUpSpeed);
 
-        }, null);
+        }, () => {
+            Time.timeScale = 1f;
+        });
     }
 
     private void LerpTimescale(float baseScale, float targetScale, float duration) {

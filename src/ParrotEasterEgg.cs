@@ -57,11 +57,11 @@ public class ParrotEasterEgg : BaseEasterEgg
 
     private void SpawnParrot()
     {
-        parrot = Instantiate(easterEggsController.Parrot, cameraPosition + new Vector3(0f, 5f, 0f), Quaternion.identity);
-        AudioController.Instance.PlayParrotSquawk();
         // The camera position is captured once, so the fall path stays fixed in the world and does
         // not follow the camera.
         cameraPosition = new Vector3(cameraController.transform.position.x, cameraController.transform.position.y, 0f);
+        parrot = Instantiate(easterEggsController.Parrot, cameraPosition + new Vector3(0f, 5f, 0f), Quaternion.identity);
+        AudioController.Instance.PlayParrotSquawk();
         startTime = Time.time;
 
         Timing.CallContinuously(durationTime, () =>

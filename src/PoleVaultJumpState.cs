@@ -105,7 +105,10 @@ public class PoleVaultJumpState : BasePlayerState
         Timing.CallPeriodically(playerController.speedUpDuration, Time.deltaTime, () =>
         {
             LerpTimescale(playerController.targetTimescale, 1, playerController.speedUpSpeed);
-        }, null);
+        }, () =>
+        {
+            Time.timeScale = 1;
+        });
     }
 
     private void LerpTimescale(float baseScale, float targetScale, float duration)

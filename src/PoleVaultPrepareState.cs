@@ -113,7 +113,7 @@ public class PoleVaultPrepareState : BaseRunState
         // green fill shows. Otherwise the knob shrinks toward 1 and the fill is hidden.
         if (uiController.JumpSliderP1.value <= minValue)
         {
-            float scale = Mathf.Lerp(uiController.JumpSliderP1.transform.localScale.x, 1.2f, 0.5f);
+            float scale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1.2f, 0.5f);
             uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(scale, scale, scale);
             uiController.JumpSliderFillGreenP1.fillAmount = 1 - uiController.JumpSliderP1.value;
             return;
@@ -122,14 +122,14 @@ public class PoleVaultPrepareState : BaseRunState
         {
             if (Mathf.Abs(uiController.JumpSliderP1.value - minValue) <= 0.05f)
             {
-                float scale = Mathf.Lerp(uiController.JumpSliderP1.transform.localScale.x, 1.2f, 0.5f);
+                float scale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1.2f, 0.5f);
                 uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(scale, scale, scale);
                 uiController.JumpSliderFillGreenP1.fillAmount = 1 - uiController.JumpSliderP1.value;
                 return;
             }
             else
             {
-                float scale = Mathf.Lerp(uiController.JumpSliderP1.transform.localScale.x, 1, 0.5f);
+                float scale = Mathf.Lerp(uiController.JumpSliderP1.transform.GetChild(0).transform.localScale.x, 1, 0.5f);
                 uiController.JumpSliderP1.transform.GetChild(0).transform.localScale = new Vector3(scale, scale, scale);
                 uiController.JumpSliderFillGreenP1.fillAmount = 0f;
                 return;

@@ -91,6 +91,7 @@ public class SocialController : MonoBehaviour {
         if (Instance != null)
         {
             Destroy(gameObject);
+            return;
         }
         else
         {

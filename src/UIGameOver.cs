@@ -309,7 +309,7 @@ public class UIGameOver : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKey(KeyCode.Pause))
+        if (Input.GetKeyDown(KeyCode.Pause))
         {
             Timing.RunCoroutine(SpawnExpFlying(1, false));
         }

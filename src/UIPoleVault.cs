@@ -404,7 +404,7 @@ public class UIPoleVault : UICompetition
 			percentage = 1;
 		}
 		Debug.Log(percentage);
-		BarHolder.transform.position = new Vector3(BarHolder.transform.position.x, 0.3f + (0.2f )*percentage, BarHolder.transform.position.y);
+		BarHolder.transform.position = new Vector3(BarHolder.transform.position.x, 0.3f + (0.2f )*percentage, BarHolder.transform.position.z);
 	}
 
 }

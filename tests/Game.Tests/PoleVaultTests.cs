@@ -33,6 +33,8 @@ namespace Game.Tests
             Assert.Contains("HeightText: 6.10 m", play.Do("click ButtonIncreaseHeight\nshow"));
             Assert.Contains("HeightText: 9.90 m", play.Do("press ButtonIncreaseHeight\nwait 3\nrelease ButtonIncreaseHeight\nshow"));
             Assert.Contains("HeightText: 9.80 m", play.Do("click ButtonDecreaseHeight\nshow"));
+            // The bar moves up and down only.
+            Assert.Equal(0f, GameObject.Find("BarHolder").transform.position.z);
             Assert.Contains("HeightText: 4.00 m", play.Do("press ButtonDecreaseHeight\nwait 3\nrelease ButtonDecreaseHeight\nshow"));
             string started = play.Do("click ButtonIncreaseHeight\nclick ButtonOk\nshow");
             Assert.DoesNotContain("ButtonOk", started);
