@@ -1,6 +1,5 @@
 using MovementEffects;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Plain state object holding its owner; the default transitions just assign the owner's states.
