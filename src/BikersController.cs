@@ -25,8 +25,8 @@ public class BikersController : MonoBehaviour
             numberOfBikers = Random.Range(4, 10);
             // Spreads the three groups across thirds of the distance to the finish line, each
             // offset by 1 to 2 units, e.g. finish at 30 puts group 1 between 11 and 12.
-            float j = Random.Range((finishLine.position.x / 3 * i) + 1, (finishLine.position.x / 3 * i) + 2);
-            bikersGroup[i].transform.position = new Vector3(j, bikersGroup[i].transform.position.y, bikersGroup[i].transform.position.z);
+            float groupPositionX = Random.Range((finishLine.position.x / 3 * i) + 1, (finishLine.position.x / 3 * i) + 2);
+            bikersGroup[i].transform.position = new Vector3(groupPositionX, bikersGroup[i].transform.position.y, bikersGroup[i].transform.position.z);
             SetBikers(numberOfBikers, i);
             if (i == 0)
             {

@@ -25,7 +25,7 @@ public class GhostHurdles110RunState : BaseGhostRunState
 
     private float distancePerSec;
 
-    private float firstHurdlePositon = 1.8222f;
+    private float firstHurdlePosition = 1.8222f;
 
     private float hurdlePosition = 1.3333f;
 
@@ -95,7 +95,7 @@ public class GhostHurdles110RunState : BaseGhostRunState
 
         // Hurdle n is jumped 0.2 before 1.8222 + n * 1.3333, for example the second at 2.9555, up
         // to the hurdle count.
-        if (jumpIte < hurdlesLine.childCount && ghost.transform.position.x > firstHurdlePositon - 0.2f + jumpIte * hurdlePosition)
+        if (jumpIte < hurdlesLine.childCount && ghost.transform.position.x > firstHurdlePosition - 0.2f + jumpIte * hurdlePosition)
         {
             ghost.animator.SetTrigger("Jump");
             ghost.animator.speed -= 1.0f;

@@ -21,11 +21,11 @@ public class GhostMiddleDistanceRunningStartState : BaseGhostStartState
             {
                 // A fixed 0.18 s reaction in default runs; otherwise the stored reaction time is
                 // used.
-                MovementEffects.Timing.RunCoroutine(React(0.18f));
+                Timing.RunCoroutine(React(0.18f));
             }
             else
             {
-                MovementEffects.Timing.RunCoroutine(React(CompetitionControllerTrack.Instance.reaction));
+                Timing.RunCoroutine(React(CompetitionControllerTrack.Instance.reaction));
             }
             started = true;
         }

@@ -19,11 +19,11 @@ public class GhostRun100StartState : BaseGhostStartState
         {
             if (CompetitionControllerTrack.Instance.runDefault)
             {
-                MovementEffects.Timing.RunCoroutine(React(0.18f));
+                Timing.RunCoroutine(React(0.18f));
             }
             else
             {
-                MovementEffects.Timing.RunCoroutine(React(CompetitionControllerTrack.Instance.reaction));
+                Timing.RunCoroutine(React(CompetitionControllerTrack.Instance.reaction));
             }
             started = true;
         }

@@ -11,7 +11,7 @@ public class Hurdles110StartState : BaseStartState
     
 
     float failTime;
-    float timeSinceStartedAniamtion = 0f;
+    float timeSinceStartedAnimation = 0f;
     float currentSpeed = 0f;
     float animationDuration = 2f;
     float percentageProgress = 0f;
@@ -50,19 +50,19 @@ public class Hurdles110StartState : BaseStartState
     public void FailedStartAnimation()
     {
         // Elapsed time since the false-start tap.
-        timeSinceStartedAniamtion = Time.time - failTime;
+        timeSinceStartedAnimation = Time.time - failTime;
 
         if (currentSpeed < maxSpeedValue && !hasStopped)
         {
             // First phase speeds up from 0 to max over a third of the 2 s duration, 0.66 s.
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * (0.33f));
+            percentageProgress = timeSinceStartedAnimation / (animationDuration * (0.33f));
             currentSpeed = Mathf.Lerp(0, maxSpeedValue, percentageProgress);
         }
         else
         {
             // Once max is reached, the second phase slows from max toward -0.01 over 1.32 s;
             // hasStopped keeps it here.
-            percentageProgress = (timeSinceStartedAniamtion - animationDuration * (0.33f)) / (animationDuration * (0.66f));
+            percentageProgress = (timeSinceStartedAnimation - animationDuration * (0.33f)) / (animationDuration * (0.66f));
             currentSpeed = Mathf.Lerp(maxSpeedValue, -0.01f, percentageProgress);
             hasStopped = true;
         }

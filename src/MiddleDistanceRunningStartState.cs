@@ -9,7 +9,7 @@ public class MiddleDistanceRunningStartState : BaseStartState {
 
     private bool hasFailed = false;
     private float failTime;
-    private float timeSinceStartedAniamtion;
+    private float timeSinceStartedAnimation;
 
     private float currentSpeed;
 
@@ -59,16 +59,16 @@ public class MiddleDistanceRunningStartState : BaseStartState {
     }
 
     public void FailedStartAnimation() {
-        timeSinceStartedAniamtion = Time.time - failTime;
+        timeSinceStartedAnimation = Time.time - failTime;
 
         // First third of the animation time: speed up from 0 to 1; after that slow from 1 to just
         // under 0, so the fall trigger fires.
         if (currentSpeed < maxSpeedValue && hasStopped == false) {
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * .33f);
+            percentageProgress = timeSinceStartedAnimation / (animationDuration * .33f);
 
             currentSpeed = Mathf.Lerp(0f, maxSpeedValue, percentageProgress);
         } else {
-            percentageProgress = (timeSinceStartedAniamtion - animationDuration * .33f) / (animationDuration * .66f);
+            percentageProgress = (timeSinceStartedAnimation - animationDuration * .33f) / (animationDuration * .66f);
 
             // The target is -0.01 rather than 0 so the speed drops below zero and the branch below
             // sets FalseStart.

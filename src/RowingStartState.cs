@@ -9,7 +9,7 @@ public class RowingStartState : BaseStartState
 
     bool hasFailed = false;
     float failTime;
-    float timeSinceStartedAniamtion;
+    float timeSinceStartedAnimation;
     float currentSpeed;
     float percentageProgress;
     bool hasStopped;
@@ -38,17 +38,17 @@ public class RowingStartState : BaseStartState
 
     public void FailedStartAnimation()
     {
-        timeSinceStartedAniamtion = Time.time - failTime;
+        timeSinceStartedAnimation = Time.time - failTime;
 
         // Speed ramps up to 1 over 0.66 s, then falls toward -0.01 over the next 1.32 s.
         if (currentSpeed < maxSpeedValue && !hasStopped)
         {
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.33f);
+            percentageProgress = timeSinceStartedAnimation / (animationDuration * 0.33f);
             currentSpeed = Mathf.Lerp(0, maxSpeedValue, percentageProgress);
         }
         else
         {
-            percentageProgress = (timeSinceStartedAniamtion - animationDuration * 0.33f) / (animationDuration * 0.66f);
+            percentageProgress = (timeSinceStartedAnimation - animationDuration * 0.33f) / (animationDuration * 0.66f);
             currentSpeed = Mathf.Lerp(maxSpeedValue, -0.01f, percentageProgress);
             // Latched so the ramp up never restarts.
             hasStopped = true;

@@ -10,7 +10,7 @@ public class Run100StartState : BaseStartState
 
     bool hasFailed = false;
     float failTime;
-    float timeSinceStartedAniamtion;
+    float timeSinceStartedAnimation;
     float currentSpeed;
     float percentageProgress;
     bool hasStopped;
@@ -64,17 +64,17 @@ public class Run100StartState : BaseStartState
 
     public void FailedStartAnimation()
     {
-        timeSinceStartedAniamtion = Time.time - failTime;
+        timeSinceStartedAnimation = Time.time - failTime;
 
         // Ramps up over 0.66 s and down over the next 1.32 s, latched once the slowdown starts.
         if (currentSpeed < maxSpeedValue && !hasStopped)
         {
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.33f);
+            percentageProgress = timeSinceStartedAnimation / (animationDuration * 0.33f);
             currentSpeed = Mathf.Lerp(0, maxSpeedValue, percentageProgress);
         }
         else
         {
-            percentageProgress = (timeSinceStartedAniamtion - animationDuration * 0.33f) / (animationDuration * 0.66f);
+            percentageProgress = (timeSinceStartedAnimation - animationDuration * 0.33f) / (animationDuration * 0.66f);
             currentSpeed = Mathf.Lerp(maxSpeedValue, -0.01f, percentageProgress);
             hasStopped = true;
         }

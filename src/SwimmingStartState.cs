@@ -11,7 +11,7 @@ public class SwimmingStartState : BaseStartState
 
     bool hasFailed = false;
     float failTime;
-    float timeSinceStartedAniamtion;
+    float timeSinceStartedAnimation;
     float currentSpeed;
     float percentageProgress;
     bool hasStopped;
@@ -41,18 +41,18 @@ public class SwimmingStartState : BaseStartState
 
     public void FailedStartAnimation()
     {
-        timeSinceStartedAniamtion = Time.time - failTime;
+        timeSinceStartedAnimation = Time.time - failTime;
 
         // Speed rises from 0 to 1 over 0.66 s (33% of 2 s). After that it falls from 1 toward
         // -0.01 over the next 1.32 s.
         if (currentSpeed < maxSpeedValue && !hasStopped)
         {
-            percentageProgress = timeSinceStartedAniamtion / (animationDuration * 0.33f);
+            percentageProgress = timeSinceStartedAnimation / (animationDuration * 0.33f);
             currentSpeed = Mathf.Lerp(0, maxSpeedValue, percentageProgress);
         }
         else
         {
-            percentageProgress = (timeSinceStartedAniamtion - animationDuration * 0.33f) / (animationDuration * 0.66f);
+            percentageProgress = (timeSinceStartedAnimation - animationDuration * 0.33f) / (animationDuration * 0.66f);
             currentSpeed = Mathf.Lerp(maxSpeedValue, -0.01f, percentageProgress);
             // Latched so the ramp never restarts once the slowdown begins, even though
             // currentSpeed drops back below max.
