@@ -95,12 +95,12 @@ public class CompetitionController100Run : CompetitionControllerTrack
         ui.SlideOut();
 
         yield return Timing.WaitForSeconds(3f);
-        // Fewer than three false starts in total reload this scene plus scene 1 additively;
+        // Fewer than three false starts in total reload this scene plus the UI scene additively;
         // otherwise the game ends.
         if (ExperienceController.Instance.NumberOfPlayer1Fails + ExperienceController.Instance.NumberOfPlayer2Fails < 3)
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-            SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+            SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
         }
         else
         {

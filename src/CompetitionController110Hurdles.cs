@@ -121,7 +121,7 @@ public class CompetitionController110Hurdles : CompetitionControllerTrack
         if (ExperienceController.Instance.NumberOfPlayer1Fails + ExperienceController.Instance.NumberOfPlayer2Fails < 3)
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-            SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+            SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
         }
         else
         {

@@ -87,12 +87,12 @@ public class CompetitionController50Swimming : CompetitionControllerTrack
         HasFailed = true;
 
         yield return Timing.WaitForSeconds(3f);
-        // Fewer than three false starts in total reload the race scene plus scene 1; otherwise the
+        // Fewer than three false starts in total reload the race scene plus the UI scene; otherwise the
         // game ends after 1 s.
         if (ExperienceController.Instance.NumberOfPlayer1Fails + ExperienceController.Instance.NumberOfPlayer2Fails < 3)
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-            SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+            SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
         }
         else
         {

@@ -143,8 +143,8 @@ public class CompetitionControllerMiddleDistanceRunning : CompetitionControllerT
         if (ExperienceController.Instance.NumberOfPlayer1Fails + ExperienceController.Instance.NumberOfPlayer2Fails <3)/* Simply restart competition */
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-            // The scene at build index 1 is loaded additively on top of the reloaded race scene.
-            SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+            // The UI scene is loaded additively on top of the reloaded race scene.
+            SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
         }
         else/* Go to game over */
         {

@@ -137,7 +137,7 @@ public class CompetitionControllerRowing : CompetitionControllerTrack
         if (ExperienceController.Instance.NumberOfPlayer1Fails + ExperienceController.Instance.NumberOfPlayer2Fails < 3)/* Simply restart competition */
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-            SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+            SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
         }
         else/* Go to game over */
         {

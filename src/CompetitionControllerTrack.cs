@@ -17,10 +17,6 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
     /// Set in Awake, so the last awakened track controller becomes the shared instance.
     /// </summary>
     private static CompetitionControllerTrack instance;
-    protected CompetitionControllerTrack ()
-    {
-
-    }
 
     #region Vars
 
@@ -458,15 +454,15 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
                     return;
                 }
 
-                // Reloads the event scene and adds scene 1 on top of it.
+                // Reloads the event scene and adds the UI scene on top of it.
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-                SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+                SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
             }
             else 
             {
                 resultHolder.AddPlayerResult(p1.transform.parent.GetComponent<BasePlayerController>().result, isPlayer2);
                 SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-                SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+                SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
             }
         }
         else 
@@ -480,7 +476,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
                 return;
             }
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-            SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+            SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
         }
     }
     public virtual IEnumerator GoToGameOver(float delay)
@@ -534,7 +530,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
     {
         if (!isPlayer2)
         {
-            GameOverDataStorage.CharactersResultDataSet.Add(new CharacterResultData(new List<float>(new float[] { p1Time }), Prefs.GetInt("Country"), Prefs.GetInt("Gender"), Prefs.GetInt("SkinColor")));
+            GameOverDataStorage.CharactersResultDataSet.Add(new CharacterResultData(new List<float> { p1Time }, Prefs.GetInt("Country"), Prefs.GetInt("Gender"), Prefs.GetInt("SkinColor")));
             if (GameOverDataStorage.CharactersResultDataSet.Count == 1)
             {
                 GameOverDataStorage.Player1Position = 0;
@@ -548,7 +544,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
         }
         else 
         {
-            GameOverDataStorage.CharactersResultDataSet.Add(new CharacterResultData(new List<float>(new float[] { p2Time }), Prefs.GetInt("Country_2"), Prefs.GetInt("Gender_2"), Prefs.GetInt("SkinColor_2")));
+            GameOverDataStorage.CharactersResultDataSet.Add(new CharacterResultData(new List<float> { p2Time }, Prefs.GetInt("Country_2"), Prefs.GetInt("Gender_2"), Prefs.GetInt("SkinColor_2")));
             if (GameOverDataStorage.CharactersResultDataSet.Count == 1)
             {
                 GameOverDataStorage.Player2Position = 0;
@@ -641,7 +637,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
         
         yield return Timing.WaitForSeconds(0.5f);
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-        SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+        SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
     }
 
     #endregion

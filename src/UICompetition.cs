@@ -19,7 +19,7 @@ public abstract class UICompetition : MonoBehaviour
 
     public virtual void ButtonGameOverHome()
     {
-        SceneManager.LoadScene((int)SceneIndexes.MAIN_MENU);
+        SceneManager.LoadScene(SceneIndexes.MAIN_MENU);
         AudioController.Instance.PlayMusicMainMenu();
     }
 

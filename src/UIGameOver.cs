@@ -397,7 +397,7 @@ public class UIGameOver : MonoBehaviour
         if (willShowRate) return;
 
         GameState.SkipTapToStart = true;
-        SceneManager.LoadScene((int)SceneIndexes.MAIN_MENU);
+        SceneManager.LoadScene(SceneIndexes.MAIN_MENU);
         AudioController.Instance.PlayMusicMainMenu();
     }
 
@@ -415,7 +415,7 @@ public class UIGameOver : MonoBehaviour
 
         SceneManager.LoadScene(discData.sceneNumber);
         // The race scene loads first and the UI scene is then loaded additively on top of it.
-        SceneManager.LoadSceneAsync((int)SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
+        SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
         AudioController.Instance.SetMusicVolumeSmooth(0f, 1f);
     }
 

@@ -55,7 +55,7 @@ public class UILevelUp : MonoBehaviour
 		GameState.GoToDiscipline = true;
 		Prefs.SetInt("LastDiscipline", (int)discData.Discipline);
 
-		SceneManager.LoadScene(0);
+		SceneManager.LoadScene(SceneIndexes.MAIN_MENU);
 
 		AudioController.Instance.PlayMusicMainMenu();
 	}

@@ -197,11 +197,11 @@ public class UIPanelSelectDiscipline : MonoBehaviour
 				break;
 		}
 
-		// Scene 1 loads on top and the music fades only when the unlock-all popup is closed.
+		// The UI scene loads on top and the music fades only when the unlock-all popup is closed.
 		if (!unlockAllPopUp.activeSelf)
 		{
-			// Scene 1 loads additively, so it joins the discipline scene rather than replacing it.
-			SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+			// The UI scene loads additively, so it joins the discipline scene rather than replacing it.
+			SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
 			AudioController.Instance.SetMusicVolumeSmooth(0, 1);
 		}
 	}

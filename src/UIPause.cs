@@ -116,8 +116,8 @@ public class UIPause : MonoBehaviour
 		// Restart Game
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 
-		// Scene at build index 1 is loaded additively on top of the reloaded scene.
-		SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+		// The UI scene is loaded additively on top of the reloaded scene.
+		SceneManager.LoadSceneAsync(SceneIndexes.UI_SCENE, LoadSceneMode.Additive);
 
 		// Reset technical attempts
 		if (ResourcesHolder.Instance.GetDisciplineData(GameState.CurrentDiscipline).isTechnical)
@@ -133,7 +133,7 @@ public class UIPause : MonoBehaviour
 		ExperienceController.Instance.NumberOfPlayer1Fails = ExperienceController.Instance.NumberOfPlayer2Fails = 0;
 		// Main menu opens without its tap-to-start screen.
 		GameState.SkipTapToStart = true;
-		SceneManager.LoadScene(0);
+		SceneManager.LoadScene(SceneIndexes.MAIN_MENU);
 		AudioController.Instance.PlayMusicMainMenu();
 	}
 
