@@ -29,7 +29,7 @@ public class FlagsAndHoldingRowing : MonoBehaviour
     }
 
 
-    //Solo los flags que se usaron
+    // Only the flags of the lanes in use
     public void SetFlags(int flagNumber, int country)
     {
         flagsObjectStart[flagNumber].GetComponent<SpriteRenderer>().sprite = flagsSprite[country];

@@ -20,11 +20,11 @@ public class GhostRowingStartState : BaseGhostStartState
         {
             if (CompetitionControllerTrack.Instance.runDefault)
             {
-                MovementEffects.Timing.RunCoroutine(React(0.18f));
+                Timing.RunCoroutine(React(0.18f));
             }
             else
             {
-                MovementEffects.Timing.RunCoroutine(React(CompetitionControllerTrack.Instance.reaction));
+                Timing.RunCoroutine(React(CompetitionControllerTrack.Instance.reaction));
             }
             started = true;
         }

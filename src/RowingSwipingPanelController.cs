@@ -12,7 +12,7 @@ public class RowingSwipingPanelController : MonoBehaviour, IPointerExitHandler, 
 {
 
     private List<RowingSwipingPanelElementController> slidingPanelElements = new List<RowingSwipingPanelElementController>();
-    private RowingPanelSupervisor swimmingGroupPanelController;
+    private RowingPanelSupervisor rowingPanelSupervisor;
     
     private Image image;
     private Transform slidingTransform;
@@ -33,7 +33,7 @@ public class RowingSwipingPanelController : MonoBehaviour, IPointerExitHandler, 
         // List order follows hierarchy order, which must match each element's sibling index used
         // in CheckHidingPossibility.
         slidingPanelElements.AddRange(transform.GetComponentsInChildren<RowingSwipingPanelElementController>());
-        swimmingGroupPanelController = transform.parent.GetComponentInParent<RowingPanelSupervisor>();
+        rowingPanelSupervisor = transform.parent.GetComponentInParent<RowingPanelSupervisor>();
         image = transform.parent.GetComponent<Image>();
     }
 
@@ -69,8 +69,8 @@ public class RowingSwipingPanelController : MonoBehaviour, IPointerExitHandler, 
     {
         // Boosting is switched on before the swipe is counted, so the first swipe of a streak
         // already scores.
-        swimmingGroupPanelController.ChangeBoosting(true);
-        swimmingGroupPanelController.OnSwipe();
+        rowingPanelSupervisor.ChangeBoosting(true);
+        rowingPanelSupervisor.OnSwipe();
     }
 
     public void SetOnSwiping()
@@ -99,7 +99,7 @@ public class RowingSwipingPanelController : MonoBehaviour, IPointerExitHandler, 
     /// </summary>
     public void OnPointerExit(PointerEventData eventData)
     {
-        swimmingGroupPanelController.ChangeBoosting(false);
+        rowingPanelSupervisor.ChangeBoosting(false);
         // The restore coroutine runs in steps, so elements reappear 0.025 s apart.
         StartCoroutine(RestoreAllElements());
         isInputBlocked = false;
@@ -156,7 +156,7 @@ public class RowingSwipingPanelController : MonoBehaviour, IPointerExitHandler, 
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        swimmingGroupPanelController.ChangeBoosting(false);
+        rowingPanelSupervisor.ChangeBoosting(false);
         isInputBlocked = false;
     }
 

@@ -14,7 +14,7 @@ public class RowingSwipingPanelElementController : MonoBehaviour, IPointerEnterH
         set { isHidden = value; }
     }
 
-    private RowingSwipingPanelController swimmingSlidingPanelController;
+    private RowingSwipingPanelController rowingSlidingPanelController;
     private Color normalColor, hiddenColor = new Color(0, 0, 0, 0);
     private Image image;
 
@@ -23,7 +23,7 @@ public class RowingSwipingPanelElementController : MonoBehaviour, IPointerEnterH
 
     void Awake()
     {
-        swimmingSlidingPanelController = GetComponentInParent<RowingSwipingPanelController>();
+        rowingSlidingPanelController = GetComponentInParent<RowingSwipingPanelController>();
         image = GetComponent<Image>();
         normalColor = image.color;
         // The index relies on the panel's element children being its only siblings, in order.
@@ -35,11 +35,11 @@ public class RowingSwipingPanelElementController : MonoBehaviour, IPointerEnterH
     /// </summary>
     public void OnPointerEnter(PointerEventData eventData)
     {
-        if (!isHidden && swimmingSlidingPanelController.CheckHidingPossibility(myIndex))
+        if (!isHidden && rowingSlidingPanelController.CheckHidingPossibility(myIndex))
         {
             image.color = hiddenColor;
             isHidden = true;
-            swimmingSlidingPanelController.CallOnSwipe();
+            rowingSlidingPanelController.CallOnSwipe();
         }
     }
 

@@ -79,7 +79,7 @@ public class SwimmingSwipingPanelController : MonoBehaviour, IPointerExitHandler
             return false;
         }
 
-        var tCanBeHide = true;
+        var canBeHidden = true;
 
         if (elementIndex > 0)
         {
@@ -87,13 +87,13 @@ public class SwimmingSwipingPanelController : MonoBehaviour, IPointerExitHandler
             {
                 if (!slidingPanelElements[i].IsHidden)
                 {
-                    tCanBeHide = false;
+                    canBeHidden = false;
                     break;
                 }
             }
         }
 
-        return tCanBeHide;
+        return canBeHidden;
     }
 
     public void CallOnSwipe()
