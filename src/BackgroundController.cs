@@ -47,7 +47,7 @@ public void Awake()
         // Either racer passing the rightmost element's x recycles one element per frame.
         if (Player1.position.x > firstOnRightSideElementXPos || Player2.position.x > firstOnRightSideElementXPos)
         {
-            RepositonElements();
+            RepositionElements();
         }
     }
 
@@ -75,20 +75,20 @@ public void Awake()
         }
     }
 
-    public virtual void RepositonElements()
+    public virtual void RepositionElements()
     {
 
         // The leftmost element moves to the right end, so the list stays ordered left to right.
-        GameObject firsElement = BackgroundElements[0];
+        GameObject firstElement = BackgroundElements[0];
         BackgroundElements.RemoveAt(0);
-        BackgroundElements.Add(firsElement);
+        BackgroundElements.Add(firstElement);
 
         firstOnRightSideElementXPos += elementWidth;
 
-        firsElement.transform.position = new Vector3(firstOnRightSideElementXPos, 0f, 0f);
+        firstElement.transform.position = new Vector3(firstOnRightSideElementXPos, 0f, 0f);
 
         // A recycled element gets fresh random banners, so the repeat is less visible.
-        GenerateRandomBannersForElement(firsElement.GetComponent<BackgroundElementData>().BannerHolders.GetComponentsInChildren<SpriteRenderer>());
+        GenerateRandomBannersForElement(firstElement.GetComponent<BackgroundElementData>().BannerHolders.GetComponentsInChildren<SpriteRenderer>());
     }
 
 

@@ -31,7 +31,7 @@ public class CompetitionControllerWeightlifting : MonoBehaviour
     public float LiftTimer;
     public float HoldTimer;
 
-    [Header("Constans")]
+    [Header("Constants")]
     public float PowerPerTapConst;
     public float GravityPowerIncreaseFactorConst;
     public float ToLiftPhaseDuration;
@@ -173,7 +173,7 @@ public class CompetitionControllerWeightlifting : MonoBehaviour
     /// The prompt appears after 1 s but the flag is cleared at once, so an early tap can still
     /// start the next attempt.
     /// </summary>
-    public void ShowNextAttempTap()
+    public void ShowNextAttemptTap()
     {
         Timing.CallDelayed(1.0f, () =>
         {

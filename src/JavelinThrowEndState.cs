@@ -55,9 +55,9 @@ public class JavelinThrowEndState : BaseEndState
                     player.animator.SetTrigger("Throw");
                     player.animator.speed = 1f;
 
-                    ((PlayerControllerJavelinThrow)player).throwMultiplier = 0.1f;
-                    playerController.javelinController.GetComponent<JavelinController>().angle = 80f;
-                    playerController.javelinController.GetComponent<JavelinController>().ThrowJavelin();
+                    playerController.throwMultiplier = 0.1f;
+                    playerController.javelinController.angle = 80f;
+                    playerController.javelinController.ThrowJavelin();
                 });
 
                 uiController.SetGraphVisibility(false, false);
@@ -93,7 +93,7 @@ public class JavelinThrowEndState : BaseEndState
                 break;
 
             default:
-                Debug.LogError("Someting went wrong");
+                Debug.LogError("Something went wrong");
                 break;
         }
     }

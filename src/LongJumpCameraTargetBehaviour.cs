@@ -4,7 +4,7 @@ using UnityEngine;
 /// Long jump uses a fixed framing size of 0.8333 and does not change the camera zoom.
 /// </summary>
 public class LongJumpCameraTargetBehaviour : CameraTargetBehaviour {
-    private float x = 0.5f;
+    private float leadOffset = 0.5f;
     public override void LateUpdate()
     {
 
@@ -20,12 +20,12 @@ public class LongJumpCameraTargetBehaviour : CameraTargetBehaviour {
         {
             // After the jump the 0.5 lead shrinks by elapsed time until it reaches zero, easing
             // the camera back onto the athlete.
-            if (x > 0)
+            if (leadOffset > 0)
             {
-                x1 += x;
-                x2 += x;
+                x1 += leadOffset;
+                x2 += leadOffset;
             }
-            x -= Time.deltaTime;
+            leadOffset -= Time.deltaTime;
         }
 
         transform.position = new Vector3((x1 + x2) / 2f + 0.8333f * HWFactor / 4.0f, 0.0f, 0.0f);

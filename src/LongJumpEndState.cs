@@ -88,7 +88,7 @@ public class LongJumpEndState : BaseEndState
                 break;
 
             default:
-                Debug.LogError("Someting went wrong");
+                Debug.LogError("Something went wrong");
                 break;
         }
     }

@@ -48,6 +48,6 @@ public class LongJumpRunState : BaseRunState {
     }
 
     public void ToJumpPrepareState() {
-        player.CurrentState = ((PlayerControllerLongJump)player).prepareJumpState;
+        player.CurrentState = playerController.prepareJumpState;
     }
 }

@@ -6,15 +6,15 @@ using UnityEngine;
 /// </summary>
 public class PoleVaultCameraTargetBehaviour : CameraTargetBehaviour {
     public Transform setHeightTransform;
-    float x3;
+    float setHeightStopX;
     public bool startCompeition;
     public override void Awake()
     {
         base.Awake();
         // The slide stops 0.5 before the bar transform.
-        x3 = setHeightTransform.position.x - 0.5f;
+        setHeightStopX = setHeightTransform.position.x - 0.5f;
     }
-    private float x = 0.5f;
+    private float leadOffset = 0.5f;
     public override void LateUpdate()
     {
         if (startCompeition)
@@ -28,19 +28,19 @@ public class PoleVaultCameraTargetBehaviour : CameraTargetBehaviour {
             }
             else if (!CompetitionControllerTrack.Instance.HasFailed)
             {
-                if (x > 0)
+                if (leadOffset > 0)
                 {
-                    x1 += x;
-                    x2 += x;
+                    x1 += leadOffset;
+                    x2 += leadOffset;
                 }
-                x -= Time.deltaTime;
+                leadOffset -= Time.deltaTime;
             }
 
             transform.position = new Vector3((x1 + x2) / 2f + 0.8333f * HWFactor / 4.0f, 0.0f, 0.0f);
         }
         else
         {
-            if (transform.position.x < x3)
+            if (transform.position.x < setHeightStopX)
             {
                 // The step is 0.1 per frame with no delta time, so the slide speed depends on
                 // frame rate.

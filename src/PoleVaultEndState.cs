@@ -14,19 +14,19 @@ public class PoleVaultEndState : BaseEndState {
 
     private PlayerControllerPoleVault playerController;
     private UIPoleVault uiController;
-    private CompetitionControllerPoleVault longJumpCompetitionController;
+    private CompetitionControllerPoleVault poleVaultCompetitionController;
     public PoleVaultEndState(PlayerControllerPoleVault playerController) : base(playerController) {
         this.playerController = playerController;
     }
 
     public override void EnterState() {
 
-        longJumpCompetitionController = (CompetitionControllerPoleVault) CompetitionControllerTrack.Instance;
+        poleVaultCompetitionController = (CompetitionControllerPoleVault) CompetitionControllerTrack.Instance;
         uiController = (UIPoleVault) CompetitionControllerTrack.Instance.ui;
 
         // The foul result has to be set before CompleteAttempt reports the attempt.
         EndAttempt(playerController.EndAttemptType);
-        longJumpCompetitionController.PlayerSpeed = 0;
+        poleVaultCompetitionController.PlayerSpeed = 0;
         // The speedometer still shows the player's final speed, while the controller speed is set
         // to 0.
         uiController.SetSpeedometer(player.playerSpeed, GameState.Is2PlayerGame, player.isPlayer2);
@@ -42,11 +42,11 @@ public class PoleVaultEndState : BaseEndState {
             case PoleVaultEndType.Fail:
                 // A result of -1 marks a foul attempt, for a failed run and for a lost jump alike.
                 playerController.result = -1f;
-                longJumpCompetitionController.CallFoul();
+                poleVaultCompetitionController.CallFoul();
                 break;
             case PoleVaultEndType.JumpLoose:
                 playerController.result = -1f;
-                longJumpCompetitionController.CallFoul();
+                poleVaultCompetitionController.CallFoul();
                 break;
             // Normal and JumpWim keep the result that is already set.
             case PoleVaultEndType.Normal:
@@ -54,7 +54,7 @@ public class PoleVaultEndState : BaseEndState {
             case PoleVaultEndType.JumpWim:
                 break;
             default:
-                Debug.LogError("Someting went wrong");
+                Debug.LogError("Something went wrong");
                 break;
         }
     }
@@ -83,7 +83,7 @@ public class PoleVaultEndState : BaseEndState {
 
 
     void CompleteAttempt() {
-        longJumpCompetitionController.PlayerCompletedAttempt(player.isPlayer2);
+        poleVaultCompetitionController.PlayerCompletedAttempt(player.isPlayer2);
     }
 
 

@@ -16,7 +16,7 @@ public class PoleVaultJumpState : BasePlayerState
     private UIPoleVault uiController;
     private Transform takeoff;
     private PlayerControllerPoleVault playerController;
-    private CompetitionControllerPoleVault competitionLongJumpController;
+    private CompetitionControllerPoleVault competitionPoleVaultController;
 
     public PoleVaultJumpState(PlayerControllerPoleVault playerController) : base(playerController)
     {
@@ -27,8 +27,8 @@ public class PoleVaultJumpState : BasePlayerState
     {
         Debug.Log("Vault Jump State");
         // Assumes the active competition is the pole vault one. The cast throws if it isn't.
-        competitionLongJumpController = (CompetitionControllerPoleVault)CompetitionControllerTrack.Instance;
-        uiController = (UIPoleVault)competitionLongJumpController.ui;
+        competitionPoleVaultController = (CompetitionControllerPoleVault)CompetitionControllerTrack.Instance;
+        uiController = (UIPoleVault)competitionPoleVaultController.ui;
         player.animator.speed = 1;
         // The jump passes if the slider is at or below the player's normalized jump height, or
         // within 0.05 above it. For example, slider 0.54 against height 0.5 still passes.
@@ -82,7 +82,7 @@ public class PoleVaultJumpState : BasePlayerState
         // Unscaled time is used because timeScale itself is being changed, so scaled time would
         // slow its own lerp.
         startTime = Time.unscaledTime;
-        competitionLongJumpController.cameraMan.myCamera.GetComponent<Animator>().Play("ZoomIn");
+        competitionPoleVaultController.cameraMan.myCamera.GetComponent<Animator>().Play("ZoomIn");
 
         // The interval is Time.deltaTime as read at this moment, not updated per tick.
         Timing.CallPeriodically(playerController.slowDownDuration, Time.deltaTime, () =>
@@ -100,7 +100,7 @@ public class PoleVaultJumpState : BasePlayerState
     private void SpeedUp()
     {
         startTime = Time.unscaledTime;
-        competitionLongJumpController.cameraMan.myCamera.GetComponent<Animator>().Play("ZoomOut");
+        competitionPoleVaultController.cameraMan.myCamera.GetComponent<Animator>().Play("ZoomOut");
 
         Timing.CallPeriodically(playerController.speedUpDuration, Time.deltaTime, () =>
         {

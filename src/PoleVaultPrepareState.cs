@@ -6,7 +6,7 @@ using UnityEngine;
 public class PoleVaultPrepareState : BaseRunState
 {
     private PlayerControllerPoleVault playerController;
-    private CompetitionControllerPoleVault longJumpCompetitionController;
+    private CompetitionControllerPoleVault poleVaultCompetitionController;
     private UIPoleVault uiController;
 
     float jumpPower;
@@ -42,7 +42,7 @@ public class PoleVaultPrepareState : BaseRunState
     public override void UpdateState()
     {
         // Cast every frame. It throws if the competition isn't the pole vault one.
-        longJumpCompetitionController = (CompetitionControllerPoleVault)CompetitionControllerTrack.Instance;
+        poleVaultCompetitionController = (CompetitionControllerPoleVault)CompetitionControllerTrack.Instance;
         
         if (playerController.GetPlayerInJumpArea())
         {
@@ -90,7 +90,7 @@ public class PoleVaultPrepareState : BaseRunState
         CheckIfSliderReachSweetSpot(jumpPowerHelperDecrease);
         // Zeroed every frame after the jump-area branch, so the value of 1 set above doesn't
         // persist.
-        longJumpCompetitionController.PlayerSpeed = 0;
+        poleVaultCompetitionController.PlayerSpeed = 0;
 
 
         // Entering the jump-fail clip ends the attempt as a Fail.

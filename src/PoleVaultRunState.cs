@@ -75,5 +75,5 @@ public class PoleVaultRunState : BaseRunState
     public override void OnButtonUp()
     { }
 
-    public void ToJumpPrepareState() { player.CurrentState = ((PlayerControllerPoleVault)player).prepareJumpState; }
+    public void ToJumpPrepareState() { player.CurrentState = playerController.prepareJumpState; }
 }

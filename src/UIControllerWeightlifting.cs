@@ -125,11 +125,11 @@ public class UIControllerWeightlifting : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        attemptScore1Player = new float[3];
-        attemptScore2Player = new float[3];
+        attemptScore1Player = new float[ResultHolder.ATTEMPTS];
+        attemptScore2Player = new float[ResultHolder.ATTEMPTS];
 
-        score1Player = new float[3];
-        score2Player = new float[3];
+        score1Player = new float[ResultHolder.ATTEMPTS];
+        score2Player = new float[ResultHolder.ATTEMPTS];
 
         SetIsCurrentPlayer2(false);
     }
@@ -146,7 +146,7 @@ public class UIControllerWeightlifting : MonoBehaviour
     /// The results are not refreshed when ResultHolder reports attempt 3.
     /// </summary>
     public void ShowResults() {
-        if (ResultHolder.Instance.CurrentAttempt != 3) {
+        if (ResultHolder.Instance.CurrentAttempt != ResultHolder.ATTEMPTS) {
             uiResultsController.SetResults(false);
         }
     }
@@ -175,8 +175,7 @@ public class UIControllerWeightlifting : MonoBehaviour
         EventTrigger.Entry entry = new EventTrigger.Entry();
         entry.eventID = EventTriggerType.PointerDown;
         entry.callback = new EventTrigger.TriggerEvent();
-        UnityAction<BaseEventData> callback = new UnityAction<BaseEventData>(action);
-        entry.callback.AddListener(callback);
+        entry.callback.AddListener(action);
 
         trigger.triggers.Add(entry);
     }
@@ -188,8 +187,7 @@ public class UIControllerWeightlifting : MonoBehaviour
         EventTrigger.Entry entry = new EventTrigger.Entry();
         entry.eventID = EventTriggerType.PointerUp;
         entry.callback = new EventTrigger.TriggerEvent();
-        UnityAction<BaseEventData> callback = new UnityAction<BaseEventData>(action);
-        entry.callback.AddListener(callback);
+        entry.callback.AddListener(action);
 
         trigger.triggers.Add(entry);
     }
@@ -236,7 +234,7 @@ public class UIControllerWeightlifting : MonoBehaviour
     /// Returns 50 when nothing has been saved under this key. The single-player, 1-player and
     /// 2-player weights are each stored under their own key.
     /// </summary>
-    public float GetSinlePlayerLastAttempt()
+    public float GetSinglePlayerLastAttempt()
     {
         float weight;
         if (PlayerPrefs.HasKey("SinglePlayerLastAttempt"))
@@ -351,7 +349,7 @@ public class UIControllerWeightlifting : MonoBehaviour
         return attemptScore1Player[attempt];
     }
 
-    public void SetAttempScore1Player(float weight, int attempt)
+    public void SetAttemptScore1Player(float weight, int attempt)
     {
         attemptScore1Player[attempt] = weight;
     }
@@ -371,7 +369,7 @@ public class UIControllerWeightlifting : MonoBehaviour
         return attemptScore2Player[attempt];
     }
 
-    public void SetAttempScore2Player(float weight, int attempt)
+    public void SetAttemptScore2Player(float weight, int attempt)
     {
         attemptScore2Player[attempt] = weight;
     }

@@ -39,7 +39,7 @@ public class UILongJump : UICompetition
 	public void ShowResults()
 	{
 		// On attempt 3 the results panel is not refreshed here.
-		if (ResultHolder.Instance.CurrentAttempt != 3)
+		if (ResultHolder.Instance.CurrentAttempt != ResultHolder.ATTEMPTS)
 		{
 			results.SetResults(false);
 		}

@@ -132,7 +132,7 @@ public class UIPoleVault : UICompetition
 	public void ShowResults()
 	{
 		// Results show only while CurrentAttempt is not 3.
-		if (ResultHolder.Instance.CurrentAttempt != 3)
+		if (ResultHolder.Instance.CurrentAttempt != ResultHolder.ATTEMPTS)
 		{
 			results.SetResults();
 		}

@@ -56,18 +56,18 @@ public class WeightliftingLoseUIState : MonoBehaviour, IState
                 // attempt that just failed.
                 ResultHolder.Instance.AddPlayerResult(-1, true);
                 uiController.ShowResults();
-                uiController.SetAttempScore2Player(uiController.GetCurrentWeight(), uiController.attemptNumber2Player - 1);
+                uiController.SetAttemptScore2Player(uiController.GetCurrentWeight(), uiController.attemptNumber2Player - 1);
                 uiController.SetScore2Player(0, uiController.attemptNumber2Player - 1);
                 // Player 2 finishing attempt 3 ends a two-player competition; player 1's side
                 // never ends it, so player 2 always takes the last turn.
-                if (uiController.attemptNumber2Player == 3)
+                if (uiController.attemptNumber2Player == ResultHolder.ATTEMPTS)
                 {
                     uiController.competitionController.GameOverDataStorage.CharactersResultDataSet = ResultHolder.Instance.CompetitionProcessData;
                     uiController.competitionController.GameOverDataStorage.Player1Position = ResultHolder.Instance.Player1Position;
                     uiController.competitionController.GameOverDataStorage.Player2Position = ResultHolder.Instance.Player2Position;
                     uiController.competitionController.ResetCompetition();
 
-                    for (int i = 0; i < 3; i++)
+                    for (int i = 0; i < ResultHolder.ATTEMPTS; i++)
                     {
                         Debug.Log("Attempt 1 Player: " + uiController.GetAttemptScore1Player(i) + " Score 1 Player: " + uiController.GetScore1Player(i));
                         Debug.Log("Attempt 2 Player: " + uiController.GetAttemptScore2Player(i) + " Score 2 Player: " + uiController.GetScore2Player(i));
@@ -76,7 +76,7 @@ public class WeightliftingLoseUIState : MonoBehaviour, IState
                 else
                 {
                     uiController.attemptNumber2Player++;
-                    uiController.competitionController.ShowNextAttempTap();
+                    uiController.competitionController.ShowNextAttemptTap();
                     ResultHolder.Instance.IncrementAttempt();
                 }
             }
@@ -84,21 +84,21 @@ public class WeightliftingLoseUIState : MonoBehaviour, IState
             {
                 ResultHolder.Instance.AddPlayerResult(-1, false);
                 uiController.ShowResults();
-                uiController.SetAttempScore1Player(uiController.GetCurrentWeight(), uiController.attemptNumber1Player - 1);
+                uiController.SetAttemptScore1Player(uiController.GetCurrentWeight(), uiController.attemptNumber1Player - 1);
                 uiController.SetScore1Player(0, uiController.attemptNumber1Player - 1);
                 // Player 1 always advances here, even on attempt 3, because player 2 still has to
                 // lift; the attempt counter in ResultHolder is only bumped after player 2's turn.
                 uiController.attemptNumber1Player++;
-                uiController.competitionController.ShowNextAttempTap();
+                uiController.competitionController.ShowNextAttemptTap();
             }
         }
         else
         {
             ResultHolder.Instance.AddPlayerResult(-1, false);
             uiController.ShowResults();
-            uiController.SetAttempScore1Player(uiController.GetCurrentWeight(), uiController.attemptNumber1Player - 1);
+            uiController.SetAttemptScore1Player(uiController.GetCurrentWeight(), uiController.attemptNumber1Player - 1);
             uiController.SetScore1Player(0, uiController.attemptNumber1Player - 1);
-            if (uiController.attemptNumber1Player == 3)
+            if (uiController.attemptNumber1Player == ResultHolder.ATTEMPTS)
             {
                 uiController.competitionController.GameOverDataStorage.CharactersResultDataSet = ResultHolder.Instance.CompetitionProcessData;
 
@@ -108,7 +108,7 @@ public class WeightliftingLoseUIState : MonoBehaviour, IState
             else
             {
                 uiController.attemptNumber1Player++;
-                uiController.competitionController.ShowNextAttempTap();
+                uiController.competitionController.ShowNextAttemptTap();
                 ResultHolder.Instance.IncrementAttempt();
             }
         }

@@ -99,8 +99,8 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
         uiController.weightController.checkWeight(currentWeight);
         uiController.SetCurrentWeight(currentWeight);
 
-        changeSpriteDescreaseButton();
-        changeSpriteInscreaseButton();
+        changeSpriteDecreaseButton();
+        changeSpriteIncreaseButton();
 
         // Hides the effect object on the shared player model so it does not carry over from the
         // last attempt.
@@ -126,7 +126,7 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
         else
         {
             uiController.CurrentPlayerText.text = "P1";
-            uiController.CurrentPlayerText.color = new Color32(96, 175, 225, 255); ;
+            uiController.CurrentPlayerText.color = new Color32(96, 175, 225, 255);
             uiController.ScoreBoardAttempt.color = new Color32(96, 175, 225, 255);
             uiController.ScoreBoardAttempt.text = "PLAYER 1   ATTEMPT " + uiController.attemptNumber1Player;
             uiController.FlagPlayer.GetComponent<SpriteRenderer>().sprite = ResourcesHolder.Instance.GetFlagForCountry((Country)Prefs.GetInt("Country"));
@@ -263,8 +263,8 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
 
                 currentWeight++;
                 uiController.SetCurrentWeight(currentWeight);
-                changeSpriteDescreaseButton();
-                changeSpriteInscreaseButton();
+                changeSpriteDecreaseButton();
+                changeSpriteIncreaseButton();
 
                 // Comparing a float with % 5 works because the weight only moves in whole steps
                 // from whole-number starting values.
@@ -289,8 +289,8 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
                 
                 currentWeight--;
                 uiController.SetCurrentWeight(currentWeight);
-                changeSpriteDescreaseButton();
-                changeSpriteInscreaseButton();
+                changeSpriteDecreaseButton();
+                changeSpriteIncreaseButton();
                 
                 if(currentWeight % 5 == 0)
                 {
@@ -326,8 +326,8 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
         isIncreaseButtonDown = false;
         pointerTimerInc = 0;
 
-        changeSpriteDescreaseButton();
-        changeSpriteInscreaseButton();
+        changeSpriteDecreaseButton();
+        changeSpriteIncreaseButton();
     }
 
     public void DecreaseWeightDown(BaseEventData baseEventData)
@@ -353,8 +353,8 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
         isDecreaseButtonDown = false;
         pointerTimerDec = 0;
 
-        changeSpriteDescreaseButton();
-        changeSpriteInscreaseButton();
+        changeSpriteDecreaseButton();
+        changeSpriteIncreaseButton();
     }
 
     /// <summary>
@@ -415,7 +415,7 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
         }
         else
         {
-            currentWeight = uiController.GetSinlePlayerLastAttempt();
+            currentWeight = uiController.GetSinglePlayerLastAttempt();
         }
 
 
@@ -423,7 +423,7 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
         uiController.weightController.checkWeight(currentWeight);
         // Only the decrease button is refreshed here; the increase button keeps its state from
         // before the jump.
-        changeSpriteDescreaseButton();
+        changeSpriteDecreaseButton();
     }
 
     public void SetLastAttempt()
@@ -441,20 +441,20 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
         }
         else
         {
-            uiController.LastAttemptButton.transform.GetChild(0).GetComponent<TMPro.TextMeshProUGUI>().text = uiController.GetSinlePlayerLastAttempt() + ".00";
+            uiController.LastAttemptButton.transform.GetChild(0).GetComponent<TMPro.TextMeshProUGUI>().text = uiController.GetSinglePlayerLastAttempt() + ".00";
         }
 
 
         uiController.SetCurrentWeight(currentWeight);
         uiController.weightController.checkWeight(currentWeight);
-        changeSpriteDescreaseButton();
-        changeSpriteInscreaseButton();
+        changeSpriteDecreaseButton();
+        changeSpriteIncreaseButton();
     }
 
     /// <summary>
     /// The decrease button is greyed out and disabled when the weight is at or below minWeight.
     /// </summary>
-    public void changeSpriteDescreaseButton()
+    public void changeSpriteDecreaseButton()
     {
         if (currentWeight > minWeight)
         {
@@ -468,7 +468,7 @@ public class WeightliftingSetWeightUIState : MonoBehaviour, IState
         }
     }
 
-    public void changeSpriteInscreaseButton()
+    public void changeSpriteIncreaseButton()
     {
         if (currentWeight < maxWeight)
         {

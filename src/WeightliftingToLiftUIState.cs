@@ -144,7 +144,7 @@ public class WeightliftingToLiftUIState : MonoBehaviour, IState
         {
             uiController.RightPowerSliderController.value += powerPerTap;
             currentGravityPower = baseGravityPower;
-            UnityEngine.MonoBehaviour.print(currentGravityPower);
+            print(currentGravityPower);
             if (uiController.RightPowerSliderController.value >= 95 && uiController.LeftPowerSliderController.value >= 95)
             {
                 competitionController.ChangeToState(CompetitionControllerWeightlifting.Phase.Lift);

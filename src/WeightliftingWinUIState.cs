@@ -40,11 +40,11 @@ public class WeightliftingWinUIState : MonoBehaviour, IState
                 // Attempt numbers are 1-based while score slots are 0-based, so attempt 1 writes
                 // slot 0.
                 uiController.SetScore2Player(uiController.GetCurrentWeight(), uiController.attemptNumber2Player - 1);
-                uiController.SetAttempScore2Player(uiController.GetCurrentWeight(), uiController.attemptNumber2Player - 1);
+                uiController.SetAttemptScore2Player(uiController.GetCurrentWeight(), uiController.attemptNumber2Player - 1);
 
                 // Results are copied into GameOverDataStorage before ResetCompetition so they
                 // reach the game-over screen.
-                if (uiController.attemptNumber2Player == 3)
+                if (uiController.attemptNumber2Player == ResultHolder.ATTEMPTS)
                 {
                     uiController.competitionController.GameOverDataStorage.CharactersResultDataSet = ResultHolder.Instance.CompetitionProcessData;
                     uiController.competitionController.GameOverDataStorage.Player1Position = ResultHolder.Instance.Player1Position;
@@ -54,7 +54,7 @@ public class WeightliftingWinUIState : MonoBehaviour, IState
                 else
                 {
                     uiController.attemptNumber2Player++;
-                    uiController.competitionController.ShowNextAttempTap();
+                    uiController.competitionController.ShowNextAttemptTap();
                     // IncrementAttempt is called only after player 2's lift, so both players share
                     // one attempt index in ResultHolder.
                     ResultHolder.Instance.IncrementAttempt();
@@ -67,11 +67,11 @@ public class WeightliftingWinUIState : MonoBehaviour, IState
                 uiController.ShowResults();
 
                 uiController.SetScore1Player(uiController.GetCurrentWeight(), uiController.attemptNumber1Player - 1);
-                uiController.SetAttempScore1Player(uiController.GetCurrentWeight(), uiController.attemptNumber1Player - 1);
+                uiController.SetAttemptScore1Player(uiController.GetCurrentWeight(), uiController.attemptNumber1Player - 1);
                 // Player 1's counter advances with no end check; the competition ends through
                 // player 2's branch.
                 uiController.attemptNumber1Player++;
-                uiController.competitionController.ShowNextAttempTap();
+                uiController.competitionController.ShowNextAttemptTap();
             }
         }
         else
@@ -81,11 +81,11 @@ public class WeightliftingWinUIState : MonoBehaviour, IState
 
             uiController.ShowResults();
 
-            uiController.SetAttempScore1Player(uiController.GetCurrentWeight(), uiController.attemptNumber1Player - 1);
+            uiController.SetAttemptScore1Player(uiController.GetCurrentWeight(), uiController.attemptNumber1Player - 1);
             uiController.SetScore1Player(uiController.GetCurrentWeight(), uiController.attemptNumber1Player - 1);
 
             // A single player ends after attempt 3; attempts 1 and 2 lead on to the next attempt.
-            if (uiController.attemptNumber1Player == 3)
+            if (uiController.attemptNumber1Player == ResultHolder.ATTEMPTS)
             {
                 uiController.competitionController.GameOverDataStorage.CharactersResultDataSet = ResultHolder.Instance.CompetitionProcessData;
                 uiController.competitionController.GameOverDataStorage.Player1Position = ResultHolder.Instance.Player1Position;
@@ -94,7 +94,7 @@ public class WeightliftingWinUIState : MonoBehaviour, IState
             else
             {
                 uiController.attemptNumber1Player++;
-                uiController.competitionController.ShowNextAttempTap();
+                uiController.competitionController.ShowNextAttemptTap();
                 ResultHolder.Instance.IncrementAttempt();
             }
         }
