@@ -65,7 +65,7 @@ public class BGElementController : MonoBehaviour
         }
     }
 
-    #region Optimalisation
+    #region Optimisation
     private void OnBecameInvisible()
     {
         // Whichever element leaves view, it is the trailing child that gets moved: the first child

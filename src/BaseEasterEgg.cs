@@ -5,7 +5,7 @@ public class BaseEasterEgg : MonoBehaviour
     protected EasterEggsController easterEggsController;
 
     protected bool hasAppeared;
-    protected bool hasFulifiedConditions;
+    protected bool hasFulfilledConditions;
 
     protected int occurenceRate;
     protected int occurenceCounter;
@@ -30,7 +30,7 @@ public class BaseEasterEgg : MonoBehaviour
     {
         isDataPrepared = false;
         hasAppeared = false;
-        hasFulifiedConditions = false;
+        hasFulfilledConditions = false;
 
     }
 

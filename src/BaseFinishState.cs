@@ -17,7 +17,7 @@ public abstract class BaseFinishState : BasePlayerState
     public override void EnterState()
     {
         // After breakingTime the player moves to the end state whatever its speed.
-        MovementEffects.Timing.RunCoroutine(Breaking(breakingTime));
+        Timing.RunCoroutine(Breaking(breakingTime));
         CompetitionControllerTrack.Instance.PlayerReachedGoal(player.isPlayer2);
     }
     public override void UpdateState()
@@ -49,9 +49,9 @@ public abstract class BaseFinishState : BasePlayerState
         Debug.Log("Can't transition to same state");
     }
 
-    IEnumerator<float> Breaking(float f)
+    IEnumerator<float> Breaking(float delay)
     {
-        yield return Timing.WaitForSeconds(f);
+        yield return Timing.WaitForSeconds(delay);
         ToEndState();
     }
 }

@@ -53,8 +53,8 @@ public abstract class BaseGhostController : MonoBehaviour
     {
         // The upper bound of Random.Range with ints is exclusive, so skin is 0 to 3 and country 0
         // to 52.
-        SkinColorID = Random.Range(0, 4);
-        CountryID = Random.Range(0, 53);
+        SkinColorID = Random.Range(0, (int)SkinColor.EasterEgg);
+        CountryID = Random.Range(0, (int)Country.ZzzEasterEgg);
         // Opponents take the same gender as the stored preference.
         GenderID = Prefs.GetInt("Gender");
 

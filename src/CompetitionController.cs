@@ -13,11 +13,6 @@ using MovementEffects;
 public class CompetitionController : MonoBehaviour
 {
     private static CompetitionController instance;
-    public CompetitionController()
-    {
-
-    }
-
     #region Vars
     /// <summary>
     /// Starts at MaxValue so the first finished run always becomes the winner time.
@@ -81,7 +76,7 @@ public class CompetitionController : MonoBehaviour
             if (value < winnerTime)
             {
                 winnerTime = value;
-                CommandTextText = "Nice!\nYour Result: " + winnerTime.ToString("N3") + "s";
+                CommandText = "Nice!\nYour Result: " + winnerTime.ToString("N3") + "s";
             }
         }
     }
@@ -119,7 +114,7 @@ public class CompetitionController : MonoBehaviour
     /// <summary>
     /// Toggling the object off and on restarts its animation before Pop is triggered.
     /// </summary>
-    public string CommandTextText
+    public string CommandText
     {
         set
         {
@@ -179,7 +174,7 @@ public class CompetitionController : MonoBehaviour
 
             if (i < 3)
             {
-                CommandTextText = starterCommands[i];
+                CommandText = starterCommands[i];
             }
             else
             {

@@ -25,7 +25,7 @@ public class FixUI : MonoBehaviour
     {
         // For example, at 16:9 the ratio is about 1.778, so diff is about 0.448 world units for
         // each board. Screens narrower than 4:3 give a negative diff and pull the boards inward.
-        screenRatio = (float)Screen.width / (float)Screen.height;
+        screenRatio = (float)Screen.width / Screen.height;
         float diff = screenRatio - 1.33f;
 
         board01.transform.position += new Vector3(diff*1f, 0, 0);

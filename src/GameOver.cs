@@ -45,7 +45,7 @@ public class GameOver : MonoBehaviour
             data.masteryReached = true;
         }
 
-        SocialController.Instance.UpdateLeaderbaord(data.Disc);
+        SocialController.Instance.UpdateLeaderboard(data.Disc);
         SocialController.Instance.UpdateAchievements(data.Disc);
 
         BonusController.Instance.SetBonuses(data, isNewBest, masteryPlayed);

@@ -30,7 +30,7 @@ public class InputButtonEnable : MonoBehaviour
     //Called on pointer release
     public void DisableButton()
     {
-        UnityEngine.Debug.Log("Disable Button");
+        Debug.Log("Disable Button");
 
             LeftButton.transform.localScale = new Vector3(1f,1f,1f);
             RightButton.transform.localScale = new Vector3(1f, 1f, 1f);

@@ -33,7 +33,7 @@ public class JaguarEasterEgg : BaseEasterEgg
 
     public override void OnUpdate()
     {
-        if (isDataPrepared && !hasFulifiedConditions)
+        if (isDataPrepared && !hasFulfilledConditions)
         {
             ManageEasterEgg();
         }
@@ -41,7 +41,7 @@ public class JaguarEasterEgg : BaseEasterEgg
 
     public override bool ManageEasterEgg()
     {
-        hasFulifiedConditions = true;
+        hasFulfilledConditions = true;
         // The count persists in Prefs and is cleared only when the jaguar appears.
         Prefs.AddInt("JaguarOccurenceNumber", 1);
         occurenceCounter = Prefs.GetInt("JaguarOccurenceNumber");

@@ -26,9 +26,9 @@ public class LongJumpFailEasterEgg : BaseEasterEgg
     /// </summary>
     public override void OnUpdate()
     {
-        if (!hasFulifiedConditions)
+        if (!hasFulfilledConditions)
         {
-            hasFulifiedConditions = true;
+            hasFulfilledConditions = true;
             Prefs.AddInt("LongJumpFailOccurenceNumber", 1);
         }
     }

@@ -36,7 +36,7 @@ public class NakedManEasterEgg : BaseEasterEgg
 
     public override void OnUpdate()
     {
-        if (isDataPrepared && !hasFulifiedConditions)
+        if (isDataPrepared && !hasFulfilledConditions)
         {
             // The spawn point is set just before ManageEasterEgg. The flag set there means this
             // block runs only once per instance.
@@ -48,7 +48,7 @@ public class NakedManEasterEgg : BaseEasterEgg
 
     public override bool ManageEasterEgg()
     {
-        hasFulifiedConditions = true;
+        hasFulfilledConditions = true;
         // The counter lives in Prefs, so it carries across sessions. It is reset to 0 only when
         // the base check lets the egg appear.
         Prefs.AddInt("NakedManOccurenceNumber", 1);

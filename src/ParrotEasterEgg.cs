@@ -32,7 +32,7 @@ public class ParrotEasterEgg : BaseEasterEgg
     {
         // This fires once the javelin is at least 1 unit above the camera threshold, and only once
         // per instance.
-        if (isDataPrepared && !hasFulifiedConditions && javelinTransform.position.y >= cameraController.ThresholdY + 1f)
+        if (isDataPrepared && !hasFulfilledConditions && javelinTransform.position.y >= cameraController.ThresholdY + 1f)
         {
             ManageEasterEgg();
         }
@@ -40,7 +40,7 @@ public class ParrotEasterEgg : BaseEasterEgg
 
     public override bool ManageEasterEgg()
     {
-        hasFulifiedConditions = true;
+        hasFulfilledConditions = true;
         // The count persists in Prefs and is cleared only when the parrot actually spawns.
         Prefs.AddInt("ParrotOccurenceNumber", 1);
         occurenceCounter = Prefs.GetInt("ParrotOccurenceNumber");

@@ -62,7 +62,7 @@ public class ResultHolder : MonoBehaviour
             for (int i = 0; i < 3; i++)
             {
                 CompetitionProcessData.Add(new CharacterResultData(CpuAttempts(discData, Prefs.GetMasteryLevel(discipline)),
-                    Random.Range(0, 53), Prefs.GetInt("Gender"), Random.Range(0, 4)));
+                    Random.Range(0, (int)Country.ZzzEasterEgg), Prefs.GetInt("Gender"), Random.Range(0, (int)SkinColor.EasterEgg)));
             }
         }
         SortRows();

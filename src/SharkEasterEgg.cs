@@ -31,7 +31,7 @@ public class SharkEasterEgg : BaseEasterEgg
     {
         // There is no isDataPrepared check, so this runs on the first update. positionsY must be
         // filled before the coroutine reads it, one second later.
-        if (!hasFulifiedConditions)
+        if (!hasFulfilledConditions)
         {
             ManageEasterEgg();
         }
@@ -39,7 +39,7 @@ public class SharkEasterEgg : BaseEasterEgg
 
     public override bool ManageEasterEgg()
     {
-        hasFulifiedConditions = true;
+        hasFulfilledConditions = true;
         // The count persists in Prefs and is cleared only when the shark spawns.
         Prefs.AddInt("SharkOccurenceNumber", 1);
         occurenceCounter = Prefs.GetInt("SharkOccurenceNumber");

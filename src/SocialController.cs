@@ -147,13 +147,13 @@ public class SocialController : MonoBehaviour {
         UnityAndroidExtras.instance.makeToast("Failed to sign in. Please check your network connection and try again", 1);
     }
 
-    public void UpdateLeaderbaord(Discipline disc)
+    public void UpdateLeaderboard(Discipline disc)
     {
         if (Social.localUser.authenticated)
         {
             // The value posted is always the stored personal best, not the last attempt. Repeating
             // the call for the same best posts the same value again.
-            long num = 0;
+            long score = 0;
             string leaderboardID = "";
             switch (disc)
             {
@@ -163,7 +163,7 @@ public class SocialController : MonoBehaviour {
                     // Stored best times 1000, so thousandths survive as an integer. For example,
                     // 10.4567 becomes 10457. Changing this factor changes the scale of every new
                     // post compared with scores already on the leaderboard.
-                    num = Mathf.RoundToInt(Prefs.GetBest(disc) * 1000);
+                    score = Mathf.RoundToInt(Prefs.GetBest(disc) * 1000);
 
                     break;
                 case Discipline.Weightlifting:
@@ -171,44 +171,44 @@ public class SocialController : MonoBehaviour {
                     leaderboardID = LEADERBOARD_ID_WEIGHTLIFTING;
                     // Posted without scaling, so fractions are lost. For example, 182.6 becomes
                     // 183.
-                    num = Mathf.RoundToInt(Prefs.GetBest(disc));
+                    score = Mathf.RoundToInt(Prefs.GetBest(disc));
 
                     break;
                 case Discipline.Javelin:
 
                     leaderboardID = LEADERBOARD_ID_JAVELIN;
                     // Hundredths are kept. For example, 65.43 becomes 6543.
-                    num = Mathf.RoundToInt(Prefs.GetBest(disc) * 100);
+                    score = Mathf.RoundToInt(Prefs.GetBest(disc) * 100);
 
                     break;
                 case Discipline.Swimming:
 
                     leaderboardID = LEADERBOARD_ID_SWIMMING;
-                    num = Mathf.RoundToInt(Prefs.GetBest(disc) * 1000);
+                    score = Mathf.RoundToInt(Prefs.GetBest(disc) * 1000);
 
                     break;
                 case Discipline.Hurdles:
 
                     leaderboardID = LEADERBOARD_ID_HURDLES;
-                    num = Mathf.RoundToInt(Prefs.GetBest(disc) * 1000);
+                    score = Mathf.RoundToInt(Prefs.GetBest(disc) * 1000);
 
                     break;
                 case Discipline.LongJump:
 
                     leaderboardID = LEADERBOARD_ID_LONGJUMP;
-                    num = Mathf.RoundToInt(Prefs.GetBest(disc) * 100);
+                    score = Mathf.RoundToInt(Prefs.GetBest(disc) * 100);
 
                     break;
                 case Discipline.Rowing:
 
                     leaderboardID = LEADERBOARD_ID_ROWING;
-                    num = Mathf.RoundToInt(Prefs.GetBest(disc) * 1000);
+                    score = Mathf.RoundToInt(Prefs.GetBest(disc) * 1000);
 
                     break;
                 case Discipline.MiddleDistanceRunning:
 
                     leaderboardID = LEADERBOARD_ID_800M;
-                    num = Mathf.RoundToInt(Prefs.GetBest(disc) * 1000);
+                    score = Mathf.RoundToInt(Prefs.GetBest(disc) * 1000);
 
                     break;
                 default:
@@ -218,7 +218,7 @@ public class SocialController : MonoBehaviour {
 
             Debug.Log("Reporting scores to leaderboard");
 
-            ReportScore(num, leaderboardID);
+            ReportScore(score, leaderboardID);
 
         }
         else
@@ -246,10 +246,10 @@ public class SocialController : MonoBehaviour {
                 // Checked only inside the block above. Every discipline at 6 or more already
                 // satisfies the listed level-5 conditions, so nesting adds no extra requirement
                 // for the eight listed disciplines.
-                if (Prefs.GetMasteryLevel(Discipline.Sprint) >= 6 && Prefs.GetMasteryLevel(Discipline.Weightlifting) >= 6 &&
-                Prefs.GetMasteryLevel(Discipline.Javelin) >= 6 && Prefs.GetMasteryLevel(Discipline.Hurdles) >= 6 &&
-                Prefs.GetMasteryLevel(Discipline.LongJump) >= 6 && Prefs.GetMasteryLevel(Discipline.Swimming) >= 6 &&
-                Prefs.GetMasteryLevel(Discipline.Rowing) >= 6 && Prefs.GetMasteryLevel(Discipline.MiddleDistanceRunning) >= 6)
+                if (Prefs.GetMasteryLevel(Discipline.Sprint) >= Prefs.MAX_MASTERY_LEVEL && Prefs.GetMasteryLevel(Discipline.Weightlifting) >= Prefs.MAX_MASTERY_LEVEL &&
+                Prefs.GetMasteryLevel(Discipline.Javelin) >= Prefs.MAX_MASTERY_LEVEL && Prefs.GetMasteryLevel(Discipline.Hurdles) >= Prefs.MAX_MASTERY_LEVEL &&
+                Prefs.GetMasteryLevel(Discipline.LongJump) >= Prefs.MAX_MASTERY_LEVEL && Prefs.GetMasteryLevel(Discipline.Swimming) >= Prefs.MAX_MASTERY_LEVEL &&
+                Prefs.GetMasteryLevel(Discipline.Rowing) >= Prefs.MAX_MASTERY_LEVEL && Prefs.GetMasteryLevel(Discipline.MiddleDistanceRunning) >= Prefs.MAX_MASTERY_LEVEL)
                 {
                     UnlockAchievement(ACHIEVEMENT_ID_SPORTSHERO2);
                 }

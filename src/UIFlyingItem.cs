@@ -31,7 +31,7 @@ public class UIFlyingItem : MonoBehaviour
 
         if (isMedal)
         {
-            if (masteryLevel >= 6)
+            if (masteryLevel >= Prefs.MAX_MASTERY_LEVEL)
             {
                 GetComponent<Image>().sprite = trophy;
             }
@@ -50,7 +50,7 @@ public class UIFlyingItem : MonoBehaviour
     /// Moves along a quadratic Bezier curve (from, middle, target) in unscaled time, so it still
     /// moves when the game is paused.
     /// </summary>
-    System.Collections.Generic.IEnumerator<float> FlyCoroutine()
+    IEnumerator<float> FlyCoroutine()
     {
         SetCurveMiddlePosition();
 

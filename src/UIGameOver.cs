@@ -183,16 +183,16 @@ public class UIGameOver : MonoBehaviour
 
         for (int i = 0; i < bonuses.Count; i++)
         {
-            var g = Instantiate(bonusPrefab);
-            g.transform.SetParent(panelBonuses.transform);
-            g.transform.localScale = Vector3.one;
-            g.transform.localPosition = Vector3.zero;
+            var bonusObject = Instantiate(bonusPrefab);
+            bonusObject.transform.SetParent(panelBonuses.transform);
+            bonusObject.transform.localScale = Vector3.one;
+            bonusObject.transform.localPosition = Vector3.zero;
 
-            g.GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
+            bonusObject.GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
 
-            var uiBonus = g.GetComponent<UIBonus>();
+            var uiBonus = bonusObject.GetComponent<UIBonus>();
 
-            var b = bonusController.GetBonusData(bonuses[i]);
+            var bonusData = bonusController.GetBonusData(bonuses[i]);
 
             // When mastery was just reached, the previous level is used to index the experience
             // table, so a bonus pays at the level that was played.
@@ -201,9 +201,9 @@ public class UIGameOver : MonoBehaviour
             {
                 mastery--;
             }
-            int expAmount = bonusController.GetBonusData(bonuses[i]).masteryExperience[mastery];
+            int expAmount = bonusData.masteryExperience[mastery];
 
-            uiBonus.bonusText.text = string.Format(b.text, expAmount, discData.DisciplineName);
+            uiBonus.bonusText.text = string.Format(bonusData.text, expAmount, discData.DisciplineName);
 
             // expAmount is a fresh local in each pass, so every listener captures its own amount.
             uiBonus.button.onClick.AddListener(() => { CollectBonus(expAmount); });
@@ -264,7 +264,7 @@ public class UIGameOver : MonoBehaviour
     
     void CollectMastery()
     {
-        MovementEffects.Timing.RunCoroutine(SpawnMedalFlying());
+        Timing.RunCoroutine(SpawnMedalFlying());
 
         masteryGainedInfo.Collect();
         AudioController.Instance.PlayBonusMedal();
@@ -279,7 +279,7 @@ public class UIGameOver : MonoBehaviour
             return;
         }
 
-        MovementEffects.Timing.RunCoroutine(SpawnExpFlying(expAmount, false));
+        Timing.RunCoroutine(SpawnExpFlying(expAmount, false));
 
         bonusesToPickup[0].Collect();
         // Always takes the front card, the same one ShowNextBonus displayed.

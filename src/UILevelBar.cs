@@ -36,7 +36,7 @@ public class UILevelBar : MonoBehaviour
 		// The counter reads "MAX!" only when current experience exactly equals the maximum.
 		if (currentExp == maxExp)
 		{
-			experienceText.text = string.Format("MAX!", currentExp, maxExp);
+			experienceText.text = "MAX!";
 		}
 		else
 		{

@@ -160,37 +160,37 @@ public class UIPanelSelectDiscipline : MonoBehaviour
 		switch (selectedDiscipline)
 		{
 			case Discipline.Sprint:
-				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
+				SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			case Discipline.Hurdles:
-				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
+				SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			case Discipline.Weightlifting:
 				// Only the technical events (Weightlifting, Javelin, LongJump, PoleVault) clear their
 				// competition results before loading.
 				ResultHolder.Instance.ResetTechnicalCompetition(selectedDiscipline);
-				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
+				SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			case Discipline.Swimming:
-				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
+				SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			case Discipline.Javelin:
 				ResultHolder.Instance.ResetTechnicalCompetition(selectedDiscipline);
-				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
+				SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			case Discipline.LongJump:
 				ResultHolder.Instance.ResetTechnicalCompetition(selectedDiscipline);
-				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
+				SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			case Discipline.MiddleDistanceRunning:
-				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
+				SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			case Discipline.Rowing:
-				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
+				SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			case Discipline.PoleVault:
 				ResultHolder.Instance.ResetTechnicalCompetition(selectedDiscipline);
-				UnityEngine.SceneManagement.SceneManager.LoadScene(discData.sceneNumber);
+				SceneManager.LoadScene(discData.sceneNumber);
 				break;
 			default:
 				Debug.LogWarning("INCORRECT DISCIPLINE!");

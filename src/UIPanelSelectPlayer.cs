@@ -456,15 +456,15 @@ public class UIPanelSelectPlayer : MonoBehaviour
 		{
 			// Random.Range with ints excludes the upper bound, so skins 0 to 3, genders 0 to 1 and
 			// countries 0 to 52.
-			selectedSkinColor = (SkinColor)Random.Range(0, 4);
+			selectedSkinColor = (SkinColor)Random.Range(0, (int)SkinColor.EasterEgg);
 			selectedGender = (Gender)Random.Range(0, 2);
-			selectedCountry = (Country)Random.Range(0, 53);
+			selectedCountry = (Country)Random.Range(0, (int)Country.ZzzEasterEgg);
 		}
 		else
 		{
-			selectedSkinColorP2 = (SkinColor)Random.Range(0, 4);
+			selectedSkinColorP2 = (SkinColor)Random.Range(0, (int)SkinColor.EasterEgg);
 			selectedGenderP2 = (Gender)Random.Range(0, 2);
-			selectedCountryP2 = (Country)Random.Range(0, 53);
+			selectedCountryP2 = (Country)Random.Range(0, (int)Country.ZzzEasterEgg);
 		}
 
 		int rand = Random.Range(10, 25);

@@ -52,8 +52,7 @@ public class UIRate : MonoBehaviour
 
 	public string SetText()
 	{
-		string result = "IF YOU ARE ENJOYING SPORTS HERO PLEASE SUPPORT US BY RATING OUR GAME ON THE GOOGLE PLAY STORE.\nTHANKS!";
-		return result;
+		return "IF YOU ARE ENJOYING SPORTS HERO PLEASE SUPPORT US BY RATING OUR GAME ON THE GOOGLE PLAY STORE.\nTHANKS!";
 	}
 
 	public void ButtonLater()

@@ -31,7 +31,7 @@ public class UIResultsController : MonoBehaviour
         if (isGameOver)
         {
             // At game over all three attempts are shown, whatever the current attempt.
-            currentAttempt = 3;
+            currentAttempt = ResultHolder.ATTEMPTS;
         }
         for (int i = 0; i < results.Count; i++)
         {

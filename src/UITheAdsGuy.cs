@@ -119,7 +119,7 @@ public class UITheAdsGuy : MonoBehaviour {
         v2.GetComponent<Animator>().SetTrigger("Reward");
 
         if (expAmount == 0)
-            GameOver.Instance.uiGameOver.AdGuyRewardExp(75);
+            GameOver.Instance.uiGameOver.AdGuyRewardExp(AdsController.EXPERIENCE_REWARD);
         else
             GameOver.Instance.uiGameOver.AdGuyRewardExp(expAmount);
     }
