@@ -34,7 +34,7 @@ public class LongJumpPrepareState : BaseRunState {
         // Past 80 degrees the jump is taken by force, so holding the button cannot aim straight
         // up.
         if(playerController.angle > 80) {
-            ToJumpJumpState();
+            ToJumpState();
         }
 
         // Passing the meta line while aiming is a foul; it is checked after the forced jump, so
@@ -56,7 +56,7 @@ public class LongJumpPrepareState : BaseRunState {
     }
 
     public void JumpButtonReleased() {
-        ToJumpJumpState();
+        ToJumpState();
         AudioController.Instance.PlayLongJump(player.gender);
     }
 
@@ -66,7 +66,7 @@ public class LongJumpPrepareState : BaseRunState {
     public override void OnButtonUp() {
     }
 
-    public void ToJumpJumpState() {
+    public void ToJumpState() {
         player.CurrentState = playerController.jumpState;
     }
 }

@@ -72,7 +72,7 @@ public class PoleVaultPrepareState : BaseRunState
                 jumpPowerHelperIncrease = (jumpPower + 0.01f);
             }
             Debug.Log("jumpPower : " + jumpPower + " | jumpPowerHelper " + jumpPowerHelperIncrease);
-            uiController.SetJumpSpeedPrimitve(jumpPowerHelperIncrease, GameState.Is2PlayerGame, player.isPlayer2);
+            uiController.SetJumpSpeedPrimitive(jumpPowerHelperIncrease, GameState.Is2PlayerGame, player.isPlayer2);
 
             // The decrease value follows the increase while filling, so draining starts from the
             // peak.
@@ -83,7 +83,7 @@ public class PoleVaultPrepareState : BaseRunState
             // Drains at half the fill rate (3 per second), and it can go slightly below 0 on the
             // last step.
             jumpPowerHelperDecrease -= 0.05f * 60 * Time.deltaTime;
-            uiController.SetJumpSpeedPrimitve(jumpPowerHelperDecrease, GameState.Is2PlayerGame, player.isPlayer2);
+            uiController.SetJumpSpeedPrimitive(jumpPowerHelperDecrease, GameState.Is2PlayerGame, player.isPlayer2);
 
         }
 
@@ -171,7 +171,7 @@ public class PoleVaultPrepareState : BaseRunState
             playerController.SetPlayerJumpHeight(jumpPowerHelperIncrease);
         }
         player.animator.SetBool("JumpCorrect", true);
-        ToJumpJumpState();
+        ToJumpState();
 
     }
 
@@ -190,6 +190,6 @@ public class PoleVaultPrepareState : BaseRunState
     /// <summary>
     /// Switches straight to the jump state without checking anything first.
     /// </summary>
-    public void ToJumpJumpState() { player.CurrentState = playerController.jumpState; }
+    public void ToJumpState() { player.CurrentState = playerController.jumpState; }
 
 }

@@ -200,7 +200,7 @@ public class UIPoleVault : UICompetition
 		speedJumpP1.fillAmount = 0;
     }
 
-    public void SetJumpSpeedPrimitve(float normalizedSpeed, bool is2PlayerGame, bool isPlayer2)
+    public void SetJumpSpeedPrimitive(float normalizedSpeed, bool is2PlayerGame, bool isPlayer2)
     {
 		
 		float fillTarget = 0.34f * normalizedSpeed;

@@ -60,8 +60,8 @@ public class WeightliftingLiftUIState : MonoBehaviour, IState
         uiController.VerticalLiftSliderController.transform.parent.gameObject.SetActive(false);
     }
 
-    private IEnumerator showScoreTexet(float w8) {
-        yield return new WaitForSeconds(w8);
+    private IEnumerator showScoreText(float delay) {
+        yield return new WaitForSeconds(delay);
 
         Debug.Log("W8");
     }
