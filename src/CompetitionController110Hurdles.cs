@@ -110,9 +110,9 @@ public class CompetitionController110Hurdles : CompetitionControllerTrack
         return position;
     }
 
-    public override IEnumerator<float> CallFallstart(bool isPlayer2)
+    public override IEnumerator<float> CallFalseStart(bool isPlayer2)
     {
-        Timing.RunCoroutine(base.CallFallstart(isPlayer2));
+        Timing.RunCoroutine(base.CallFalseStart(isPlayer2));
         ui.SlideOut();
         HasFailed = true;
 

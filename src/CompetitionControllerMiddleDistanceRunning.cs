@@ -132,9 +132,9 @@ public class CompetitionControllerMiddleDistanceRunning : CompetitionControllerT
         return startPosition;
     }
 
-    public override IEnumerator<float> CallFallstart(bool isPlayer2)
+    public override IEnumerator<float> CallFalseStart(bool isPlayer2)
     {
-        Timing.RunCoroutine(base.CallFallstart(isPlayer2));
+        Timing.RunCoroutine(base.CallFalseStart(isPlayer2));
         HasFailed = true;
         ui.SlideOut();
         yield return Timing.WaitForSeconds(3f);

@@ -72,18 +72,18 @@ public class CompetitionControllerRowing : CompetitionControllerTrack
 
                 // The ghost was just placed at a stored Y, so the exact float match below finds
                 // its lane.
-                int position_ghost = GetTrackPosition(ghosts[i].transform.parent.position.y);
-                flagsAndHolding.SetFlags(position_ghost, ghostController.CountryID);
+                int ghostTrackPosition = GetTrackPosition(ghosts[i].transform.parent.position.y);
+                flagsAndHolding.SetFlags(ghostTrackPosition, ghostController.CountryID);
             }
 
             p1.transform.parent.position = GetRandomStartPosition();
             p1.transform.parent.gameObject.GetComponent<PlayerControllerRowing>().startXPosition = p1.transform.position.x;
 
-            int position_p1 = GetTrackPosition(p1.transform.parent.position.y);
+            int p1TrackPosition = GetTrackPosition(p1.transform.parent.position.y);
 
             // The player's flag takes the stored "Country" preference; ghosts use their own
             // CountryID.
-            flagsAndHolding.SetFlags(position_p1, Prefs.GetInt("Country"));
+            flagsAndHolding.SetFlags(p1TrackPosition, Prefs.GetInt("Country"));
         }
         else
         {
@@ -93,9 +93,9 @@ public class CompetitionControllerRowing : CompetitionControllerTrack
             p2.transform.parent.position = GetRandomStartPosition();
             p2.transform.parent.gameObject.GetComponent<PlayerControllerRowing>().startXPosition =
                 p2.transform.position.x;
-            int position_p1 = GetTrackPosition(p1.transform.parent.position.y);
-            int position_p2 = GetTrackPosition(p2.transform.parent.position.y);
-            flagsAndHolding.SetFlags(position_p1, Prefs.GetInt("Country"), position_p2, Prefs.GetInt("Country_2"));
+            int p1TrackPosition = GetTrackPosition(p1.transform.parent.position.y);
+            int p2TrackPosition = GetTrackPosition(p2.transform.parent.position.y);
+            flagsAndHolding.SetFlags(p1TrackPosition, Prefs.GetInt("Country"), p2TrackPosition, Prefs.GetInt("Country_2"));
         }
     }
 
@@ -128,9 +128,9 @@ public class CompetitionControllerRowing : CompetitionControllerTrack
         return result;
     }
 
-    public override IEnumerator<float> CallFallstart(bool isPlayer2)
+    public override IEnumerator<float> CallFalseStart(bool isPlayer2)
     {
-        Timing.RunCoroutine(base.CallFallstart(isPlayer2));
+        Timing.RunCoroutine(base.CallFalseStart(isPlayer2));
         ui.SlideOut();
         HasFailed = true;
         yield return Timing.WaitForSeconds(3f);

@@ -288,7 +288,7 @@ public abstract class CompetitionControllerTrack : MonoBehaviour
     /// Counts the false start per player; the scene reloads only while the combined count stays
     /// below 3.
     /// </summary>
-    public virtual IEnumerator<float> CallFallstart(bool isPlayer2)
+    public virtual IEnumerator<float> CallFalseStart(bool isPlayer2)
     {
         if (isPlayer2) 
         {

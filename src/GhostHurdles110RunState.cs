@@ -8,22 +8,12 @@ using UnityEngine;
 public class GhostHurdles110RunState : BaseGhostRunState
 {
     private Hurdles110mBehaviourPattern behaviourPattern;
-    private Hurdles110mBehaviourStage currentBehaviourStage;
-    private int currentStageIndex;
-    private float ghostSpeed;
-    private float speedChangeStartTime;
-    private float timeSinceChangeStarted;
-    private float percentageProgress;
 
     private GhostControllerHurdles110 ghostController;
     private float xStartPosition;
     private Transform hurdlesLine;
 
-    private int jumpIte;
-
-    private float baseSpeed = 0.5f;
-
-    private float distancePerSec;
+    private int hurdleIndex;
 
     private float firstHurdlePosition = 1.8222f;
 
@@ -62,15 +52,11 @@ public class GhostHurdles110RunState : BaseGhostRunState
     {
         if (desiredTimes.Count > index)
         {
-            timeSinceChangeStarted = Time.time - speedChangeStartTime;
-            percentageProgress = timeSinceChangeStarted / desiredTimes[index];
-
             // Per-frame step is distance times frame time over stage time; 1 unit in 2 s at 0.02 s
             // frames moves 0.01 a frame.
             currentSpeed = distances[index] / (desiredTimes[index] / Time.deltaTime);
             // Animation speed follows the stage's speed; 1 unit in 2 s plays at speed 0.5.
             ghost.animator.speed = distances[index] / desiredTimes[index];
-            distancePerSec = currentSpeed;
             ghost.transform.position += Vector3.right * currentSpeed;
         }
         else
@@ -95,11 +81,11 @@ public class GhostHurdles110RunState : BaseGhostRunState
 
         // Hurdle n is jumped 0.2 before 1.8222 + n * 1.3333, for example the second at 2.9555, up
         // to the hurdle count.
-        if (jumpIte < hurdlesLine.childCount && ghost.transform.position.x > firstHurdlePosition - 0.2f + jumpIte * hurdlePosition)
+        if (hurdleIndex < hurdlesLine.childCount && ghost.transform.position.x > firstHurdlePosition - 0.2f + hurdleIndex * hurdlePosition)
         {
             ghost.animator.SetTrigger("Jump");
             ghost.animator.speed -= 1.0f;
-            jumpIte++;
+            hurdleIndex++;
         }
 
         // Finishing is judged against the finish line shifted by this opponent's start offset.

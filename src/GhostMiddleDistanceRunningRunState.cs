@@ -4,22 +4,12 @@ using System.Collections.Generic;
 public class GhostMiddleDistanceRunningRunState : BaseGhostRunState
 {
     MiddleDistanceRunningBehaviourPattern behaviourPattern;
-    MiddleDistanceRunningBehaviourStage currentBehaviourStage;
-
-    int currentStageIndex = 0;
-    float baseSpeed = 0.5f;
-    float ghostSpeed;
-
-    float speedChangeStartTime;
-    float timeSinceChangeStarted;
-    float percentageProgress;
 
     int sinRandom;
     float runGhostTime;
 
     GhostControllerMiddleDistanceRunning ghostController;
     float xStartPosition;
-    float distancePerSec;
 
     List<float> distances;
     List<float> desiredTimes;
@@ -27,7 +17,6 @@ public class GhostMiddleDistanceRunningRunState : BaseGhostRunState
     float currentSpeed=0;
 
     float sinSpeed;
-
 
     float desiredTime;
     int index;
@@ -56,11 +45,6 @@ public class GhostMiddleDistanceRunningRunState : BaseGhostRunState
     {
         if (desiredTimes.Count > index)
         {
-            timeSinceChangeStarted = Time.time - speedChangeStartTime;
-            percentageProgress = timeSinceChangeStarted / desiredTimes[index];
-
-
-
             runGhostTime += Time.deltaTime;
 
             // A sine wobble, different per ghost through sinRandom, so rivals sharing a pattern do
@@ -73,8 +57,6 @@ public class GhostMiddleDistanceRunningRunState : BaseGhostRunState
             currentSpeed = distances[index] / (desiredTimes[index] / Time.deltaTime);
 
             ghost.animator.speed = distances[index] / desiredTimes[index];
-
-            distancePerSec = currentSpeed;
 
             // The wobble is scaled by currentSpeed, so it adds or takes at most 2% of the step.
             ghost.transform.position += Vector3.right * currentSpeed + Vector3.right * sinSpeed * 0.02f * currentSpeed;

@@ -4,19 +4,9 @@ using System.Collections.Generic;
 public class GhostRowingState : BaseGhostRunState
 {
     RowingBehaviourPattern behaviourPattern;
-    RowingBehaviourStage currentBehaviourStage;
-
-    int currentStageIndex = 0;
-    float baseSpeed = 0.5f;
-    float ghostSpeed;
-
-    float speedChangeStartTime;
-    float timeSinceChangeStarted;
-    float percentageProgress;
 
     GhostControllerRowing ghostController;
     float xStartPosition;
-    float distancePerSec;
 
     List<float> distances;
     List<float> desiredTimes;
@@ -48,9 +38,6 @@ public class GhostRowingState : BaseGhostRunState
     {
         if (desiredTimes.Count > index)
         {
-            timeSinceChangeStarted = Time.time - speedChangeStartTime;
-            percentageProgress = timeSinceChangeStarted / desiredTimes[index];
-
             currentSpeed = distances[index] / (desiredTimes[index] / Time.deltaTime);
 
             // The first two stages keep normal animation speed; later stages tie it to the
@@ -63,8 +50,6 @@ public class GhostRowingState : BaseGhostRunState
             {
                 ghost.animator.speed = distances[index] / desiredTimes[index];
             }
-
-            distancePerSec = currentSpeed;
 
             ghost.transform.position += Vector3.right * currentSpeed;
            

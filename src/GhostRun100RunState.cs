@@ -4,19 +4,9 @@ using System.Collections.Generic;
 public class GhostRun100RunState : BaseGhostRunState
 {
     Run100mBehaviourPattern behaviourPattern;
-    Run100mBehaviourStage currentBehaviourStage;
-
-    int currentStageIndex = 0;
-    float baseSpeed = 0.5f;
-    float ghostSpeed;
-
-    float speedChangeStartTime;
-    float timeSinceChangeStarted;
-    float percentageProgress;
 
     GhostController100Run ghostController;
     float xStartPosition;
-    float distancePerSec;
 
     List<float> distances;
     List<float> desiredTimes;
@@ -47,15 +37,10 @@ public class GhostRun100RunState : BaseGhostRunState
     {
         if (desiredTimes.Count > index)
         {
-            timeSinceChangeStarted = Time.time - speedChangeStartTime;
-            percentageProgress = timeSinceChangeStarted / desiredTimes[index];
-
             // Same frame-rate-independent split as the other ghosts: distance * deltaTime / time.
             currentSpeed = distances[index] / (desiredTimes[index] / Time.deltaTime);
 
             ghost.animator.speed = distances[index] / desiredTimes[index];
-
-            distancePerSec = currentSpeed;
 
             ghost.transform.position += Vector3.right * currentSpeed;         
         }

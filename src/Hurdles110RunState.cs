@@ -26,7 +26,7 @@ public class Hurdles110RunState : BaseRunState
     private Transform hurdlesLine;
     private float jumpSpeed = 0;
 
-    int hurdleIte = 0;
+    int hurdleIndex = 0;
 
     public Hurdles110RunState(PlayerController110Hurdles playerController) : base(playerController)
     {
@@ -51,13 +51,13 @@ public class Hurdles110RunState : BaseRunState
 
         // At most one hurdle is judged per frame, and the index stops at the number of children
         // under the hurdle line.
-        if (hurdleIte < hurdlesLine.childCount && player.transform.position.x > firstHurdlePosition + (hurdleIte) * hurdlePosition)
+        if (hurdleIndex < hurdlesLine.childCount && player.transform.position.x > firstHurdlePosition + (hurdleIndex) * hurdlePosition)
         {
 
             // Passing a hurdle's x without the jump animation flag knocks it down and cuts speed.
             if (!playerController.hurdling)
             {
-                hurdlesLine.GetChild(hurdleIte).GetComponent<Animator>().SetTrigger("Fall");
+                hurdlesLine.GetChild(hurdleIndex).GetComponent<Animator>().SetTrigger("Fall");
                 player.speedFactor = 0.5f;
                 player.animator.SetTrigger("Crash");
                 Timing.RunCoroutine(CrashLandingDelayed());
@@ -65,7 +65,7 @@ public class Hurdles110RunState : BaseRunState
             }
 
             // Advanced whether cleared or knocked, so each hurdle is judged only once.
-            hurdleIte++;
+            hurdleIndex++;
         }
 
         // The finish line is offset by the player's start x, so both lanes run the same distance.

@@ -109,7 +109,7 @@ public class Hurdles110StartState : BaseStartState
                 hasFailed = true;
                 player.animator.SetTrigger("Go");
                 failTime = Time.time;
-                Timing.RunCoroutine(CompetitionControllerTrack.Instance.CallFallstart(player.isPlayer2));
+                Timing.RunCoroutine(CompetitionControllerTrack.Instance.CallFalseStart(player.isPlayer2));
 
             }
         }

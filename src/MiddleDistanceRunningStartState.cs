@@ -53,7 +53,7 @@ public class MiddleDistanceRunningStartState : BaseStartState {
                 
                 // Calls the false start through the competition controller, which is told which
                 // player broke.
-                Timing.RunCoroutine(CompetitionControllerTrack.Instance.CallFallstart(player.isPlayer2));
+                Timing.RunCoroutine(CompetitionControllerTrack.Instance.CallFalseStart(player.isPlayer2));
             }
         }
     }

@@ -57,7 +57,7 @@ public class Run100StartState : BaseStartState
                 hasFailed = true;
                 player.animator.SetTrigger("Go");
                 failTime = Time.time;
-                Timing.RunCoroutine(CompetitionControllerTrack.Instance.CallFallstart(player.isPlayer2));
+                Timing.RunCoroutine(CompetitionControllerTrack.Instance.CallFalseStart(player.isPlayer2));
             }
         }
     }
