@@ -59,10 +59,10 @@ public class UIFlyingItem : MonoBehaviour
             timeFromStart += Time.unscaledDeltaTime;
             var norm = moveCurve.Evaluate(timeFromStart / flyTime);
 
-            var one = Vector2.Lerp(from, middle, norm);
-            var two = Vector2.Lerp(middle, target, norm);
+            var onFirstLeg = Vector2.Lerp(from, middle, norm);
+            var onSecondLeg = Vector2.Lerp(middle, target, norm);
 
-            var newPosition = Vector2.Lerp(one, two, norm);
+            var newPosition = Vector2.Lerp(onFirstLeg, onSecondLeg, norm);
             transform.position = newPosition;
 
             yield return 0;
